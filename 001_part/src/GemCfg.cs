@@ -1,0 +1,27 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+using CSharpInt = System.Int32;
+using IntVector = System.Collections.Generic.List<int>;
+
+[Serializable]
+public class GemCfg
+{
+    public uint mIAPCode = 0;
+    
+    /// <summary>
+    /// Entries start locked; only unlocked ones are listed by the manager.
+    /// </summary>
+    public EGemState mState = EGemState.State_Lock;
+    
+    public string mDescribe = string.Empty;
+
+    public string mPriceDesc = string.Empty;
+    
+    public string mDecountDesc = string.Empty;
+    
+    public string mDecountCntDesc = string.Empty;
+    
+    public string mGemBgPath = string.Empty;
+}

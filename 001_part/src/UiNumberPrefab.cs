@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Digit strip texture with ten digits of equal width side by side.
+/// </summary>
+[Serializable]
+public class UiNumberPrefab : MonoBehaviour
+{
+    public Texture2D _NumberTexture;
+
+    public int _NumberSpace;
+
+    public override int GetNumberSpace()
+    {
+        return _NumberSpace;
+    }
+
+    public override Texture2D GetNumberTexture()
+    {
+        return _NumberTexture;
+    }
+
+    /// <summary>
+    /// Width of one digit: a 320 px strip gives 32 px.
+    /// </summary>
+    public override int GetNumberWidth()
+    {
+        return _NumberTexture.width / 10;
+    }
+
+    public override int GetNumberHeight()
+    {
+        return _NumberTexture.height;
+    }
+
+    public override void Main()
+    {
+    }
+}

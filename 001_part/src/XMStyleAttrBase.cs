@@ -1,0 +1,9 @@
+using UnityEngine;
+
+//class XMStyleAttrBase
+
+[System.Serializable]
+public class XMStyleAttrBase
+{
+
+}
