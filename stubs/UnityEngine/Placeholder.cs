@@ -1,0 +1,2 @@
+// placeholder until the engine stand-in lands
+namespace UnityEngine { }
