@@ -11,12 +11,12 @@ public class UiNumberPrefab : MonoBehaviour
 
     public int _NumberSpace;
 
-    public override int GetNumberSpace()
+    public virtual int GetNumberSpace()
     {
         return _NumberSpace;
     }
 
-    public override Texture2D GetNumberTexture()
+    public virtual Texture2D GetNumberTexture()
     {
         return _NumberTexture;
     }
@@ -24,17 +24,17 @@ public class UiNumberPrefab : MonoBehaviour
     /// <summary>
     /// Width of one digit: a 320 px strip gives 32 px.
     /// </summary>
-    public override int GetNumberWidth()
+    public virtual int GetNumberWidth()
     {
         return _NumberTexture.width / 10;
     }
 
-    public override int GetNumberHeight()
+    public virtual int GetNumberHeight()
     {
         return _NumberTexture.height;
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

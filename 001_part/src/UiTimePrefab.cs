@@ -16,7 +16,7 @@ public class UiTimePrefab : UiNumberPrefab
 
     public int _SplitOffsetY;
 
-    public override Texture2D GetSplitTexture()
+    public virtual Texture2D GetSplitTexture()
     {
         return _SplitTexture;
     }
@@ -24,27 +24,27 @@ public class UiTimePrefab : UiNumberPrefab
     /// <summary>
     /// The separator is drawn at the texture's full size.
     /// </summary>
-    public override int GetSplitWidth()
+    public virtual int GetSplitWidth()
     {
         return _SplitTexture.width;
     }
 
-    public override int GetSplitHeight()
+    public virtual int GetSplitHeight()
     {
         return _SplitTexture.height;
     }
 
-    public override int GetSplitLeftSpace()
+    public virtual int GetSplitLeftSpace()
     {
         return _SplitLeftSpace;
     }
 
-    public override int GetSplitRightSpace()
+    public virtual int GetSplitRightSpace()
     {
         return _SplitRightSpace;
     }
 
-    public override int GetSplitOffsetY()
+    public virtual int GetSplitOffsetY()
     {
         return _SplitOffsetY;
     }

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Autodesk.DevStudio.Database;
-using Autodesk.DevStudio.Database.Types;
 using CFMortal;
 
 

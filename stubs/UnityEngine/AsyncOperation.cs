@@ -1,0 +1,9 @@
+// Stands in for the engine's AsyncOperation: work that here is always already done.
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get { return true; } }
+        public float progress { get { return 1f; } }
+    }
+}

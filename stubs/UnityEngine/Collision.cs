@@ -1,0 +1,21 @@
+// Stands in for the engine's Collision and ContactPoint: what a body touching another hears.
+namespace UnityEngine
+{
+    public struct ContactPoint
+    {
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public Collider thisCollider { get; internal set; }
+        public Collider otherCollider { get; internal set; }
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public ContactPoint[] contacts { get; internal set; }
+        public Vector3 relativeVelocity { get; internal set; }
+        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+    }
+}

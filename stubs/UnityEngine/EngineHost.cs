@@ -1,0 +1,65 @@
+// Stands in for the engine's host side (the player executable): runs whole frames, resets the
+// engine for tests, queues taps and keys, and shows what the last frame's OnGUI drew.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    // One thing OnGUI drew: its kind ("label", "box", "button", "texture", "textfield"...), its
+    // text, its texture's name and its rect in screen coordinates (after GUI.matrix and groups).
+    public class DrawCall
+    {
+        public string Kind;
+        public string Text;
+        public string Texture;
+        public Rect Rect;
+
+        public override string ToString()
+        {
+            return Kind + " " + Rect + (Text != null ? " \"" + Text + "\"" : "") + (Texture != null ? " [" + Texture + "]" : "");
+        }
+    }
+
+    public static class EngineHost
+    {
+        public static List<DrawCall> Draws { get; } = new List<DrawCall>();
+
+        public static bool QuitRequested { get; internal set; }
+
+        // Whole frames; stops early once the game has quit.
+        public static void RunFrames(int n)
+        {
+            for (int i = 0; i < n && !QuitRequested; i++)
+                PlayerLoop.RunFrame();
+        }
+
+        public static void Reset()
+        {
+            PlayerLoop.Reset();
+            Time.Reset();
+            Input.Reset();
+            GUI.Reset();
+            Application.Reset();
+            PlayerPrefs.Reset();
+            Resources.Reset();
+            RenderSettings.Reset();
+            Physics.Reset();
+            AudioListener.Reset();
+            Draws.Clear();
+            QuitRequested = false;
+        }
+
+        // A finger down at this GUI point (top-left origin, 1200 x 720) in the next frame, up in
+        // the frame after.
+        public static void Tap(float x, float y)
+        {
+            Input.QueueTap(x, y);
+        }
+
+        // A key (a KeyCode name such as "Escape") pressed in the next frame.
+        public static void Key(string keyName)
+        {
+            Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), keyName, true));
+        }
+    }
+}

@@ -1,2 +1,0 @@
-// placeholder until the engine stand-in lands
-namespace UnityEngine { }

@@ -1,0 +1,11 @@
+// Stands in for the engine's Screen: the 1200 x 720 screen the game lays out for.
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get { return 1200; } }
+        public static int height { get { return 720; } }
+        public static float dpi { get { return 160f; } }
+        public static int sleepTimeout { get; set; }
+    }
+}
