@@ -23,9 +23,10 @@ namespace UnityEngine
             set { mGameObject.tag = value; }
         }
 
-        // The old shortcuts to the object's Renderer and AudioSource.
+        // The old shortcuts to the object's Renderer, AudioSource and Animation.
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
 
         internal override string GetObjectName() { return mGameObject != null ? mGameObject.name : base.GetObjectName(); }
         internal override void SetObjectName(string value)

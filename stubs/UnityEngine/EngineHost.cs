@@ -16,7 +16,8 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return Kind + " " + Rect + (Text != null ? " \"" + Text + "\"" : "") + (Texture != null ? " [" + Texture + "]" : "");
+            string rect = string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}, {1}, {2}, {3})", Rect.x, Rect.y, Rect.width, Rect.height);
+            return Kind + " " + rect + (Text != null ? " \"" + Text + "\"" : "") + (Texture != null ? " [" + Texture + "]" : "");
         }
     }
 
@@ -26,10 +27,10 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        // Whole frames; stops early once the game has quit.
+        // Whole frames; stops after the frame in which the game quits.
         public static void RunFrames(int n)
         {
-            for (int i = 0; i < n && !QuitRequested; i++)
+            for (int i = 0; i < n && !PlayerLoop.sQuitSent; i++)
                 PlayerLoop.RunFrame();
         }
 

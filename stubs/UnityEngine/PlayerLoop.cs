@@ -18,7 +18,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
         private static readonly List<Invocation> sInvokes = new List<Invocation>();
         private static readonly List<KeyValuePair<Object, float>> sDestroys = new List<KeyValuePair<Object, float>>();
-        private static bool sQuitSent;
+        internal static bool sQuitSent;
 
         private class Invocation
         {
@@ -282,6 +282,10 @@ namespace UnityEngine
             {
                 co.mDone = true;
                 sCoroutines.Remove(co);
+                // Whoever waited on this routine goes on at once, as in the engine.
+                foreach (Coroutine waiter in sCoroutines.ToArray())
+                    if (waiter.mWait == (object)co && !waiter.mDone)
+                        Step(waiter);
                 return;
             }
             object wait = co.mRoutine.Current;

@@ -132,7 +132,12 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
         public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
-        public Vector3 up { get { return rotation * new Vector3(0f, 1f, 0f); } }
+        // Setting it turns the object the shortest way from world up, as the engine does.
+        public Vector3 up
+        {
+            get { return rotation * new Vector3(0f, 1f, 0f); }
+            set { rotation = Quaternion.FromToRotation(new Vector3(0f, 1f, 0f), value); }
+        }
 
         public Vector3 TransformPoint(Vector3 position)
         {
