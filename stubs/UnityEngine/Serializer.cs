@@ -139,7 +139,8 @@ namespace UnityEngine
                 return original.CloneAsset();
             GameObject source = go ?? comp.gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject clone = CloneNode(source, null, map);
+            // The copy stays asleep while it is built; it wakes once its fields are in.
+            GameObject clone = CloneNode(source, null, map, true);
             clone.name = source.name + "(Clone)";
             clone.mTransform.localPosition = source.mTransform.position;
             clone.mTransform.localRotation = source.mTransform.rotation;
@@ -148,15 +149,16 @@ namespace UnityEngine
                 if (pair.Key is Component)
                     CopyComponent((Component)pair.Key, (Component)pair.Value, map);
             }
+            clone.mActiveSelf = source.mActiveSelf;
             if (clone.activeInHierarchy)
                 PlayerLoop.OnActiveChanged(clone, true);
             return go != null ? (Object)clone : (Object)map[comp];
         }
 
-        private static GameObject CloneNode(GameObject source, Transform parent, Dictionary<object, object> map)
+        private static GameObject CloneNode(GameObject source, Transform parent, Dictionary<object, object> map, bool root)
         {
             GameObject clone = new GameObject(source.name);
-            clone.mActiveSelf = source.mActiveSelf;
+            clone.mActiveSelf = !root && source.mActiveSelf;
             clone.tag = source.tag;
             clone.layer = source.layer;
             map[source] = clone;
@@ -178,7 +180,7 @@ namespace UnityEngine
                     : PlayerLoop.CreateComponent(clone, c.GetType());
             }
             foreach (Transform child in source.mTransform.mChildren)
-                CloneNode(child.gameObject, clone.mTransform, map);
+                CloneNode(child.gameObject, clone.mTransform, map, false);
             return clone;
         }
 
@@ -203,11 +205,21 @@ namespace UnityEngine
                 f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
         }
 
+        // An object of the copied hierarchy becomes its copy; an array is copied so that the two
+        // components do not share it.
         private static object Remap(object v, Dictionary<object, object> map)
         {
             object mapped;
             if (v is Object && map.TryGetValue(v, out mapped))
                 return mapped;
+            Array array = v as Array;
+            if (array != null)
+            {
+                Array copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++)
+                    copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
             return v;
         }
 
