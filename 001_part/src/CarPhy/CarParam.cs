@@ -1,0 +1,45 @@
+using System;
+
+namespace CarPhy
+{
+	/// <summary>
+	/// The limits of one car: top speed (a), acceleration, braking, turning, the boosts, and the speed
+	/// share (c sets it, b reads it) that scales the top speed or, for track obstacles, their clock.
+	/// </summary>
+	[Serializable]
+	public class CarParam
+	{
+		public float mMaxSpeed = 50.0f;
+		public float mAcceleration = 20.0f;
+		public float mBrake = 40.0f;
+		public float mTurnSpeed = 90.0f;
+		public float mSpeedUpFactor = 1.3f;
+		public float mSpeedUpTime = 3.0f;
+		public float mSpeedPercent = 1.0f;
+		public float mMaxSafetySpeed = 1.0f;
+
+		public CarParam()
+		{
+		}
+
+		public virtual void a(float maxSpeed)
+		{
+			mMaxSpeed = maxSpeed;
+		}
+
+		public virtual float b()
+		{
+			return mSpeedPercent;
+		}
+
+		public virtual void c(float speedPercent)
+		{
+			mSpeedPercent = speedPercent;
+		}
+
+		public virtual float GetMaxSafetySpeed()
+		{
+			return mMaxSafetySpeed;
+		}
+	}
+}

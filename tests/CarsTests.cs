@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Reflection;
+using CarPhy;
+using UnityEngine;
+using Xunit;
+
+// Cars and players: the host car's throttle and steering, the AI on its path, the race places and
+// the gravity-steering and vibration switches, through the crafts and managers of a race.
+public class CarsTests
+{
+	// Runs the players each frame the way a race mode's OnUpdate does.
+	private class RaceDriver : MonoBehaviour
+	{
+		private void Update()
+		{
+			Singleton<PlayerManager>.Instance().Update(Time.deltaTime);
+		}
+	}
+
+	private const float TOP_SPEED = 40.0f;
+
+	private static void ResetSingleton<T>() where T : class, new()
+	{
+		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	private static void NewRace()
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "cars-tests"));
+		ResetSingleton<PlayerManager>();
+		ResetSingleton<PlayerRankManager>();
+		ResetSingleton<AISampleList>();
+		ResetSingleton<PropManager>();
+		ResetSingleton<MissileManager>();
+		typeof(GravityManager).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		new GameObject("RaceDriver").AddComponent<RaceDriver>();
+		// A square loop of 200 m sides, a point every 10 m, leaving the origin along +z and turning
+		// right at each corner.
+		Vector3[] corners = { new Vector3(0, 0, 0), new Vector3(0, 0, 200), new Vector3(200, 0, 200), new Vector3(200, 0, 0) };
+		for (int side = 0; side < 4; ++side)
+		{
+			for (int i = 0; i < 20; ++i)
+				AISampleList.Instance().Add(Vector3.Lerp(corners[side], corners[(side + 1) % 4], i / 20.0f));
+		}
+	}
+
+	private static CraftBase Place(Player player, CraftBase craft, float x, float speedPercent)
+	{
+		player.SetPlayerCraft(craft);
+		CarParam param = new CarParam();
+		param.a(TOP_SPEED);
+		craft.GetCarAi().SetCarParam(param);
+		craft.SetPosition(new Vector3(x, 0, 0));
+		craft.ResetDirection(Quaternion.identity);
+		craft.GetCarAi().InitializeSample();
+		craft.SetWaitForStart(false);
+		return craft;
+	}
+
+	private static CraftBase HostCar()
+	{
+		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(1, false), 0, 1);
+		((TraceHostPlayerController)craft.GetController()).mBanlanceSpeedPercent = 1;
+		return craft;
+	}
+
+	private static CraftBase AiCar(float x, float speedPercent)
+	{
+		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateAiPlayer(), TraceAIPlayerCraft.CreateObj(1, false), x, speedPercent);
+		((TraceAIController)craft.GetController()).mBanlanceSpeedPercent = speedPercent;
+		return craft;
+	}
+
+	[Fact]
+	public void HostCarAtFullThrottleGainsSpeedUpToItsMaximumAndMovesForward()
+	{
+		NewRace();
+		CraftBase car = HostCar();
+		EngineHost.RunFrames(30);
+		float early = car.GetCurSpeed();
+		Assert.InRange(early, 1, TOP_SPEED - 1);
+		EngineHost.RunFrames(300);
+		Assert.Equal(TOP_SPEED, car.GetCurSpeed(), 3);
+		Assert.Equal(TOP_SPEED * TraceHostPlayerPlayerCraft.SPEED_FACTOR, car.GetCurShowSpeed(), 3);
+		Assert.True(car.GetPosition().z > 50);
+		Assert.Equal(0, car.GetPosition().x, 3);
+	}
+
+	[Fact]
+	public void TouchSteersTheHostCarOnlyWhileGravitySteeringIsOff()
+	{
+		NewRace();
+		CraftBase car = HostCar();
+		EngineHost.RunFrames(60);
+		// Gravity steering on: the phone lies flat, and a finger on the right half does nothing.
+		GravityManager.Instance().SetGravity(true);
+		EngineHost.Tap(1000, 360);
+		EngineHost.RunFrames(5);
+		Assert.Equal(0, car.GetPosition().x, 3);
+		GravityManager.Instance().SetGravity(false);
+		EngineHost.Tap(1000, 360);
+		EngineHost.RunFrames(5);
+		Vector3 forward = car.GetRotation() * new Vector3(0, 0, 1);
+		Assert.True(forward.x > 0.01f);
+		EngineHost.Tap(100, 360);
+		EngineHost.Tap(100, 360);
+		EngineHost.RunFrames(10);
+		Assert.True((car.GetRotation() * new Vector3(0, 0, 1)).x < forward.x);
+	}
+
+	[Fact]
+	public void AiCarFollowsItsPathRoundTheLap()
+	{
+		NewRace();
+		CraftBase car = AiCar(0, 0.75f);
+		float widest = 0;
+		for (int i = 0; i < 150; ++i)
+		{
+			EngineHost.RunFrames(10);
+			widest = Math.Max(widest, Math.Abs(car.GetCarAi().af().z));
+		}
+		// 25 s at 30 m/s is most of a second lap of 800 m.
+		Assert.InRange(car.GetCarAi().GetRunDistance(), 1000, 1500);
+		Assert.InRange(widest, 0, 5);
+	}
+
+	[Fact]
+	public void RacePlacesOrderThePlayersByDistanceRunWithFinishersFirst()
+	{
+		NewRace();
+		CraftBase host = HostCar();
+		CraftBase slow = AiCar(3, 0.5f);
+		CraftBase fast = AiCar(-3, 1);
+		host.SetWaitForStart(true);
+		EngineHost.RunFrames(180);
+		Assert.Equal(new Player[] { fast.GetPlayer(), slow.GetPlayer(), host.GetPlayer() }, Singleton<PlayerRankManager>.Instance().GetRankEnablePlayerList());
+		Assert.Equal(3, Singleton<PlayerRankManager>.Instance().GetHostPlayerRank());
+		Singleton<PlayerRankManager>.Instance().AddFinishPlayer(host.GetPlayer());
+		Assert.Equal(1, Singleton<PlayerRankManager>.Instance().GetHostPlayerRank());
+	}
+}
