@@ -22,7 +22,7 @@ public class BgMusicPlayerManager : Singleton<BgMusicPlayerManager> {
 	/// <summary>
 	/// Old player and object are destroyed first so each scene has a single music source.
 	/// </summary>
-	public override void OnChangeScene()
+	public virtual void OnChangeScene()
 	{
 		if (this.mMusicPlayer != null)
 		{

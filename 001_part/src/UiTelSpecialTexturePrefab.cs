@@ -23,7 +23,7 @@ public class UiTelSpecialTexturePrefab : Singleton<UiTelSpecialTexturePrefab>
     /// Returns null unless the player is on the carrier, or when the id is missing, so callers keep
     /// their default texture.
     /// </summary>
-    public override Texture2D GetTelSpecialTexture(int id)
+    public virtual Texture2D GetTelSpecialTexture(int id)
     {
         if (!PlayerRankerManager.Instance().IsTel())
         {
@@ -51,7 +51,7 @@ public class UiTelSpecialTexturePrefab : Singleton<UiTelSpecialTexturePrefab>
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

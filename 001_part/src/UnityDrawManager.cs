@@ -34,7 +34,7 @@ public class UnityDrawManager : Singleton<UnityDrawManager>
 	private int mScreenHeight = 0;
 	private Matrix4x4 mScaleMat;
 
-	public override void  UnityDraw2DManager()
+	public virtual void  UnityDraw2DManager()
 	{		
 		MakeScaleMatrix();
 	}
@@ -44,7 +44,7 @@ public class UnityDrawManager : Singleton<UnityDrawManager>
 	/// Returns true only when a non-1200x720 screen needs the scale matrix loaded into
 	/// GL.modelview; the matrix is rebuilt only after a resolution change.
 	/// </summary>
-	public override bool SetupScaleMatrix()
+	public virtual bool SetupScaleMatrix()
 	{
 		// Only scale when the resolution differs from 1200 x 720
 		if (Screen.width != 1200 || Screen.height != 720)
@@ -65,7 +65,7 @@ public class UnityDrawManager : Singleton<UnityDrawManager>
 	/// Maps a screen point back into 1200x720 space, for example x 960 on a 1920-wide screen gives
 	/// 960 / 1.6 = 600. A zero scale leaves that axis unchanged.
 	/// </summary>
-	public override Vector2 SetupScaleVector2(Vector2 point)
+	public virtual Vector2 SetupScaleVector2(Vector2 point)
 	{
 		if (mScaleMat[0, 0] != 0)
 			point.x = point.x / mScaleMat[0, 0];
@@ -89,5 +89,5 @@ public class UnityDrawManager : Singleton<UnityDrawManager>
 		mScaleMat = Matrix4x4.Scale(new Vector3((float)mScreenWidth / 1200, (float)mScreenHeight / 720, 1.0f));
 	}
 
-	public override void Main(){}
+	public virtual void Main(){}
 }

@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class CoreServicesTests : IDisposable
+{
+	private readonly string mDataPath;
+
+	public CoreServicesTests()
+	{
+		mDataPath = Path.Combine(Path.GetTempPath(), "CoreServicesTests_" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", mDataPath);
+		EngineHost.Reset();
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+		if (Directory.Exists(mDataPath))
+		{
+			Directory.Delete(mDataPath, true);
+		}
+	}
+
+	// The singleton's one instance is dropped so the next Instance() builds a fresh one.
+	private static void ResetSingleton<T>() where T : class, new()
+	{
+		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	[Fact]
+	public void GameMessageManager_ReadsItsCsv_AndGivesEmptyForUnknownId()
+	{
+		GameMessageManager messages = (GameMessageManager)Activator.CreateInstance(typeof(GameMessageManager), true);
+
+		Assert.Equal("OK", messages.GetString(1020));
+		Assert.Equal("Bought {0} x {1}.", messages.GetString(1015));
+		Assert.Equal(string.Empty, messages.GetString(424242));
+	}
+
+	[Fact]
+	public void CharacterManager_LoadsCharactersAndSkills_AndPicksFirstOwned()
+	{
+		CharacterManager characters = new CharacterManager();
+		characters.Initialize();
+
+		Assert.Equal(2, characters.GetCharacterCount());
+		Character gin = characters.GetCharacter(1);
+		Assert.Equal("Gin", gin.GetCharacterName());
+		Assert.Equal(2000, gin.GetNextLevelGoldPrice());
+		Assert.Equal(ESkillType.ST_GoldAdd, gin.GetSkillByIndex(0).GetSkillType());
+		Assert.Equal(0.05f, gin.GetCurSkillRatio(ESkillType.ST_GoldAdd), 3);
+		Assert.False(characters.IsOwnedCharacter(2));
+		Assert.Same(gin, characters.GetCurCharacter());
+	}
+
+	[Fact]
+	public void GemCfgManager_LoadsPacks_AndListsOnlyUnlocked()
+	{
+		GemCfgManager gems = new GemCfgManager();
+		gems.Initialize();
+
+		Assert.Equal(3, gems.GetGemCfgDic().Count);
+		Assert.Equal("10% off", gems.GetGemCfgDic()[10002].mDecountDesc);
+		Assert.Equal(new uint[] { 10001, 10002 }, gems.GetValidCfgList().ConvertAll(g => g.mIAPCode).ToArray());
+	}
+
+	[Fact]
+	public void VersionManager_ShortCsvRow_ReadsMissingCellsAsZero()
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "Version", "Version.csv");
+		string shipped = File.ReadAllText(file);
+		try
+		{
+			File.WriteAllText(file, "3,7\n");
+			VersionManager version = new VersionManager();
+
+			Assert.Equal(new byte[] { 3, 7, 0, 0 }, version.GetVersion());
+			Assert.Equal(0u, version.GetPlatformId());
+		}
+		finally
+		{
+			File.WriteAllText(file, shipped);
+		}
+	}
+}
