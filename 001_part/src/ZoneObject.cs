@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Autodesk.DevStudio.Database;
 using Autodesk.DevStudio.Database.Types;
-using CFMortal;
 
 
 

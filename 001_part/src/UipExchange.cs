@@ -1,0 +1,62 @@
+using System;
+
+/// <summary>
+/// Offers to exchange gems for the coins that are short: the OK button shows the gems asked for
+/// and runs the call's OK callback (WalletManager's exchange), cancel its cancel callback.
+/// </summary>
+[Serializable]
+public class UipExchange : UiDialogIReadyGo
+{
+	public UiBox		mBg;
+	public UiLabel		mTitle;
+	public UiLabel		mContext;
+	public UiBox		mGemLogo;
+	public UiButton		mOK;
+	public UiLabel		mOKText;
+	public UiButton		mCancel;
+
+	private CallSysDialog mCSD;
+
+	public override void CreateChild()
+	{
+		AddControl(mBg);
+		AddControl(mTitle);
+		AddControl(mContext);
+		AddControl(mGemLogo);
+		AddControl(mOK);
+		AddControl(mOKText);
+		AddControl(mCancel);
+	}
+
+	public override void SetupDialog(CallSysDialog call)
+	{
+		if (call == null)
+			return;
+		mCSD = call;
+		mTitle.SetText(call.mTitle);
+		mContext.SetText(call.mText);
+		mOKText.SetText(call.mOKText);
+		ShowModal();
+	}
+
+	public override void OnButtonClick(UiButton button, int type)
+	{
+		if (type != 0 || mCSD == null)
+			return;
+		CallSysDialog call = mCSD;
+		if (button == mOK)
+		{
+			mCSD = null;
+			Hide();
+			if (call.mOKCallBack != null)
+				call.mOKCallBack(call.mObject);
+		}
+		else if (button == mCancel)
+		{
+			mCSD = null;
+			Hide();
+			if (call.mCancelCallBack != null)
+				call.mCancelCallBack(call.mObject);
+		}
+	}
+}
