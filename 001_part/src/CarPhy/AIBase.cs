@@ -323,8 +323,7 @@ namespace CarPhy
 
 		protected virtual float GetMaxSpeed()
 		{
-			float maxSpeed = mCarParam.mMaxSpeed * mController.mSpeedPercent;
-			return IsSpeedUp() ? maxSpeed * mCarParam.mSpeedUpFactor : maxSpeed;
+			return (IsSpeedUp() ? mCarParam.mMaxSpeed + mCarParam.mMaxSpeedUp : mCarParam.mMaxSpeed) * mController.mSpeedPercent;
 		}
 
 		/// <summary>

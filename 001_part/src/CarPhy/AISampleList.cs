@@ -68,7 +68,7 @@ namespace CarPhy
 		{
 			Vector3 dir = GetPoint(index + 1) - GetPoint(index);
 			dir.y = 0;
-			return dir / dir.magnitude;
+			return dir * (1 / dir.magnitude);
 		}
 
 		/// <summary>

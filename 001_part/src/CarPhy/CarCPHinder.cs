@@ -85,7 +85,7 @@ namespace CarPhy
 
 		protected override float GetMaxSpeed()
 		{
-			return IsSpeedUp() ? mCarParam.mMaxSpeed * mCarParam.mSpeedUpFactor : mCarParam.mMaxSpeed;
+			return IsSpeedUp() ? mCarParam.mMaxSpeed + mCarParam.mMaxSpeedUp : mCarParam.mMaxSpeed;
 		}
 	}
 }

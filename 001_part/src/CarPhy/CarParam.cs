@@ -3,7 +3,8 @@ using System;
 namespace CarPhy
 {
 	/// <summary>
-	/// The limits of one car: top speed (a), acceleration, braking, turning, the boosts, and the speed
+	/// The limits of one car: top speed (a), acceleration, braking, turning (degrees a second), the
+	/// speed a boost adds to the top speed and how long an N2O boost lasts, and the speed
 	/// share (c sets it, b reads it) that scales the top speed or, for track obstacles, their clock.
 	/// </summary>
 	[Serializable]
@@ -13,7 +14,7 @@ namespace CarPhy
 		public float mAcceleration = 20.0f;
 		public float mBrake = 40.0f;
 		public float mTurnSpeed = 90.0f;
-		public float mSpeedUpFactor = 1.3f;
+		public float mMaxSpeedUp = 15.0f;
 		public float mSpeedUpTime = 3.0f;
 		public float mSpeedPercent = 1.0f;
 		public float mMaxSafetySpeed = 1.0f;
