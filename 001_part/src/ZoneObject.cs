@@ -1,6 +1,11 @@
 using System;
 using UnityEngine;
+<<<<<<< HEAD
 using CFMortal;
+=======
+using Autodesk.DevStudio.Database;
+using Autodesk.DevStudio.Database.Types;
+>>>>>>> meta
 
 
 
