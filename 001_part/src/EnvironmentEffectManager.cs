@@ -48,7 +48,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 	/// Returns null when cube map updates are off, so callers must handle null even for the two
 	/// built-in types. A clone is returned so the stored entry is never changed by the caller.
 	/// </summary>
-	public override LocalEnvironmentData GetLocalStaticEnvironmentEffectData(int effectType)
+	public virtual LocalEnvironmentData GetLocalStaticEnvironmentEffectData(int effectType)
 	{
 		EUPDATE_CUBE_MAP_TYPE mapType = QualitySettingManager.Instance().GetCubemapUpdateType();
 		if(EUPDATE_CUBE_MAP_TYPE.None == mapType)
@@ -70,7 +70,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 	/// An id of 0 skips that effect. A missing id logs an error and returns at once, so any effects
 	/// after it are not added, while ones added earlier stay in the runtime list.
 	/// </summary>
-	public override void CreateLevelEnvironment(int normalSkyBox, int blendSkyBox, int ambientColor, int fogColor)
+	public virtual void CreateLevelEnvironment(int normalSkyBox, int blendSkyBox, int ambientColor, int fogColor)
 	{
 		if(normalSkyBox != 0)
 		{
@@ -125,7 +125,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 		}
 	}
 
-	public override void StartRuntimeEnvironment()
+	public virtual void StartRuntimeEnvironment()
 	{
 		for(int i = 0; i < mRuntimeEnvironmentList.Count; ++i)
 		{
@@ -133,7 +133,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 		}
 	}
 	
-	public override void StopRuntimEnvironment()
+	public virtual void StopRuntimEnvironment()
 	{
 		for(int i = 0; i < mRuntimeEnvironmentList.Count; ++i)
 		{
@@ -146,7 +146,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 	/// the same row without sharing state. Only sky box and blend sky box rows are loaded, so
 	/// ambient and fog lookups find nothing and return null.
 	/// </summary>
-	public override GlobalEnvironmentData GetTableEnvironment( int type ,int id)
+	public virtual GlobalEnvironmentData GetTableEnvironment( int type ,int id)
 	{
 		for(int i =0;i < mTableEnvironmentList.Count;++i)
 		{
@@ -185,7 +185,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 	/// <summary>
 	/// Each runtime effect advances every frame by the given delta time.
 	/// </summary>
-	public override void LateUpdate(float deltaTime)
+	public virtual void LateUpdate(float deltaTime)
 	{
 		for(int i = 0; i < mRuntimeEnvironmentList.Count; ++i)
 		{
@@ -196,7 +196,7 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 	/// <summary>
 	/// Effects are stopped before the list is cleared so none is left playing without a reference.
 	/// </summary>
-	public override void OnBeforeDestory()
+	public virtual void OnBeforeDestory()
 	{
 		StopRuntimEnvironment();
 		mRuntimeEnvironmentList.Clear();
@@ -302,5 +302,5 @@ public class EnvironmentEffectManager : Singleton<EnvironmentEffectManager>
 		}
 	}
 
-public override void Main() { }
+public virtual void Main() { }
 }
