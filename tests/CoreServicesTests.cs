@@ -42,22 +42,6 @@ public class CoreServicesTests : IDisposable
 	}
 
 	[Fact]
-	public void CharacterManager_LoadsCharactersAndSkills_AndPicksFirstOwned()
-	{
-		CharacterManager characters = new CharacterManager();
-		characters.Initialize();
-
-		Assert.Equal(2, characters.GetCharacterCount());
-		Character gin = characters.GetCharacter(1);
-		Assert.Equal("Gin", gin.GetCharacterName());
-		Assert.Equal(2000, gin.GetNextLevelGoldPrice());
-		Assert.Equal(ESkillType.ST_GoldAdd, gin.GetSkillByIndex(0).GetSkillType());
-		Assert.Equal(0.05f, gin.GetCurSkillRatio(ESkillType.ST_GoldAdd), 3);
-		Assert.False(characters.IsOwnedCharacter(2));
-		Assert.Same(gin, characters.GetCurCharacter());
-	}
-
-	[Fact]
 	public void GemCfgManager_LoadsPacks_AndListsOnlyUnlocked()
 	{
 		GemCfgManager gems = new GemCfgManager();

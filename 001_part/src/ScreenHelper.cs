@@ -35,12 +35,12 @@ public class ScreenHelper
 	}
 
 	/// <summary>
-	/// Puts back the resolution the game started with, which a device may change while the game
-	/// is in the background.
+	/// Takes up the resolution the device gives on coming back from the background, which may
+	/// differ from the one the game started with.
 	/// </summary>
 	public static void SetResolution()
 	{
-		Screen.SetResolution(mScreenWidth, mScreenHeight, true);
+		InitScreen();
 		UpdateRotio();
 	}
 
