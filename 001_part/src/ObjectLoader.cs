@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Loads the game's assets from Resources/ once per path and keeps them until UnLoad (a race's
-/// end). LoadGameObject gives a new instance of a prefab. When a scene begins, the effect prefabs
-/// that races create on the fly are loaded and one of each is made, so that their first use does
-/// not stall the race; HidePreLoad removes those warm-up copies once the loading screen goes.
+/// Loads the game's assets from Resources/; UnLoad (a race's end) lets go of those no longer used.
+/// LoadGameObject gives a new instance of a prefab. When a scene begins, the effect prefabs that
+/// races create on the fly are loaded and one of each is made, so that their first use does not
+/// stall the race; HidePreLoad removes those warm-up copies once the loading screen goes.
 /// </summary>
 [Serializable]
 public class ObjectLoader
@@ -19,13 +19,10 @@ public class ObjectLoader
 		"CarEffect/jiasuweihuo",
 	};
 
-	private static Dictionary<string, UnityEngine.Object> mCache = new Dictionary<string, UnityEngine.Object>();
-
 	private static List<GameObject> mPreLoadObjects = new List<GameObject>();
 
 	public static void Initialize()
 	{
-		mCache.Clear();
 		mPreLoadObjects.Clear();
 	}
 
@@ -56,7 +53,7 @@ public class ObjectLoader
 	public static void UnLoad()
 	{
 		HidePreLoad();
-		mCache.Clear();
+		Resources.UnloadUnusedAssets();
 	}
 
 	/// <summary>
@@ -64,7 +61,7 @@ public class ObjectLoader
 	/// </summary>
 	public static GameObject LoadGameObject(string path)
 	{
-		GameObject prefab = Load(path, typeof(GameObject)) as GameObject;
+		GameObject prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
 		if (prefab == null)
 		{
 			return null;
@@ -74,28 +71,16 @@ public class ObjectLoader
 
 	public static Texture LoadTexture(string path)
 	{
-		return Load(path, typeof(Texture)) as Texture;
+		return Resources.Load(path, typeof(Texture)) as Texture;
 	}
 
 	public static Texture2D LoadTexture2D(string path)
 	{
-		return Load(path, typeof(Texture2D)) as Texture2D;
+		return Resources.Load(path, typeof(Texture2D)) as Texture2D;
 	}
 
 	public static Material LoadMaterial(string path)
 	{
-		return Load(path, typeof(Material)) as Material;
-	}
-
-	private static UnityEngine.Object Load(string path, Type type)
-	{
-		string key = type.Name + ":" + path;
-		UnityEngine.Object asset = null;
-		if (!mCache.TryGetValue(key, out asset))
-		{
-			asset = Resources.Load(path, type);
-			mCache.Add(key, asset);
-		}
-		return asset;
+		return Resources.Load(path, typeof(Material)) as Material;
 	}
 }

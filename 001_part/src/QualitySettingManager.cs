@@ -3,16 +3,16 @@ using CarPhy;
 using UnityEngine;
 
 /// <summary>
-/// The device's graphics quality, judged once from its memory: below 1 GB low, below 2 GB
-/// medium, else high. Low quality uses the low-spec cube maps and no render textures; the other
-/// levels leave cube maps to the real-time updater.
+/// The device's graphics quality, judged once from its screen: smaller than 800 x 480 low,
+/// smaller than the 1200 x 720 layout medium, else high. Low quality uses the low-spec cube maps
+/// and no render textures; the other levels leave cube maps to the real-time updater.
 /// </summary>
 [Serializable]
 public class QualitySettingManager : Singleton<QualitySettingManager>
 {
-	private const int LOW_MEMORY_SIZE = 1024;
+	private const int LOW_SCREEN_PIXELS = 800 * 480;
 
-	private const int MEDIUM_MEMORY_SIZE = 2048;
+	private const int MEDIUM_SCREEN_PIXELS = 1200 * 720;
 
 	private EGAME_QUALITY mQuality = EGAME_QUALITY.HIGH;
 
@@ -20,12 +20,12 @@ public class QualitySettingManager : Singleton<QualitySettingManager>
 
 	virtual public void Detect()
 	{
-		int memory = SystemInfo.systemMemorySize;
-		if (memory < LOW_MEMORY_SIZE)
+		int pixels = Screen.width * Screen.height;
+		if (pixels < LOW_SCREEN_PIXELS)
 		{
 			mQuality = EGAME_QUALITY.LOW;
 		}
-		else if (memory < MEDIUM_MEMORY_SIZE)
+		else if (pixels < MEDIUM_SCREEN_PIXELS)
 		{
 			mQuality = EGAME_QUALITY.MEDIUM;
 		}
@@ -52,6 +52,7 @@ public class QualitySettingManager : Singleton<QualitySettingManager>
 
 	/// <summary>
 	/// The anisotropic filtering level for the scene's textures: none on low quality, 2 on high.
+	/// (The engine stand-in's textures have no filtering to set.)
 	/// </summary>
 	virtual public void UpdateTextureAnisoLevel()
 	{
