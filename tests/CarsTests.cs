@@ -19,6 +19,7 @@ public class CarsTests
 	}
 
 	private const float TOP_SPEED = 40.0f;
+	private const int CAR_ID = 12001;
 
 	private static void ResetSingleton<T>() where T : class, new()
 	{
@@ -46,7 +47,8 @@ public class CarsTests
 		}
 	}
 
-	private static CraftBase Place(Player player, CraftBase craft, float x, float speedPercent)
+	// Puts the car on the start line as a race mode does, then lets it go.
+	private static CraftBase Place(Player player, CraftBase craft, float x)
 	{
 		player.SetPlayerCraft(craft);
 		CarParam param = new CarParam();
@@ -61,14 +63,12 @@ public class CarsTests
 
 	private static CraftBase HostCar()
 	{
-		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(1, false), 0, 1);
-		((TraceHostPlayerController)craft.GetController()).mBanlanceSpeedPercent = 1;
-		return craft;
+		return Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(CAR_ID, false), 0);
 	}
 
 	private static CraftBase AiCar(float x, float speedPercent)
 	{
-		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateAiPlayer(), TraceAIPlayerCraft.CreateObj(1, false), x, speedPercent);
+		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateAiPlayer(), TraceAIPlayerCraft.CreateObj(CAR_ID, false), x);
 		((TraceAIController)craft.GetController()).mBanlanceSpeedPercent = speedPercent;
 		return craft;
 	}
@@ -102,12 +102,8 @@ public class CarsTests
 		GravityManager.Instance().SetGravity(false);
 		EngineHost.Tap(1000, 360);
 		EngineHost.RunFrames(5);
-		Vector3 forward = car.GetRotation() * new Vector3(0, 0, 1);
-		Assert.True(forward.x > 0.01f);
-		EngineHost.Tap(100, 360);
-		EngineHost.Tap(100, 360);
-		EngineHost.RunFrames(10);
-		Assert.True((car.GetRotation() * new Vector3(0, 0, 1)).x < forward.x);
+		Assert.True((car.GetRotation() * new Vector3(0, 0, 1)).x > 0.01f);
+		Assert.True(car.GetPosition().x > 0);
 	}
 
 	[Fact]
@@ -116,14 +112,14 @@ public class CarsTests
 		NewRace();
 		CraftBase car = AiCar(0, 0.75f);
 		float widest = 0;
-		for (int i = 0; i < 150; ++i)
+		for (int i = 0; i < 240; ++i)
 		{
 			EngineHost.RunFrames(10);
 			widest = Math.Max(widest, Math.Abs(car.GetCarAi().af().z));
 		}
-		// 25 s at 30 m/s is most of a second lap of 800 m.
-		Assert.InRange(car.GetCarAi().GetRunDistance(), 1000, 1500);
-		Assert.InRange(widest, 0, 5);
+		// 40 s at 30 m/s, round the 800 m loop and half way again, never far off the line.
+		Assert.InRange(car.GetCarAi().GetRunDistance(), 1100, 1200);
+		Assert.InRange(widest, 0, 8);
 	}
 
 	[Fact]

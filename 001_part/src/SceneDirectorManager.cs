@@ -23,7 +23,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         LoadEffects();
     }
 
-    public override void CreateLevelDirector (CareerChildData data)
+    public virtual void CreateLevelDirector (CareerChildData data)
     {
         if (null == data)
             return;
@@ -41,7 +41,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         DetectMobileState ();
     }
 
-    public override SceneDirectorObject GetSceneEffect (int type, int id)
+    public virtual SceneDirectorObject GetSceneEffect (int type, int id)
     {
         // 1 is the static table and 2 is the activity table, the same values
         // ScriptParam.mSourceType uses.
@@ -56,7 +56,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
 
     }
 
-    public override SceneDirectorObject GetSceneEffectInCurrent (int type, int id)
+    public virtual SceneDirectorObject GetSceneEffectInCurrent (int type, int id)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             // Matches on both id and type, because ids can repeat across effect types.
@@ -69,21 +69,21 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         return null;
     }
 
-    public override void OnScenceInit ()
+    public virtual void OnScenceInit ()
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].OnScenceInit ();
         }
     }
 
-    public override void LateUpdate (float deltaTime)
+    public virtual void LateUpdate (float deltaTime)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].LateUpdate (deltaTime);
         }
     }
 
-    public override void Terminate ()
+    public virtual void Terminate ()
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].Terminate ();
@@ -93,28 +93,28 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         mCurrentSceneEffectList.Clear ();
     }
 
-    public override void Start (ESCENE_EFFECT_CONTROL_TYPE type)
+    public virtual void Start (ESCENE_EFFECT_CONTROL_TYPE type)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].Start (type);
         }
     }
 
-    public override void Stop (ESCENE_EFFECT_CONTROL_TYPE type)
+    public virtual void Stop (ESCENE_EFFECT_CONTROL_TYPE type)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].Stop (type);
         }
     }
 
-    public override void Suspend (ESCENE_EFFECT_CONTROL_TYPE type)
+    public virtual void Suspend (ESCENE_EFFECT_CONTROL_TYPE type)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].Suspend (type);
         }
     }
 
-    public override void Resume (ESCENE_EFFECT_CONTROL_TYPE type)
+    public virtual void Resume (ESCENE_EFFECT_CONTROL_TYPE type)
     {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].Resume (type);
@@ -433,7 +433,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
     }
 
 
-    public override void Main ()
+    public virtual void Main ()
     {
         
     }
