@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using CarPhy;
 
 /// <summary>
-/// Every car's performance by upgrade level, read once from config/Car/CarData. A car's max level is
-/// the highest level the config gives it.
+/// Every car's performance by upgrade level, read once from config/Car/CarData, and the driving
+/// limits (CarParam) it gives a car in a race: top speed and turbo in km/h, acceleration in m/s².
+/// A car's max level is the highest level the config gives it.
 /// </summary>
 [Serializable]
 public class CarDataManager : Singleton<CarDataManager>
@@ -42,6 +44,37 @@ public class CarDataManager : Singleton<CarDataManager>
 		if (!mCarDict.ContainsKey(carId) || !mCarDict[carId].ContainsKey(level))
 			return null;
 		return mCarDict[carId][level];
+	}
+
+	/// <summary>
+	/// The limits of a car with every attribute at the level; null for a car or level the config
+	/// does not hold.
+	/// </summary>
+	public virtual CarParam GetCarData(int carId, int level)
+	{
+		return MakeCarParam(GetCarDisplayData(carId, level), GetCarDisplayData(carId, level), GetCarDisplayData(carId, level));
+	}
+
+	/// <summary>
+	/// The limits of a car at the levels the garage has upgraded its attributes to.
+	/// </summary>
+	public virtual CarParam GetNowCarParam(int carId)
+	{
+		CarAttrLevelInfo info = GarageManager.Instance().GetCarAttrInfo(carId);
+		if (info == null)
+			return GetCarData(carId, 1);
+		return MakeCarParam(GetCarDisplayData(carId, info.mMaxSpeedLv), GetCarDisplayData(carId, info.mTurboLv), GetCarDisplayData(carId, info.mAccLv));
+	}
+
+	private CarParam MakeCarParam(CarDisplayBarParam maxSpeed, CarDisplayBarParam turbo, CarDisplayBarParam acc)
+	{
+		if (maxSpeed == null || turbo == null || acc == null)
+			return null;
+		CarParam param = new CarParam();
+		param.mMaxSpeed = maxSpeed.mMaxSpeed / 3.6f;
+		param.mMaxSpeedUp = turbo.mMaxSpeedUp / 3.6f;
+		param.mAcceleration = acc.mSpeedUpDelta;
+		return param;
 	}
 
 	private void LoadConfig()
