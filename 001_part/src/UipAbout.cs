@@ -25,6 +25,7 @@ public class UipAbout : UiPage  {
 		AddControl( mTitle );
 		AddControl( mText );
 		AddControl( mSpCode );
+		AddControl( mBack );
 	}
 	
 	private bool DoButtonAction( UiControl button )

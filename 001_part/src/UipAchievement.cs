@@ -19,7 +19,7 @@ public class UipAchievement : UiDialog, IAchievement
     {
     }
 
-    protected override void Init()
+    public override void Init()
     {
     }
 
@@ -34,7 +34,7 @@ public class UipAchievement : UiDialog, IAchievement
         AddControl(mAchivList);
     }
 
-    protected override void OnShow()
+    public override void OnShow()
     {
         CreateAchieveUI();
 

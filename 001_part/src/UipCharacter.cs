@@ -51,7 +51,7 @@ public class UipCharacter : UiPageIReadyGo, IWallet {
 		mSkillBarList 	= new UiSkillBar[ 3 ];
 	}
 	
-	protected override void Init() 
+	public override void Init() 
 	{
 	}
 	
@@ -85,7 +85,7 @@ public class UipCharacter : UiPageIReadyGo, IWallet {
 		AddControl( mSkillBarList);
 	}
 	
-	protected override void OnShow()
+	public override void OnShow()
 	{
 		// Registered so OnExchangeGoldSuccess and OnExchangeGoldFail can resume or clear a pending
 		// purchase; OnHide unregisters, so the two calls must stay paired.

@@ -86,7 +86,7 @@ public override void CreateChild()
     AddControl(mBtnShare);
     AddControl(mReward);
 }
-	protected override void OnShow()
+	public override void OnShow()
 	{
         Singleton<UiPageAnimationManager>.Instance().AnimPageFadeIn(this, "Show", UiPageAnimationManager.EaseType.linear);
         Singleton<UiPageAnimationManager>.Instance().AnimScalePopup(this, "Show", UiPageAnimationManager.EaseType.easeInQuad, UiPageAnimationManager.EaseType.easeOutQuad,
@@ -161,7 +161,7 @@ public override void CreateChild()
             }
     }
 
-    public override void Tick(float deltaTime)
+    protected override void Tick(float deltaTime)
     {
         if (mPlay)
         {

@@ -24,6 +24,7 @@ public class UipHelp : UiPage  {
 		AddControl( mDecoration );
 		AddControl( mTitle );
 		AddControl( mText );
+		AddControl( mBack );
 	}
 	
 	private bool DoButtonAction( UiControl button )

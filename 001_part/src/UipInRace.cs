@@ -39,7 +39,7 @@ public class UipInRace : UiPage, IPropertyUpdate, ITutorial
 		this.mPlayN2ofeq = 0.1f;
 	}
 
-	protected override void Init()
+	public override void Init()
 	{
 		// Only a first-game player registers for tutorial steps; OnTutorialAction checks the same
 		// flag again.
@@ -74,7 +74,7 @@ public class UipInRace : UiPage, IPropertyUpdate, ITutorial
 		base.DrawPage(renderState);
 	}
 
-	protected override void OnShow()
+	public override void OnShow()
 	{
 		this.mN2oFull.Hide();
 		// The check box mirrors the stored tilt setting each time the page opens, so it cannot

@@ -45,7 +45,7 @@ public class UipPopChest : UiDialogIReadyGo
     	return;
     }
     
-    public override   void Tick( float deltaTime )
+    protected override   void Tick( float deltaTime )
     {
 		UipPopChest _self_ = this;
 		

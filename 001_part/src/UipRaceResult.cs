@@ -97,7 +97,7 @@ public class UipRaceResult : UiPage, IDoubleReward, IRanker, IShare, ITutorial
 		AddControl(mReward);
 	}
 	
-	protected override void Init()
+	public override void Init()
 	{
 		if(true == PlayerInfoManager.Instance().GetIsFirstInGame())
 		{
@@ -105,7 +105,7 @@ public class UipRaceResult : UiPage, IDoubleReward, IRanker, IShare, ITutorial
 		}
 	}
 	
-	protected override void OnShow()
+	public override void OnShow()
 	{
         Singleton<UiPageAnimationManager>.Instance().AnimPageFadeIn(this, "Show", UiPageAnimationManager.EaseType.linear);
         Singleton<UiPageAnimationManager>.Instance().AnimScalePopup(this, "Show",
@@ -187,7 +187,7 @@ public class UipRaceResult : UiPage, IDoubleReward, IRanker, IShare, ITutorial
 		}
 	}
 	
-	public override void Tick(float deltaTime)
+	protected override void Tick(float deltaTime)
 	{
 		if(true == mPlay)
 		{

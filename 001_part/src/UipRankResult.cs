@@ -71,7 +71,7 @@ public class UipRankResult : UiPage, IDoubleReward, IRanker, IShare  {
 		AddControl( mReward );
 	}
 	
-	protected override void OnShow()
+	public override void OnShow()
 	{ 
 		Singleton< UiPageAnimationManager >.Instance().AnimPageFadeIn( this, "Show", UiPageAnimationManager.EaseType.linear );
 		UiPageAnimationManager.AnimInfo ani = Singleton< UiPageAnimationManager >.Instance().AnimScalePopup( this, "Show", UiPageAnimationManager.EaseType.easeInQuad,

@@ -95,7 +95,7 @@ public class UipTalking : UiDialogIReadyGo  {
 		Singleton< UiPageAnimationManager >.Instance().AnimPagePopupOut( this, string.Empty );
 	}
 	
-	public override void Tick( float deltaTime )
+	protected override void Tick( float deltaTime )
 	{
 		if( IsVisible() && mCanClick )
 		{	

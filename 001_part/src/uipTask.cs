@@ -17,7 +17,7 @@ public class UipTask : UiDialog, ITask {
 
     float mTimeInterval = 1.0f;
 
-	protected override void Init ()
+	public override void Init ()
 	{
 	}
 	
@@ -32,7 +32,7 @@ public class UipTask : UiDialog, ITask {
 		AddControl( mCloseBtn);
 	}
 	
-	protected override void OnShow ()
+	public override void OnShow ()
 	{
         CreateTaskUI();
 		UiPageAnimationManager.AnimInfo animInfo = null;

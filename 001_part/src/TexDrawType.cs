@@ -1,0 +1,7 @@
+/// <summary>
+/// How a page background texture is drawn: Normal stretches it over the page rect.
+/// </summary>
+public enum TexDrawType
+{
+	Normal,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// How a control follows a change of its page's size (UiControl.UiEvent_OnPageChangedSize).
+/// </summary>
+public enum UiCtrlAlign_Horizontal
+{
+	Left,
+	Center,
+	Right,
+}

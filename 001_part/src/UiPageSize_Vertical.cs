@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a page sits and how it sizes on a screen of another shape (UiPageResolution).
+/// </summary>
+public enum UiPageSize_Vertical
+{
+	None,
+}
