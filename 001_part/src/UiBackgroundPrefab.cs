@@ -32,7 +32,7 @@ public class UiBackgroundPrefab : MonoBehaviour
     /// <summary>
     /// Drawing does nothing until a texture is assigned.
     /// </summary>
-    public override void Draw(Rect rect)
+    public virtual void Draw(Rect rect)
     {
         if (!_Texture)
         {
@@ -117,7 +117,7 @@ public class UiBackgroundPrefab : MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }
