@@ -1,10 +1,13 @@
 using System;
 using UnityEngine;
 <<<<<<< HEAD
+<<<<<<< HEAD
 using CFMortal;
 =======
 using Autodesk.DevStudio.Database;
 using Autodesk.DevStudio.Database.Types;
+>>>>>>> meta
+=======
 >>>>>>> meta
 
 
