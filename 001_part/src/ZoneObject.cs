@@ -1,14 +1,5 @@
 using System;
 using UnityEngine;
-<<<<<<< HEAD
-<<<<<<< HEAD
-using CFMortal;
-=======
-using Autodesk.DevStudio.Database;
-using Autodesk.DevStudio.Database.Types;
->>>>>>> meta
-=======
->>>>>>> meta
 
 
 
