@@ -74,6 +74,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         for (int i = 0; i < mCurrentSceneEffectList.Count; i++) {
             mCurrentSceneEffectList [i].OnScenceInit ();
         }
+        DetectMobileState ();
     }
 
     public virtual void LateUpdate (float deltaTime)

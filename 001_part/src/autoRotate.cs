@@ -2,13 +2,16 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Spins a track item (coin, chest) about its up axis. A car that drives through it takes it: the
-/// item hides and counts as dead until Reset puts it back.
+/// Spins a track item (coin, chest) about its up axis. The first car through it takes it: a coin
+/// adds mValue money to that car's player, a chest mValue chests; the item then hides and counts
+/// as dead until Reset puts it back.
 /// </summary>
 [Serializable]
 public class autoRotate : MonoBehaviour
 {
 	public float mSpeed = 90.0f;
+	public ERANDOM_ITEM_TYPE mItemType = ERANDOM_ITEM_TYPE.Money;
+	public int mValue = 1;
 	public bool mIsDead;
 
 	public virtual void Reset()
@@ -24,8 +27,13 @@ public class autoRotate : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (mIsDead || !other.transform.root.GetComponent<CraftBehaviour>())
+		CraftBehaviour craftBehaviour = other.transform.root.GetComponent<CraftBehaviour>();
+		if (mIsDead || !craftBehaviour || craftBehaviour.GetCraft().GetPlayer() == null)
 			return;
+		if (mItemType == ERANDOM_ITEM_TYPE.Chest)
+			craftBehaviour.GetCraft().GetPlayer().AddChest(mValue);
+		else
+			craftBehaviour.GetCraft().GetPlayer().AddMoney(mValue);
 		mIsDead = true;
 		gameObject.SetActiveRecursively(false);
 	}
