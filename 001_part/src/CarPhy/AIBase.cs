@@ -51,7 +51,7 @@ namespace CarPhy
 
 		protected int mSampleIndex;
 		protected int mLap;
-		protected float mStartDistance;
+		protected bool mSampleReady;
 		protected float mRunDistance;
 		protected Vector3 mOffset;
 		protected Vector3 mAIOffset;
@@ -186,26 +186,18 @@ namespace CarPhy
 		}
 
 		/// <summary>
-		/// Places the car on the racing line at its nearest point and starts counting the distance
-		/// run from here.
+		/// Starts measuring the car along the racing line, from the nearest point as soon as the
+		/// line is there. A car nearer the end of the loop than its start stands behind the start
+		/// line, so its distance run starts below zero.
 		/// </summary>
 		public virtual void InitializeSample()
 		{
-			AISampleList samples = AISampleList.Instance();
-			float best = float.MaxValue;
-			for (int i = 0; i < samples.a(); ++i)
-			{
-				float dist = Vector3.Distance(mTransform.position, samples.GetPoint(i));
-				if (dist < best)
-				{
-					best = dist;
-					mSampleIndex = i;
-				}
-			}
+			mSampleIndex = 0;
 			mLap = 0;
-			mStartDistance = 0;
-			mStartDistance = GetPathDistance();
 			mRunDistance = 0;
+			mSampleReady = false;
+			if (AISampleList.Instance().a() >= 2)
+				LocateSample();
 		}
 
 		public virtual float GetRunDistance()
@@ -387,6 +379,11 @@ namespace CarPhy
 			AISampleList samples = AISampleList.Instance();
 			if (samples.a() < 2)
 				return;
+			if (!mSampleReady)
+			{
+				LocateSample();
+				return;
+			}
 			Vector3 pos = mTransform.position;
 			int best = mSampleIndex;
 			float bestDist = Vector3.Distance(pos, samples.GetPoint(best));
@@ -403,8 +400,32 @@ namespace CarPhy
 			if (best < mSampleIndex)
 				mLap++;
 			mSampleIndex = best;
-			mOffset = new Vector3(0, 0, Dot(pos - samples.GetPoint(best), samples.GetSide(best)));
-			mRunDistance = GetPathDistance() - mStartDistance;
+			Measure();
+		}
+
+		protected virtual void LocateSample()
+		{
+			AISampleList samples = AISampleList.Instance();
+			float best = float.MaxValue;
+			for (int i = 0; i < samples.a(); ++i)
+			{
+				float dist = Vector3.Distance(mTransform.position, samples.GetPoint(i));
+				if (dist < best)
+				{
+					best = dist;
+					mSampleIndex = i;
+				}
+			}
+			mLap = mSampleIndex > samples.a() / 2 ? -1 : 0;
+			mSampleReady = true;
+			Measure();
+		}
+
+		protected virtual void Measure()
+		{
+			AISampleList samples = AISampleList.Instance();
+			mOffset = new Vector3(0, 0, Dot(mTransform.position - samples.GetPoint(mSampleIndex), samples.GetSide(mSampleIndex)));
+			mRunDistance = GetPathDistance();
 		}
 
 		protected virtual float GetPathDistance()

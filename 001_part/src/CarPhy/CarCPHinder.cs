@@ -58,8 +58,8 @@ namespace CarPhy
 			ResetPosition(samples.GetPoint(mSampleIndex) + samples.GetSide(mSampleIndex) * mStartOffset.z);
 			ResetDirection(Quaternion.LookRotation(samples.GetDirection(mSampleIndex)));
 			mLap = 0;
-			mStartDistance = 0;
-			mStartDistance = GetPathDistance();
+			mSampleReady = true;
+			Measure();
 		}
 
 		public override void Update(float deltaTime)
