@@ -8,7 +8,8 @@ namespace CarPhy
 	/// steering, speed share) into speed and heading within the CarParam limits and moves the car's
 	/// transform; boosts, freezes and knocks change the speed. It also keeps the car's place on the
 	/// racing line (AISampleList): the nearest point ay(), the sideways offset af(), the laps and the
-	/// distance run since InitializeSample.
+	/// distance run from the start of the line. The rigidbody is frozen: the model moves the
+	/// transform itself.
 	/// </summary>
 	[Serializable]
 	public class AIBase
