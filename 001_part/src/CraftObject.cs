@@ -99,13 +99,17 @@ public class CraftObject
 	}
 
 	/// <summary>
-	/// Shows or hides the car's look: every renderer under it and its tail effect.
+	/// Shows or hides the car in the race: every renderer and collider under it, and its tail
+	/// effect.
 	/// </summary>
 	public virtual void ShowFeature(bool show)
 	{
 		Renderer[] renderers = mNative.GetComponentsInChildren<Renderer>(true);
 		for (int i = 0; i < renderers.Length; ++i)
 			renderers[i].enabled = show;
+		Collider[] colliders = mNative.GetComponentsInChildren<Collider>(true);
+		for (int i = 0; i < colliders.Length; ++i)
+			colliders[i].enabled = show;
 		if (!show)
 			DeleteEffectWeiYan();
 	}
