@@ -32,7 +32,7 @@ public class UiScrollBarPrefab : MonoBehaviour
 
     public UnityEngine.Texture2D _DragButtonPressed = null;
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -20,17 +20,17 @@ public class UiTouchScrollBarPrefab : MonoBehaviour
     /// <summary>
     /// Returns the stored instance, so views that use this prefab share the same bar object.
     /// </summary>
-    public override UiTouchScrollBar GetVertical()
+    public virtual UiTouchScrollBar GetVertical()
     {
         return mScrollbarVertical;
     }
 
-    public override UiTouchScrollBar GetHorizontal()
+    public virtual UiTouchScrollBar GetHorizontal()
     {
         return mScrollbarHorizontal;
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -145,7 +145,7 @@ public class UiTouchScrollView : UiControl
                 }
                 // The bar is drawn and can be hit only when the content is larger than the view.
                 flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
+                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), (int)rect.y + y, height);
                 rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
         }
@@ -169,7 +169,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
+                rect3 = _ScrollbarHorizontal.Draw((int)rect.x + x, (int)(rect.y + rect.height), width);
                 rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
@@ -193,7 +193,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
+                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), (int)rect.y + y, height);
                 rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
             if (!(rect.width >= _ContentSize.width))
@@ -214,7 +214,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
+                rect3 = _ScrollbarHorizontal.Draw((int)rect.x + x, (int)(rect.y + rect.height), width);
                 rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
@@ -222,7 +222,7 @@ public class UiTouchScrollView : UiControl
         // thumb drag and a press on the blank track.
         if (Event.current.type == EventType.MouseDown)
         {
-            Vector2 vector = UiManager.ScreenToGUIPoint(InputManager.GetMousePosition());
+            Vector2 vector = UiManager.ScreenToGUIPoint(Input.mousePosition);
             // A zero-height thumb does not start a capture, even if the press is inside the track.
             if (flag && !(rect2.height <= 0) && rect4.Contains(vector))
             {

@@ -1,0 +1,7 @@
+/// <summary>
+/// Told by a left/right picker when one of its arrows stepped the value.
+/// </summary>
+public interface IUiLRSelection
+{
+    void OnChange(UiLRSelection selection);
+}
