@@ -48,14 +48,9 @@ public class CareerManager
 	{
 		mSaveKey = saveKey;
 		mCareerDict = new Dictionary<int, CareerData>();
-		// Levels are numbered from 1 and read until a file is missing.
-		for (int level = 1; ; level++)
-		{
-			CareerData data = GameConfigHelper.ReadConfigForGameMatch(configPath + level, GetLockKey(), level);
-			if (data == null)
-				break;
-			mCareerDict.Add(level, data);
-		}
+		// Levels are numbered from 1 and read while their file is there.
+		for (int level = 1; Resources.Load(configPath + level) != null; level++)
+			mCareerDict.Add(level, GameConfigHelper.ReadConfigForGameMatch(configPath + level, GetLockKey(), level));
 		LoadLockState();
 		mRecordDict = PlayerSettingsManager.Instance().GetDictionary(mSaveKey + "_Record", new Dictionary<string, string>(), true);
 		mFinishLevels = new List<int>();
