@@ -161,7 +161,7 @@ public class CareerManager
 		float bestTime = GetBestTime(ccd.mCareerLevel, ccd.mChildId);
 		if (time > 0 && (bestTime <= 0 || time < bestTime))
 			bestTime = time;
-		int bestStar = Mathf.Max(star, GetStarCount(ccd.mCareerLevel, ccd.mChildId));
+		int bestStar = System.Math.Max(star, GetStarCount(ccd.mCareerLevel, ccd.mChildId));
 		mRecordDict[GetRecordKey(ccd.mCareerLevel, ccd.mChildId)] = bestTime.ToString(System.Globalization.CultureInfo.InvariantCulture) + "|" + bestStar;
 		PlayerSettingsManager.Instance().SetDictionary(mSaveKey + "_Record", mRecordDict);
 		PlayerSettingsManager.Instance().Save();

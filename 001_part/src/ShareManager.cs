@@ -28,13 +28,13 @@ public class ShareManager : Singleton<ShareManager>
         mLastShareDay = PlayerSettingsManager.Instance().GetString(SHARE_DATE, string.Empty);
     }
 
-    public override void RegisterNotify(IShare notify)
+    public virtual void RegisterNotify(IShare notify)
     {
         if (!mNotifyList.Contains(notify))
             mNotifyList.Add(notify);
     }
 
-    public override void UnRegisterNotify(IShare notify)
+    public virtual void UnRegisterNotify(IShare notify)
     {
         // While listeners are being notified, removals are queued so the notify loop's list does
         // not change under it.
@@ -51,18 +51,18 @@ public class ShareManager : Singleton<ShareManager>
         }
     }
 
-    public override bool IsShareToday()
+    public virtual bool IsShareToday()
     {
         // A date never stored gives -1, which counts as not shared today.
         return GetSignInDayInterval() == 0;
     }
 
-    public override void ShareToWX(int pos)
+    public virtual void ShareToWX(int pos)
     {
         SystemCaller.Instance().ShareToWX(pos);
     }
 
-    public override int GetSignInDayInterval()
+    public virtual int GetSignInDayInterval()
     {
         string lastDate = mLastShareDay;
         int dayInterval;
@@ -86,7 +86,7 @@ public class ShareManager : Singleton<ShareManager>
     /// 分享回调
     /// </summary>
     /// <param name="str"></param>
-    public override void OnShareBack(string str)
+    public virtual void OnShareBack(string str)
     {
         // Only the result "1" grants the reward; any other callback value is ignored.
         if ("1" == str)
@@ -151,7 +151,7 @@ public class ShareManager : Singleton<ShareManager>
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -441,8 +441,8 @@ public class WalletManager
             param.mText = GameMessageManager.Instance().GetString(1146);
             param.mOKText = StringEx.ComposeString(GameMessageManager.Instance().GetString(1147), new[] {unit.mValue, unit.mDesc});
             param.mObject = orderCode;
-            param.mOKCallBack = OKCallBack;
-            param.mCancelCallBack = CancelCallBack;
+            param.mOKCallBack = OKCallBack == null ? null : new CallSysDialogCallBack(OKCallBack);
+            param.mCancelCallBack = CancelCallBack == null ? null : new CallSysDialogCallBack(CancelCallBack);
             var dialog = (UipPurchaseConfirm)Singleton<UiManager>.Instance().GetUiPage(typeof(UipPurchaseConfirm));
             if (dialog)
             {
