@@ -13,7 +13,7 @@ using Xunit;
 /// The replies come in on the sockets' threads and reach the game in NetworkManager.Update, which
 /// the tests call as the frame loop does.
 /// </summary>
-public class OnlineTests : IDisposable
+public partial class OnlineTests : IDisposable
 {
 	private readonly string mDataPath;
 
@@ -28,7 +28,13 @@ public class OnlineTests : IDisposable
 		EngineHost.Reset();
 		NetworkManager.SetGSAddr(string.Empty);
 		ResetSingleton<RaidManager>();
+		ResetManagers();
 	}
+
+	/// <summary>
+	/// The rank match's and the chest's managers, in OnlineTests.Ranks.cs.
+	/// </summary>
+	partial void ResetManagers();
 
 	public void Dispose()
 	{

@@ -110,7 +110,7 @@ public class UipRankList : UiPageIReadyGo, IRanker
 		CallSysDialog callSysDialog = new CallSysDialog();
 		callSysDialog.mTitle = GameMessageManager.Instance().GetString(1076);
 		callSysDialog.mText = mMyMobileLabel.mContext.GetText();
-		callSysDialog.mEditChangeCallBack = OnChangeMobile;
+		callSysDialog.mEditChangeCallBack = delegate(string str) { OnChangeMobile(str); return true; };
 		// 11 is passed to the edit dialog alongside the text; OnChangeMobile accepts exactly 11
 		// characters.
 		SystemCaller.Instance().CreateEditDialog(callSysDialog, 11);

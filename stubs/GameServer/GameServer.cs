@@ -155,12 +155,9 @@ namespace GameServerStandIn
 					StartThread(delegate { Serve(client, gameHost); });
 				}
 			}
-			catch (SocketException)
+			catch (Exception)
 			{
 				// Stopped.
-			}
-			catch (ObjectDisposedException)
-			{
 			}
 		}
 
@@ -200,11 +197,9 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			catch (IOException)
+			catch (Exception)
 			{
-			}
-			catch (ObjectDisposedException)
-			{
+				// The client hung up, or the server stopped.
 			}
 			lock (mClients)
 			{

@@ -2,19 +2,31 @@ using System;
 using System.IO;
 
 /// <summary>
-/// The rank match's replies from the game host, handed to PlayerRankerManager.
+/// The game host's replies for the rank match (PlayerRankerManager), the lottery chest
+/// (ChestManager) and the notice it pushes at login (GamePusherManager).
 /// </summary>
 public partial class OnlineGameClient
 {
-	partial void ReceiveRank(int msgId, uint msgCode, BinaryReader reader)
+	public const int MSG_PROMOTE = 1003;
+
+	partial void ReceiveReply(int msgId, uint msgCode, BinaryReader reader)
 	{
 		switch (msgId)
 		{
+		case MSG_PROMOTE:
+			GamePusherManager.Instance().ReceivePushUnit(Read<G2C_PromoteMsg>(reader));
+			break;
 		case 5002:
 			ReceiveUploadScore(msgCode, reader);
 			break;
 		case 5003:
 			PlayerRankerManager.Instance().ReceiveRankingList(Read<G2C_TopList>(reader));
+			break;
+		case 5004:
+			ChestManager.Instance().ReceiveInfo(Read<G2C_GetLotteryChestInfo>(reader));
+			break;
+		case 5005:
+			ChestManager.Instance().ReceiveChestReward(Read<G2C_OpenLotteryChest>(reader), msgCode);
 			break;
 		case 5007:
 			PlayerRankerManager.Instance().ReceiveRankInfo(Read<G2C_GetRankInfo>(reader));
