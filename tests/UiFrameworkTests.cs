@@ -59,41 +59,20 @@ public class UiFrameworkTests
 	}
 
 	[Fact]
-	public void TapReachesTheButtonUnderItOnly()
-	{
-		UiManager ui = Singleton<UiManager>.Instance();
-		ui.GetUiPage(typeof(UipSystem)).Show();
-		ui.ShowNextPage(typeof(UipSystem), "UipHelp");
-		UiPage help = ui.GetUiPage(typeof(UipHelp));
-
-		// Beside the back button (40, 620, 160 x 80): nothing happens.
-		EngineHost.Tap(300, 660);
-		EngineHost.RunFrames(3);
-		Assert.True(help.IsVisible());
-
-		// On it: the help page goes back to the page it came from.
-		EngineHost.Tap(100, 660);
-		EngineHost.RunFrames(3);
-		Assert.False(help.IsVisible());
-		Assert.True(ui.GetUiPage(typeof(UipSystem)).IsVisible());
-		Assert.Equal(0, ui.GetHistoryCount());
-	}
-
-	[Fact]
 	public void ShowPrePageComesBackToTheFirstPage()
 	{
 		UiManager ui = Singleton<UiManager>.Instance();
 		UiPage system = ui.GetUiPage(typeof(UipSystem));
 		system.Show();
 
-		ui.ShowNextPage(typeof(UipSystem), "UipHelp");
+		ui.ShowNextPage(typeof(UipSystem), "UipBlockDialog");
 		Assert.False(system.IsVisible());
-		Assert.Equal("UipHelp", ui.GetCurrentShowPageName());
+		Assert.Equal("UipBlockDialog", ui.GetCurrentShowPageName());
 		Assert.Equal(1, ui.GetHistoryCount());
 
 		ui.ShowPrePage();
 		Assert.True(system.IsVisible());
-		Assert.False(ui.GetUiPage(typeof(UipHelp)).IsVisible());
+		Assert.False(ui.GetUiPage(typeof(UipBlockDialog)).IsVisible());
 		Assert.Equal("UipSystem", ui.GetCurrentShowPageName());
 		Assert.Equal(0, ui.GetHistoryCount());
 	}
@@ -111,25 +90,31 @@ public class UiFrameworkTests
 		Assert.False(Singleton<UiManager>.Instance().GetUiPage(typeof(UitSysTips)).IsVisible());
 	}
 
-	[Fact]
-	public void SystemDialogClosesOnOKAndRunsItsCallback()
+	static CallSysDialog QuitDialog(Action<object> onOK)
 	{
-		object okWith = null;
 		CallSysDialog call = new CallSysDialog();
 		call.mTitle = "Quit";
 		call.mText = "Leave the race?";
 		call.mOKText = "Yes";
 		call.mCancelText = "No";
 		call.mObject = 7;
-		call.mOKCallBack = delegate(object obj) { okWith = obj; return true; };
-		SystemCaller.Instance().CreateSysDialog(call);
+		call.mOKCallBack = delegate(object obj) { onOK(obj); return true; };
+		return call;
+	}
+
+	[Fact]
+	public void TapOnTheDialogsButtonReachesItsHandlerAndATapBesideItDoesNot()
+	{
+		object okWith = null;
+		SystemCaller.Instance().CreateSysDialog(QuitDialog(obj => okWith = obj));
 		EngineHost.RunFrames(1);
 		Assert.True(Drew("Leave the race?"));
 		Assert.True(Drew("No"));
 
-		// A tap on the dimmed screen outside the box does nothing.
-		EngineHost.Tap(100, 100);
+		// Beside the OK button (380, 430, 180 x 50), on the dimmed screen.
+		EngineHost.Tap(370, 455);
 		EngineHost.RunFrames(3);
+		Assert.Null(okWith);
 		Assert.True(Drew("Leave the race?"));
 
 		EngineHost.Tap(470, 455);
@@ -141,18 +126,18 @@ public class UiFrameworkTests
 	[Fact]
 	public void LoadingBlockTakesTheTapsUntilItCloses()
 	{
-		UiPage help = Singleton<UiManager>.Instance().GetUiPage(typeof(UipHelp));
-		help.Show();
+		object okWith = null;
+		SystemCaller.Instance().CreateSysDialog(QuitDialog(obj => okWith = obj));
 		SystemCaller.Instance().CreateLoadingDialog();
 
-		EngineHost.Tap(100, 660);
+		EngineHost.Tap(470, 455);
 		EngineHost.RunFrames(3);
-		Assert.True(help.IsVisible());
+		Assert.Null(okWith);
 
 		SystemCaller.Instance().CancelLoadingDialog();
 		EngineHost.RunFrames(30);
-		EngineHost.Tap(100, 660);
+		EngineHost.Tap(470, 455);
 		EngineHost.RunFrames(3);
-		Assert.False(help.IsVisible());
+		Assert.Equal(7, okWith);
 	}
 }
