@@ -431,10 +431,13 @@ public class UiManager : Singleton<UiManager>
 	/// </summary>
 	private void DrawTips()
 	{
-		Vector2 size = new Vector2(mTipsInfo._Text.Length * TIPS_CHAR_WIDTH + 16, TIPS_HEIGHT);
+		Vector2 size = new Vector2(mTipsInfo._Contain.Length * TIPS_CHAR_WIDTH + 16, TIPS_HEIGHT);
 		float x = Mathf.Min(mMousePos.x + 16, DESIGN_WIDTH - size.x);
 		float y = Mathf.Min(mMousePos.y + 16, DESIGN_HEIGHT - size.y);
-		GUI.Box(new Rect(x, y, size.x, size.y), mTipsInfo._Text);
+		Color oldColor = GUI.contentColor;
+		GUI.contentColor = mTipsInfo._ContainColor;
+		GUI.Box(new Rect(x, y, size.x, size.y), mTipsInfo._Contain);
+		GUI.contentColor = oldColor;
 	}
 
 	/// <summary>

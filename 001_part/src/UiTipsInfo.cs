@@ -1,28 +1,33 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// The tip a control shows while the mouse is over it (UiManager.ShowTips).
+/// The tip a control shows while the mouse is over it (UiManager.ShowTips): its text and the
+/// text's colour.
 /// </summary>
 [Serializable]
 public class UiTipsInfo
 {
-	public bool		_Enable;
-	public string	_Text;
+	public bool		_EnableTips;
+	public string	_Contain;
+	public Color	_ContainColor;
 
 	public UiTipsInfo()
 	{
-		_Enable = false;
-		_Text = string.Empty;
+		_EnableTips = false;
+		_Contain = string.Empty;
+		_ContainColor = Color.white;
 	}
 
 	public UiTipsInfo(UiTipsInfo other)
 	{
-		_Enable = other._Enable;
-		_Text = other._Text;
+		_EnableTips = other._EnableTips;
+		_Contain = other._Contain;
+		_ContainColor = other._ContainColor;
 	}
 
 	public virtual bool IsEnable()
 	{
-		return _Enable && !string.IsNullOrEmpty(_Text);
+		return _EnableTips;
 	}
 }
