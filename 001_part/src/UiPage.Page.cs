@@ -26,12 +26,17 @@ public partial class UiPage : MonoBehaviour, IUiMsg
 	private bool				mIsVisible;
 	private bool				mIsModal;
 	private int					mZOrder;
+	private bool				mStarted;
 
 	/// <summary>
-	/// Called once by UiManager when it has created the page and its prefab's values are in place.
+	/// Binds the page's controls (CreateChild) and sets it up (Init), once: UiManager calls it as
+	/// soon as it has made the page, so the engine's own call comes to nothing.
 	/// </summary>
-	public virtual void Startup()
+	public virtual void Start()
 	{
+		if (mStarted)
+			return;
+		mStarted = true;
 		CreateChild();
 		Init();
 	}
