@@ -77,7 +77,7 @@ public class UiManager : Singleton<UiManager>
 		pageObj.name = name;
 		page = (UiPage)pageObj.GetComponent(type);
 		mPageMap[name] = page;
-		page.Start();
+		page.Startup();
 		return page;
 	}
 

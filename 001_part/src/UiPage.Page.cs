@@ -30,15 +30,23 @@ public partial class UiPage : MonoBehaviour, IUiMsg
 
 	/// <summary>
 	/// Binds the page's controls (CreateChild) and sets it up (Init), once: UiManager calls it as
-	/// soon as it has made the page, so the engine's own call comes to nothing.
+	/// soon as it has made the page.
 	/// </summary>
-	public virtual void Start()
+	public virtual void Startup()
 	{
 		if (mStarted)
 			return;
 		mStarted = true;
 		CreateChild();
 		Init();
+	}
+
+	/// <summary>
+	/// The engine's start of the page (and UipCountDown's call): the page's setup, if not done.
+	/// </summary>
+	public virtual void Start()
+	{
+		Startup();
 	}
 
 	/// <summary>
