@@ -115,6 +115,10 @@ public class GameClient
 				int msgId = reader.ReadUInt16();
 				uint code = reader.ReadUInt32();
 				byte[] body = reader.ReadBytes(length - HEAD_LENGTH);
+				if (body.Length < length - HEAD_LENGTH)
+				{
+					break;
+				}
 				Post(EVENT_MESSAGE, msgId, code, new BinaryReader(new MemoryStream(body)));
 			}
 		}
