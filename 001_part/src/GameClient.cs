@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 
 /// <summary>
 /// One TCP connection to a host of the game's server. A frame is [int32 length of the rest]
@@ -42,7 +41,7 @@ public class GameClient
 	private ConcurrentQueue<NetEvent> mEvents = new ConcurrentQueue<NetEvent>();
 
 	// Each send waits for the one before, so frames go out in the order they were sent.
-	private Task mSending = Task.CompletedTask;
+	private System.Threading.Tasks.Task mSending = System.Threading.Tasks.Task.CompletedTask;
 
 	private bool mClosed;
 
@@ -63,7 +62,7 @@ public class GameClient
 		msg.Write(writer);
 		byte[] frame = stream.ToArray();
 		BinaryPrimitives.WriteInt32LittleEndian(frame, frame.Length - 4);
-		mSending = mSending.ContinueWith(delegate(Task before) { Send(frame); });
+		mSending = mSending.ContinueWith(delegate(System.Threading.Tasks.Task before) { Send(frame); });
 	}
 
 	/// <summary>
