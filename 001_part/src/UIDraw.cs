@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class UIDraw
 {
+    static Texture2D mLineTexture = null;      // 画下划线用的白色贴图
+
     /// <summary>
     /// Size that the text takes on one line in the style's font, size and bold/italic.
     /// </summary>
@@ -25,7 +27,6 @@ public class UIDraw
         guiStyle.fontSize = style.GetFontSize();
         guiStyle.fontStyle = style.GetFontStyle();
         guiStyle.alignment = TextAnchor.UpperLeft;
-        guiStyle.clipping = TextClipping.Clip;
 
         string text = texture.Text;
 
@@ -54,7 +55,7 @@ public class UIDraw
 
             Color oldColor = GUI.color;
             GUI.color = oldColor * style.GetUnderlineColor();
-            GUI.DrawTexture(new Rect(rect.x, rect.y + height - 1, width, 1), Texture2D.whiteTexture);
+            GUI.DrawTexture(new Rect(rect.x, rect.y + height - 1, width, 1), GetLineTexture());
             GUI.color = oldColor;
         }
     }
@@ -105,5 +106,17 @@ public class UIDraw
 
         bool alphaBlend = style.IsAutoAlphaBlend() ? true : style.IsAlphaBlend();
         GUI.DrawTexture(drawRect, texture, ScaleMode.StretchToFill, alphaBlend);
+    }
+
+    private static Texture2D GetLineTexture()
+    {
+        if (mLineTexture == null)
+        {
+            mLineTexture = new Texture2D(1, 1);
+            mLineTexture.name = "UIDraw_Line";
+            mLineTexture.SetPixel(0, 0, Color.white);
+            mLineTexture.Apply();
+        }
+        return mLineTexture;
     }
 }
