@@ -54,7 +54,9 @@ public class UIDraw
             float height = Mathf.Min(texture.Height, rect.height);
 
             Color oldColor = GUI.color;
-            GUI.color = oldColor * style.GetUnderlineColor();
+            Color lineColor = style.GetUnderlineColor();
+            lineColor.a *= oldColor.a;
+            GUI.color = lineColor;
             GUI.DrawTexture(new Rect(rect.x, rect.y + height - 1, width, 1), GetLineTexture());
             GUI.color = oldColor;
         }
