@@ -34,9 +34,13 @@ public partial class XMObject_TextBtn
 		UpdateButtonState();
 	}
 
+	/// <summary>
+	/// A finger that leaves the button lets go of it: coming back does not press it again.
+	/// </summary>
 	public override void OnMouseLeave()
 	{
 		mIsStateHover = false;
+		mIsStatePress = false;
 		UpdateButtonState();
 	}
 
