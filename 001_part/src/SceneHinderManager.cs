@@ -29,24 +29,24 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		mHinderTimeInterval = 5.0f; //设置障碍车出现时间
 	}
 
-	public override void SetHinderTimeInterval (float val)
+	public virtual void SetHinderTimeInterval (float val)
 	{
 		mHinderTimeInterval = val;
 	}
 
-	public override void Start(){
+	public virtual void Start(){
 		for(int i=0;i<mCarHinderList.Count;++i){
 			mCarHinderList[i].Start();
 		}
 	}
 
-	public override void Stop(){
+	public virtual void Stop(){
 		for(int i=0;i<mCarHinderList.Count;++i){
 			mCarHinderList[i].Stop();
 		}
 	}
 	
-	public override void ResetHinder(int id) {
+	public virtual void ResetHinder(int id) {
 		for(int i=0;i<mCarHinderList.Count;++i){
 			if(mCarHinderList[i].GetID() == id){
 				mCarHinderList[i].Stop();
@@ -55,7 +55,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		}
 	}
 	
-	public override void ClearUp() {
+	public virtual void ClearUp() {
 		//清除所有操作
 		Stop();
 		for(int i=0;i<mCarHinderList.Count;++i){
@@ -66,7 +66,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		mPendingDelHinderList.Clear();
 	}
 	
-	public override void Update(float deltaTime) {
+	public virtual void Update(float deltaTime) {
 		//update all 
 		int i = 0;
 		
@@ -108,7 +108,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		
 	}
 	
-	public override void TutorialCreatePingMinChe ()
+	public virtual void TutorialCreatePingMinChe ()
 	{
 		// Runs only in tutorial mode, and places a single car near the player.
 		if(Singleton<GameCtrlManager>.Instance().GetCurMode() != EGameCtrlMode.Tutorial) return;
@@ -142,7 +142,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		}
 	}
 	
-	public override void CreatePingMinChe() {
+	public virtual void CreatePingMinChe() {
 		// Gold mode never spawns obstacles.
 		if(Singleton<GameCtrlManager>.Instance().GetCurMode() == EGameCtrlMode.Gold) return;
 		
@@ -196,10 +196,10 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 		}
 	}
 	
-	public override void OnNewLap () {
+	public virtual void OnNewLap () {
 	}
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

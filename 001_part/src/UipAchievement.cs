@@ -154,7 +154,7 @@ public class UipAchievement : UiDialog, IAchievement
                 new string[] { achivCfg.mName });
 
             string srep = StringEx.ComposeString(GameMessageManager.Instance().GetString(1187), 
-                new uint[] { achieveMgr.GetAchieveStep((int)achieve.mID), achieveMgr.GetAchieveCntByType((uint)achieve.mType) });
+                new uint[] { achieveMgr.GetAchieveStep((int)achieve.mID), achieveMgr.GetAchieveCntByType(achieve.mType) });
 
             achvUI.SetPos(0, (int)posY);
             achvUI.SetName(name + srep);

@@ -156,7 +156,7 @@ public class UipTask : UiDialog, ITask {
 
             uiTask.SetName(cfg.mName);
             uiTask.SetContent(cfg.mContent);
-            uiTask.SetStar((int)cfg.mStarCnt);
+            uiTask.SetStar(cfg.mStarCnt);
             uiTask.SetTotal(task.mTotalCnt);
             // The finished count is clamped to the total, so a task at 7 of 5 shows as 5 of 5.
             if (task.mFinishCnt > task.mTotalCnt)
