@@ -21,6 +21,8 @@ public class CameraManager : Singleton<CameraManager>
 	{
 		GameObject go = new GameObject(MAIN_CAMERA_NAME);
 		go.AddComponent<Camera>();
+		// It hears the game's sound, as a scene's main camera does.
+		go.AddComponent<AudioListener>();
 		go.tag = MAIN_CAMERA_TAG;
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}

@@ -3,8 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Runs the game control in play (the main menu or a race mode) and starts the next: a new
-/// control's level is loaded through the engine, and once it is there the old control is
-/// destroyed and the new one hears OnGameLoaded; it is updated each frame from then on. A match
+/// control's level is loaded through the engine; once it is there, the game's main object runs
+/// its scene start again (HotBloodRacing's OnEnable), which tells this manager that the scene is
+/// loaded, and the new control hears OnGameLoaded (the old one was destroyed with its scene); it
+/// is updated each frame from then on. A match
 /// is begun in the mode that the main menu's data names, with the data that the caller gives;
 /// an aborted match goes back to the main menu, which opens the page that was asked for. It also
 /// hands out each mode's data, and tells the in-race page of lap changes.
@@ -98,6 +100,7 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 	private GameCtrl			mNextGameCtrl;
 	private GameCtrlData		mNextGameCtrlData;
 	private string				mNextLevelName;
+	private bool				mSceneLoaded;
 	private bool				mLoadingScene;
 	private bool				mCanBack;
 	private float				mPauseUpdateTime;
@@ -127,17 +130,37 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 		mNextLevelName = gameCtrl.GetMode() == EGameCtrlMode.NotPlaying ? MAIN_MENU_LEVEL : RACE_LEVEL;
 		mLoadingScene = true;
 		mCanBack = false;
+		HotBloodRacing.Instance().OnBeforeSceneDestroy();
 		Application.LoadLevel(mNextLevelName);
 	}
 
+	private bool IsNextLevelLoaded()
+	{
+		return mNextGameCtrl != null && !Application.isLoadingLevel && Application.loadedLevelName == mNextLevelName;
+	}
+
 	/// <summary>
-	/// Once the pending control's level is loaded: the control before it is destroyed (if its
-	/// scene did not already tell it) and the new one starts.
+	/// The pending control's level is loaded: the main object begins the new scene, which tells
+	/// this manager (OnGameSceneLoaded).
+	/// </summary>
+	private void BeginLoadedScene()
+	{
+		if (!IsNextLevelLoaded() || mSceneLoaded)
+			return;
+		HotBloodRacing game = HotBloodRacing.Instance();
+		game.enabled = false;
+		game.enabled = true;
+	}
+
+	/// <summary>
+	/// Once its scene has begun, the control before the pending one is destroyed (if its scene
+	/// did not already tell it) and the new one starts.
 	/// </summary>
 	private void StartNextGameCtrl()
 	{
-		if (mNextGameCtrl == null || Application.isLoadingLevel || Application.loadedLevelName != mNextLevelName)
+		if (!mSceneLoaded)
 			return;
+		mSceneLoaded = false;
 		DestroyCurGameCtrl();
 		mCurGameCtrl = mNextGameCtrl;
 		mCurGameCtrlData = mNextGameCtrlData;
@@ -289,7 +312,6 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 	#region Frames and scenes
 	public virtual void FixedUpdate(float deltaTime)
 	{
-		StartNextGameCtrl();
 		if (mCurGameCtrl != null && mCurGameCtrl.HasLoadedScene())
 			mCurGameCtrl.OnFixedUpdate(deltaTime);
 	}
@@ -297,6 +319,7 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 	public virtual void Update(float deltaTime)
 	{
 		mPauseUpdateTime = Time.realtimeSinceStartup;
+		BeginLoadedScene();
 		StartNextGameCtrl();
 		if (mCurGameCtrl != null && mCurGameCtrl.HasLoadedScene())
 			mCurGameCtrl.OnUpdate(deltaTime);
@@ -328,7 +351,7 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 
 	public virtual void OnGameSceneLoaded()
 	{
-		StartNextGameCtrl();
+		mSceneLoaded = IsNextLevelLoaded();
 	}
 
 	/// <summary>

@@ -276,6 +276,9 @@ public partial class UiPage : MonoBehaviour, IUiMsg
 
 	void OnDestroy()
 	{
+		// A page that goes with its scene is hidden first, so that it lets go of what it holds.
+		if (mIsVisible)
+			Hide();
 		for (int i = 0; i < mControlList.Count; i++)
 			mControlList[i].OnBeforeDestroy();
 		OnPageDestroy();
