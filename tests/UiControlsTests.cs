@@ -35,7 +35,7 @@ public class UiControlsScrollPage : UiPage
 	}
 }
 
-public class UiControlsTests
+public partial class UiControlsTests
 {
 	public UiControlsTests()
 	{
