@@ -26,14 +26,27 @@ public partial class UiPage : MonoBehaviour, IUiMsg
 	private bool				mIsVisible;
 	private bool				mIsModal;
 	private int					mZOrder;
+	private bool				mStarted;
 
 	/// <summary>
-	/// Called once by UiManager when it has created the page and its prefab's values are in place.
+	/// Binds the page's controls (CreateChild) and sets it up (Init), once: UiManager calls it as
+	/// soon as it has made the page.
 	/// </summary>
 	public virtual void Startup()
 	{
+		if (mStarted)
+			return;
+		mStarted = true;
 		CreateChild();
 		Init();
+	}
+
+	/// <summary>
+	/// The engine's start of the page (and UipCountDown's call): the page's setup, if not done.
+	/// </summary>
+	public virtual void Start()
+	{
+		Startup();
 	}
 
 	/// <summary>
