@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// The game host's replies for the rank match (PlayerRankerManager), the lottery chest
+/// (ChestManager) and the notice it pushes at login (GamePusherManager).
+/// </summary>
+public partial class OnlineGameClient
+{
+	public const int MSG_PROMOTE = 1003;
+
+	partial void ReceiveReply(int msgId, uint msgCode, BinaryReader reader)
+	{
+		switch (msgId)
+		{
+		case MSG_PROMOTE:
+			GamePusherManager.Instance().ReceivePushUnit(Read<G2C_PromoteMsg>(reader));
+			break;
+		case 5002:
+			ReceiveUploadScore(msgCode, reader);
+			break;
+		case 5003:
+			PlayerRankerManager.Instance().ReceiveRankingList(Read<G2C_TopList>(reader));
+			break;
+		case 5004:
+			ChestManager.Instance().ReceiveInfo(Read<G2C_GetLotteryChestInfo>(reader));
+			break;
+		case 5005:
+			ChestManager.Instance().ReceiveChestReward(Read<G2C_OpenLotteryChest>(reader), msgCode);
+			break;
+		case 5007:
+			PlayerRankerManager.Instance().ReceiveRankInfo(Read<G2C_GetRankInfo>(reader));
+			break;
+		case 5015:
+			PlayerRankerManager.Instance().ReceiveWinnerList(Read<G2C_WinnerList>(reader));
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Code 1 took the score; RET_UPLOAD_BETTER_SCORE_EXIST kept a better one that the host holds,
+	/// which comes with the reply and becomes the player's best; anything else failed.
+	/// </summary>
+	private void ReceiveUploadScore(uint msgCode, BinaryReader reader)
+	{
+		PlayerRankerManager ranker = PlayerRankerManager.Instance();
+		if (msgCode == (uint)RankListResult.RET_UPLOAD_SUCCESS)
+		{
+			ranker.UploadSuccess();
+		}
+		else if (msgCode == (uint)RankListResult.RET_UPLOAD_BETTER_SCORE_EXIST)
+		{
+			SystemCaller.Instance().CancelLoadingDialog();
+			Singleton<NetworkManager>.Instance().EndClient();
+			ranker.UpdateBestScore(reader.ReadUInt32());
+			ranker.ReceiveUploadScore((int)RankListResult.RET_UPLOAD_BETTER_SCORE_EXIST);
+		}
+		else
+		{
+			ranker.UploadFail();
+		}
+	}
+}
