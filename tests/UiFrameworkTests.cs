@@ -78,6 +78,20 @@ public class UiFrameworkTests
 	}
 
 	[Fact]
+	public void ShowingTheLastPageOfTheHistoryGoesBackToIt()
+	{
+		UiManager ui = Singleton<UiManager>.Instance();
+		ui.GetUiPage(typeof(UipSystem)).Show();
+		ui.ShowNextPage(typeof(UipSystem), "UipBlockDialog");
+
+		// As the top bar's back button does.
+		ui.GetPrePage().Show();
+		Assert.False(ui.GetUiPage(typeof(UipBlockDialog)).IsVisible());
+		Assert.Equal(0, ui.GetHistoryCount());
+		Assert.Equal("UipSystem", ui.GetCurrentShowPageName());
+	}
+
+	[Fact]
 	public void ToastShowsThenFadesAway()
 	{
 		SystemCaller.Instance().CreateToast("Saved");

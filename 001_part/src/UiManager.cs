@@ -91,7 +91,7 @@ public class UiManager : Singleton<UiManager>
 		mShowList.Remove(page);
 		mShowList.Add(page);
 
-		if (GetPrePage() == page)
+		if (mHistory.Count > 0 && mHistory[mHistory.Count - 1] == page.name)
 		{
 			mHistory.RemoveAt(mHistory.Count - 1);
 			SetCurPage(page);
