@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,12 +22,6 @@ public class CoreServicesTests : IDisposable
 		{
 			Directory.Delete(mDataPath, true);
 		}
-	}
-
-	// The singleton's one instance is dropped so the next Instance() builds a fresh one.
-	private static void ResetSingleton<T>() where T : class, new()
-	{
-		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	[Fact]
