@@ -78,8 +78,8 @@ public class UiMapScrollView : UiTouchScrollView
         ResetEnable(true);
         mBoxList[index].Enable(false);
         int viewWidth = GetWidth();
-        int maxScroll = Mathf.Max(0, _ContentSize.width - viewWidth);
-        _ScrollPosition.x = Mathf.Clamp(mBoxList[index].GetX(), 0, maxScroll);
+        int maxScroll = Math.Max(0, _ContentSize.width - viewWidth);
+        _ScrollPosition.x = Math.Min(Math.Max(mBoxList[index].GetX(), 0), maxScroll);
     }
 
     public override void Tick(float deltaTime)
