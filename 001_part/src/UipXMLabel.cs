@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class UipXMLabel : UiPage {
+	public UIXMLabel mText;
 	/// <summary>
 	/// Registers mText as this page's only child control; Main is left empty.
 	/// </summary>
