@@ -14,10 +14,8 @@ public class UipBuyItems : UiDialog
 	public UiLabel		mTitle;
 	public UiLabel		mContext;
 	public UiLabel		mExText;
-	public UiButton		mOK;
-	public UiLabel		mOKText;
-	public UiButton		mCancel;
-	public UiLabel		mCancelText;
+	public UiLabelButton	mOK;
+	public UiLabelButton	mCancel;
 	public Texture2D[]	mIconList;
 
 	private CallSysDialog mCSD;
@@ -30,9 +28,7 @@ public class UipBuyItems : UiDialog
 		AddControl(mContext);
 		AddControl(mExText);
 		AddControl(mOK);
-		AddControl(mOKText);
 		AddControl(mCancel);
-		AddControl(mCancelText);
 	}
 
 	/// <summary>
@@ -46,8 +42,8 @@ public class UipBuyItems : UiDialog
 		mContext.SetText(call.mText);
 		mExText.SetText(call.mExText);
 		mExText.SetVisible(!string.IsNullOrEmpty(call.mExText));
-		mOKText.SetText(call.mOKText);
-		mCancelText.SetText(call.mCancelText);
+		mOK.SetText(call.mOKText);
+		mCancel.SetText(call.mCancelText);
 		if (mIconList != null && type >= 0 && type < mIconList.Length)
 			mIcon.SetTexture(mIconList[type]);
 		if (syncTask)

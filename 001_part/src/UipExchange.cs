@@ -11,9 +11,8 @@ public class UipExchange : UiDialogIReadyGo
 	public UiLabel		mTitle;
 	public UiLabel		mContext;
 	public UiBox		mGemLogo;
-	public UiButton		mOK;
-	public UiLabel		mOKText;
-	public UiButton		mCancel;
+	public UiLabelButton	mOK;
+	public UiLabelButton	mCancel;
 
 	private CallSysDialog mCSD;
 
@@ -24,7 +23,6 @@ public class UipExchange : UiDialogIReadyGo
 		AddControl(mContext);
 		AddControl(mGemLogo);
 		AddControl(mOK);
-		AddControl(mOKText);
 		AddControl(mCancel);
 	}
 
@@ -35,7 +33,8 @@ public class UipExchange : UiDialogIReadyGo
 		mCSD = call;
 		mTitle.SetText(call.mTitle);
 		mContext.SetText(call.mText);
-		mOKText.SetText(call.mOKText);
+		mOK.SetText(call.mOKText);
+		mCancel.SetText(GameMessageManager.Instance().GetString(1066));
 		ShowModal();
 	}
 
