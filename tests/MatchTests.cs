@@ -167,9 +167,11 @@ public class MatchTests : IDisposable
 		UipRaceResult result = (UipRaceResult)Page(typeof(UipRaceResult));
 		Drive(() => result.IsVisible());
 		Assert.Equal(rank, result.mRank.GetCurValue());
-		// The reward of the host's place (all three places win one), with the 5% more gold of
-		// the player's driver.
-		Assert.Equal((uint)(ccd.mReward[rank - 1] * 105 / 100), WalletManager.Instance().GetCurrMoney());
+		// The reward of the host's place (all three places win one) and the gold it picked up,
+		// each with the 5% more gold of the player's driver.
+		int reward = ccd.mReward[rank - 1];
+		int picked = host.GetMoney();
+		Assert.Equal((uint)(reward + reward * 5 / 100 + picked + picked * 5 / 100), WalletManager.Instance().GetCurrMoney());
 	}
 
 	[Fact]
