@@ -29,48 +29,12 @@ public class MatchTests : IDisposable
 
 	public MatchTests()
 	{
-		mDataPath = Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", mDataPath);
-		EngineHost.Reset();
-		ResetManagers();
+		mDataPath = TestGame.Begin();
 	}
 
 	public void Dispose()
 	{
-		EngineHost.Reset();
-		ResetManagers();
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (Directory.Exists(mDataPath))
-			Directory.Delete(mDataPath, true);
-	}
-
-	// Every manager of the game starts anew: the Singleton<T> ones and those that keep their own
-	// static instance.
-	private static void ResetManagers()
-	{
-		foreach (Type type in typeof(GameCtrlManager).Assembly.GetTypes())
-		{
-			if (type.ContainsGenericParameters)
-				continue;
-			for (Type b = type.BaseType; b != null; b = b.BaseType)
-			{
-				if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
-					b.GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			}
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (field.Name.StartsWith("mInstance") && field.FieldType == type)
-					field.SetValue(null, null);
-			}
-		}
-	}
-
-	// The first scene as the host makes it, run until the main menu is up.
-	private static void StartGame()
-	{
-		new GameObject("MainMenuLoader").AddComponent<StandaloneLoader>();
-		new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();
-		EngineHost.RunFrames(10);
+		TestGame.End(mDataPath);
 	}
 
 	private static UiPage Page(Type type)
@@ -112,7 +76,7 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void BeginNewGameCtrlStartsTheNewControlOnceItsLevelIsLoadedAndDropsTheOld()
 	{
-		StartGame();
+		TestGame.Start();
 		NotedCtrl first = new NotedCtrl();
 		Singleton<GameCtrlManager>.Instance().BeginNewGameCtrl(first);
 		GameCtrl menu = Singleton<GameCtrlManager>.Instance().GetCurGameCtrl();
@@ -140,7 +104,7 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void NormalSpeedMatchFromRaceReadyCountsDownRunsItsLapsAndPaysTheResult()
 	{
-		StartGame();
+		TestGame.Start();
 		CareerChildData ccd = StartCareerRace();
 		Assert.Equal("Race", Application.loadedLevelName);
 		Assert.IsType<GCNormalSpeed>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
@@ -177,7 +141,7 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void AbortedMatchGoesBackToTheMainMenuAndOpensThePageItAskedFor()
 	{
-		StartGame();
+		TestGame.Start();
 		StartCareerRace();
 		UiPage inRace = Page(typeof(UipInRace));
 		Drive(() => inRace.IsVisible());

@@ -35,20 +35,20 @@ public class UiControlsScrollPage : UiPage
 	}
 }
 
-public partial class UiControlsTests
+public partial class UiControlsTests : IDisposable
 {
+	private readonly string mDataPath;
+
 	public UiControlsTests()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "UiControlsTests_" + Guid.NewGuid().ToString("N")));
-		EngineHost.Reset();
-		ResetSingleton(typeof(Singleton<UiManager>), "mInstance_");
+		mDataPath = TestGame.Begin();
 		Singleton<UiManager>.Instance().Initialize();
 		new GameObject("UiControlsHost").AddComponent<UiControlsHost>();
 	}
 
-	static void ResetSingleton(Type type, string field)
+	public void Dispose()
 	{
-		type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		TestGame.End(mDataPath);
 	}
 
 	static Rect ContentRect()
