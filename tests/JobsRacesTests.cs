@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The races, each from the program's start as a player runs them: the menus' buttons, race-ready,
+// the countdown, the race steered by a finger on the screen's halves, the result page and back.
+public class JobsRacesTests : IDisposable
+{
+	private readonly string mDataPath;
+	private bool mHeld;
+
+	public JobsRacesTests()
+	{
+		mDataPath = TestGame.Begin();
+	}
+
+	public void Dispose()
+	{
+		TestGame.End(mDataPath);
+	}
+
+	private static void Tap(float x, float y, int frames = 20)
+	{
+		EngineHost.Tap(x, y);
+		EngineHost.RunFrames(frames);
+	}
+
+	private static bool Shows(string texture)
+	{
+		return EngineHost.Draws.Any(d => d.Texture == texture);
+	}
+
+	private static bool Says(string text)
+	{
+		return EngineHost.Draws.Any(d => d.Text == text);
+	}
+
+	private static UiPage Page(Type type)
+	{
+		return Singleton<UiManager>.Instance().GetUiPage(type);
+	}
+
+	// In the race: tilt steering off with the race page's switch, then a finger on the half of
+	// the screen the road turns to, until the result page shows.
+	private void RaceToResult(Type resultPage, int maxFrames)
+	{
+		UiPage inRace = Page(typeof(UipInRace));
+		for (int i = 0; i < 600 && !inRace.IsVisible(); i++)
+			EngineHost.RunFrames(1);
+		Tap(42, 672, 2);
+		Assert.False(GravityManager.Instance().GetGravity());
+		UiPage result = Page(resultPage);
+		for (int i = 0; i < maxFrames && !result.IsVisible(); i++)
+		{
+			HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
+			float steer = host != null ? host.GetPlayerCraft().GetCarAi().GetPathSteer() : 0;
+			mHeld = !mHeld && Math.Abs(steer) > 0.05f;
+			if (mHeld)
+				EngineHost.Tap(steer > 0 ? 900 : 300, 400);
+			EngineHost.RunFrames(1);
+		}
+		Assert.True(result.IsVisible());
+		EngineHost.RunFrames(60);
+	}
+
+	// The first run's tutorial leads from the home page through the car shop to the first
+	// career stage: its talks are tapped away and the masked buttons pressed.
+	[Fact]
+	public void CareerStageFromTheTutorialRunsToItsResultAndBackToTheMenu()
+	{
+		TestGame.Start();
+		Tap(600, 530, 30);
+		Assert.True(Says("Tap the garage to see your cars."));
+		Tap(600, 600);
+		Tap(130, 660);			// the garage
+		Tap(600, 600);
+		Tap(1000, 640);			// buy
+		Tap(600, 600);
+		Tap(1000, 640);			// select
+		Tap(600, 600);
+		Tap(1080, 460);			// career
+		Assert.True(Page(typeof(UipStroy)).IsVisible());
+		Tap(600, 600);
+		Tap(380, 360);			// the first story level, its talk
+		Tap(600, 300);
+		Tap(600, 300);
+		Assert.True(Page(typeof(UipSubCareer)).IsVisible());
+		Tap(260, 350);			// the first stage
+		Assert.True(Page(typeof(UipRaceReady)).IsVisible());
+		Tap(600, 600);
+		Tap(600, 600);
+		Tap(1020, 645, 5);		// start
+		Assert.Equal("Race", Application.loadedLevelName);
+		Assert.IsType<GCNormalSpeed>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		Assert.False(PlayerInfoManager.Instance().GetIsFirstInGame());
+
+		RaceToResult(typeof(UipRaceResult), 8000);
+		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
+		Tap(600, 655, 10);		// main menu
+		Assert.Equal(GameCtrlManager.MAIN_MENU_LEVEL, Application.loadedLevelName);
+		Assert.IsType<GCStandaloneMain>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+	}
+}
