@@ -64,6 +64,34 @@ public class JobsRacesTests : IDisposable
 		EngineHost.RunFrames(60);
 	}
 
+	// A returning player, past the first run's tutorial (the career test's) and with its gift:
+	// the start page, the spring bag offer closed, a car bought and selected in the garage, the car bag offer
+	// closed.
+	private static void StartAsReturningPlayer()
+	{
+		TestGame.Start();
+		PlayerInfoManager.Instance().PresentInitGift();
+		PlayerInfoManager.Instance().SetIsFirstInGame(false, true);
+		Tap(600, 530, 30);
+		Tap(710, 490);			// close the spring bag
+		Tap(130, 660);			// the garage
+		Tap(1000, 640);			// buy
+		Tap(470, 465);			// and confirm
+		Tap(1000, 640);			// select
+		Tap(710, 490);			// close the car bag offer
+		Assert.True(GarageManager.Instance().IsSelectedCarBuy());
+		Assert.True(Page(typeof(UipHome)).IsVisible());
+	}
+
+	// The result page's main menu button: the menu level and its control come back.
+	private static void BackToTheMenu(float x, float y)
+	{
+		Tap(x, y, 10);
+		Assert.Equal(GameCtrlManager.MAIN_MENU_LEVEL, Application.loadedLevelName);
+		Assert.IsType<GCStandaloneMain>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		Assert.Equal(EGameCtrlMode.NotPlaying, Singleton<GameCtrlManager>.Instance().GetCurMode());
+	}
+
 	// The first run's tutorial leads from the home page through the car shop to the first
 	// career stage: its talks are tapped away and the masked buttons pressed.
 	[Fact]
@@ -76,8 +104,10 @@ public class JobsRacesTests : IDisposable
 		Tap(130, 660);			// the garage
 		Tap(600, 600);
 		Tap(1000, 640);			// buy
+		Tap(470, 465);			// and confirm
 		Tap(600, 600);
 		Tap(1000, 640);			// select
+		Tap(710, 490);			// close the car bag offer
 		Tap(600, 600);
 		Tap(1080, 460);			// career
 		Assert.True(Page(typeof(UipStroy)).IsVisible());
@@ -97,8 +127,25 @@ public class JobsRacesTests : IDisposable
 
 		RaceToResult(typeof(UipRaceResult), 8000);
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
-		Tap(600, 655, 10);		// main menu
-		Assert.Equal(GameCtrlManager.MAIN_MENU_LEVEL, Application.loadedLevelName);
-		Assert.IsType<GCStandaloneMain>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		BackToTheMenu(600, 655);
+	}
+
+	// The home page's free-mode button opens the free match page on its speed maps; its
+	// challenge button starts the first one.
+	[Fact]
+	public void FreeMatchRunsToItsResultAndBackToTheMenu()
+	{
+		StartAsReturningPlayer();
+		Tap(930, 660);			// free mode
+		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
+		Assert.True(Says("Q-Harbor"));
+		Tap(1020, 645, 5);		// challenge
+		Assert.Equal("Race", Application.loadedLevelName);
+		Assert.IsType<GCNormalSpeed>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+
+		RaceToResult(typeof(UipRaceResult), 8000);
+		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
+		BackToTheMenu(600, 655);
+		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
 	}
 }

@@ -448,7 +448,7 @@ public class UipHome : UiPageIReadyGo, IAchievement, ITask, IWallet, IPropertyUp
     public override void ShowFreeMode()
     {
         Hide();
-        Singleton<UiManager>.Instance().ShowNextPage(UnityRuntimeServices.GetTypeOf(this), "UipQuickMatch");
+        Singleton<UiManager>.Instance().ShowNextPage(UnityRuntimeServices.GetTypeOf(this), "UipFreeMatch");
     }
     
     private void HideAllBotButton()
