@@ -41,14 +41,15 @@ public class JobsRacesTests : IDisposable
 		return Singleton<UiManager>.Instance().GetUiPage(type);
 	}
 
-	// In the race: tilt steering off with the race page's switch, then a finger on the half of
-	// the screen the road turns to, until the result page shows.
+	// In the race: tilt steering off with the race page's switch (it lasts), then a finger on
+	// the half of the screen the road turns to, until the result page shows; its rank is a place.
 	private void RaceToResult(Type resultPage, int maxFrames)
 	{
 		UiPage inRace = Page(typeof(UipInRace));
 		for (int i = 0; i < 600 && !inRace.IsVisible(); i++)
 			EngineHost.RunFrames(1);
-		Tap(42, 672, 2);
+		if (GravityManager.Instance().GetGravity())
+			Tap(42, 672, 2);
 		Assert.False(GravityManager.Instance().GetGravity());
 		UiPage result = Page(resultPage);
 		for (int i = 0; i < maxFrames && !result.IsVisible(); i++)
@@ -62,11 +63,13 @@ public class JobsRacesTests : IDisposable
 		}
 		Assert.True(result.IsVisible());
 		EngineHost.RunFrames(60);
+		int players = Singleton<PlayerManager>.Instance().GetAllPlayerArray().Length;
+		Assert.InRange(Singleton<PlayerRankManager>.Instance().GetHostPlayerRank(), 1, players);
 	}
 
 	// A returning player, past the first run's tutorial (the career test's) and with its gift:
-	// the start page, the spring bag offer closed, a car bought and selected in the garage, the car bag offer
-	// closed.
+	// the start page, the spring bag offer closed, a car bought and selected in the garage, the
+	// car bag offer closed.
 	private static void StartAsReturningPlayer()
 	{
 		TestGame.Start();
@@ -147,5 +150,31 @@ public class JobsRacesTests : IDisposable
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
 		BackToTheMenu(600, 655);
 		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
+	}
+
+	// The free match page's eliminate button: the last car of each lap drops out.
+	[Fact]
+	public void EliminateMatchRunsToItsResult()
+	{
+		StartAsReturningPlayer();
+		Tap(930, 660);			// free mode
+		Tap(110, 350);			// eliminate
+		Tap(1020, 645, 5);		// challenge
+		Assert.IsType<GCEliminate>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		RaceToResult(typeof(UipRaceResult), 12000);
+		BackToTheMenu(600, 655);
+	}
+
+	// The free match page's survival button.
+	[Fact]
+	public void SurvivalMatchRunsToItsResult()
+	{
+		StartAsReturningPlayer();
+		Tap(930, 660);			// free mode
+		Tap(110, 480);			// survival
+		Tap(1020, 645, 5);		// challenge
+		Assert.IsType<GCSurvival>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		RaceToResult(typeof(UipRaceResult), 12000);
+		BackToTheMenu(600, 655);
 	}
 }
