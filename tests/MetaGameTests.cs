@@ -229,27 +229,6 @@ public class MetaGameTests : IDisposable
 	}
 
 	[Fact]
-	public void BuyGems_BillingAnswersUnpaid_AndNothingIsAdded()
-	{
-		new GameObject("UiCommunicator").AddComponent<UiCommunicator>();
-		UipBuyGems buyGems = (UipBuyGems)Singleton<UiManager>.Instance().GetUiPage(typeof(UipBuyGems));
-		buyGems.ShowModal();
-		EngineHost.RunFrames(30);
-
-		// The first pack, 60 gems: the order waits for the bridge.
-		Tap(376, 300);
-		Assert.True(IsVisible<UipPurchase>());
-		Assert.True(Drew("60 gems"));
-
-		UiCommunicator.Instance().OnBillingFinish("10001@" + IAPPair.DEFAULT_FAILED_CODE);
-		EngineHost.RunFrames(2);
-
-		Assert.False(IsVisible<UipPurchase>());
-		Assert.Equal(0u, WalletManager.Instance().GetCurrentGem());
-		Assert.True(WalletManager.Instance().CanFristPurchase());
-	}
-
-	[Fact]
 	public void TopBar_ShowsTheWalletsValues_AndFollowsThem()
 	{
 		WalletManager.Instance().MoneyAddition(12345);

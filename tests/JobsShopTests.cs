@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The shop's jobs from the program's start, as a returning player (first-run tutorial done) taps
+// through the pages.
+public class JobsShopTests : IDisposable
+{
+	private readonly string mDataPath;
+
+	public JobsShopTests()
+	{
+		mDataPath = TestGame.Begin();
+	}
+
+	public void Dispose()
+	{
+		TestGame.End(mDataPath);
+	}
+
+	// The saved data of a player past the tutorial with that many coins; the game starts, the
+	// first main page opens the home page, and the offer that it pops up is closed.
+	private static void StartReturning(int coins)
+	{
+		PlayerPrefs.SetInt("PlayerInfoManager_IsFirstInGame", 0);
+		PlayerPrefs.SetInt("Wallet_Count", coins);
+		TestGame.Start();
+		EngineHost.RunFrames(50);
+		TapOn("UI/UipFirstMain/mStartBtn");
+		TapOn("UI/UipNewYearGiftBag/mCloseBtn");
+	}
+
+	private static void Tap(float x, float y)
+	{
+		EngineHost.Tap(x, y);
+		EngineHost.RunFrames(90);
+	}
+
+	// Taps the centre of what the last frame drew with that texture.
+	private static void TapOn(string texture)
+	{
+		Rect r = EngineHost.Draws.Last(d => d.Texture == texture).Rect;
+		Tap(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	private static bool Shows(string text)
+	{
+		return EngineHost.Draws.Any(d => d.Text == text);
+	}
+
+	// The top bar's coin and gem counts.
+	private static string TopBar(float x)
+	{
+		return EngineHost.Draws.Single(d => d.Kind == "label" && d.Rect.x == x && d.Rect.y == 15).Text;
+	}
+
+	private static void BuyFirstCar()
+	{
+		TapOn("UI/UipHome/mGarageBtn");
+		TapOn("UI/UipCarShop/mBuyBtn");
+		TapOn("UI/UipBuyItems/mOK");
+	}
+
+	[Fact]
+	public void CarShopBuysACarAndUpgradesIt()
+	{
+		StartReturning(300000);
+		BuyFirstCar();
+		Assert.Equal(1, GarageManager.Instance().GetOwnCarCount());
+		Assert.Equal("150000", TopBar(610));
+		Assert.Equal("1", TopBar(410));
+
+		TapOn("UI/UipCarShop/mMaxSpeedUpgradeBtn");
+		Assert.True(Shows("Upgrade done."));
+		Assert.Equal(130000u, WalletManager.Instance().GetCurrMoney());
+		Assert.Equal("130000", TopBar(610));
+		// Top speed 180 -> 190, and the next level costs 40000.
+		Assert.True(Shows("190") && Shows("40000"));
+	}
+
+	[Fact]
+	public void CharacterBoughtOrOwnedBecomesTheOneInUse()
+	{
+		StartReturning(300000);
+		TapOn("UI/UipHome/mDriverBtn");
+		TapOn("UI/UipCharacter/mNextBtn");
+		Assert.True(Shows("Lize"));
+		TapOn("UI/UipCharacter/mBuyCharacterBtn");
+		Assert.Equal("Lize", CharacterManager.Instance().GetCurCharacter().GetCharacterName());
+		Assert.Equal("250000", TopBar(610));
+
+		TapOn("UI/UipCharacter/mPrevBtn");
+		TapOn("UI/UipCharacter/mSelectBtn");
+		Assert.Equal("Gin", CharacterManager.Instance().GetCurCharacter().GetCharacterName());
+		Assert.Contains(EngineHost.Draws, d => d.Texture == "UI/UipCharacter/mCurCharacterFlag");
+	}
+
+	[Fact]
+	public void TaskAndAchievementRewardsAreClaimed()
+	{
+		// Buying a car spends 150000 (task "Big spender") and owns a car (achievement "First wheels").
+		StartReturning(300000);
+		BuyFirstCar();
+		Tap(70, 35);
+		TapOn("UI/UipBuyNewCar/mCloseBtn");
+
+		TapOn("UI/UipHome/mMissionBtn");
+		TapOn("UI/UipTask/mAcceptBtn");
+		Assert.Contains(EngineHost.Draws, d => d.Texture == "UI/UipTask/mAcceptedFlag");
+		Assert.Equal("153000", TopBar(610));
+		TapOn("UI/UipTask/mCloseBtn");
+
+		TapOn("UI/UipHome/mAchievementBtn");
+		TapOn("UI/UipMissionFinished/mOK");
+		Assert.True(Shows("First wheels (1/2)"));
+		// The first row's claim button.
+		Tap(930, 205);
+		Assert.True(Shows("Collector (2/2)"));
+		Assert.Equal(163000u, WalletManager.Instance().GetCurrMoney());
+	}
+
+	[Fact]
+	public void GemPurchaseAnswersUnpaid()
+	{
+		StartReturning(0);
+		// The top bar's add-gems button.
+		Tap(960, 35);
+		Assert.True(Shows("60 gems"));
+		TapOn("Gem/Gem1");
+
+		// The device answered the order unpaid: the game says so and adds nothing.
+		Assert.True(Shows("The purchase was not paid."));
+		Assert.False(Singleton<UiManager>.Instance().GetUiPage(typeof(UipPurchase)).IsVisible());
+		Assert.Equal(0u, WalletManager.Instance().GetCurrentGem());
+		Assert.Equal("0", TopBar(850));
+	}
+}
