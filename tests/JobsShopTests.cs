@@ -20,7 +20,8 @@ public class JobsShopTests : IDisposable
 	}
 
 	// The saved data of a player past the tutorial with that many coins; the game starts, the
-	// first main page opens the home page, and the offer that it pops up is closed.
+	// first main page opens the day's sign-in (10000 coins more), then the home page, and the
+	// offer that it pops up is closed.
 	private static void StartReturning(int coins)
 	{
 		PlayerPrefs.SetInt("PlayerInfoManager_IsFirstInGame", 0);
@@ -28,6 +29,7 @@ public class JobsShopTests : IDisposable
 		TestGame.Start();
 		EngineHost.RunFrames(50);
 		TapOn("UI/UipFirstMain/mStartBtn");
+		TapOn("UI/UipDaySignIn/mSignIn");
 		TapOn("UI/UipNewYearGiftBag/mCloseBtn");
 	}
 
@@ -65,7 +67,7 @@ public class JobsShopTests : IDisposable
 	[Fact]
 	public void CarShopBuysACarAndUpgradesIt()
 	{
-		StartReturning(300000);
+		StartReturning(290000);
 		BuyFirstCar();
 		Assert.Equal(1, GarageManager.Instance().GetOwnCarCount());
 		Assert.Equal("150000", TopBar(610));
@@ -82,7 +84,7 @@ public class JobsShopTests : IDisposable
 	[Fact]
 	public void CharacterBoughtOrOwnedBecomesTheOneInUse()
 	{
-		StartReturning(300000);
+		StartReturning(290000);
 		TapOn("UI/UipHome/mDriverBtn");
 		TapOn("UI/UipCharacter/mNextBtn");
 		Assert.True(Shows("Lize"));
@@ -100,9 +102,9 @@ public class JobsShopTests : IDisposable
 	public void TaskAndAchievementRewardsAreClaimed()
 	{
 		// Buying a car spends 150000 (task "Big spender") and owns a car (achievement "First wheels").
-		StartReturning(300000);
+		StartReturning(290000);
 		BuyFirstCar();
-		Tap(70, 35);
+		TapOn("UI/UipTopBar/mGoBackBtn");
 		TapOn("UI/UipBuyNewCar/mCloseBtn");
 
 		TapOn("UI/UipHome/mMissionBtn");
@@ -124,8 +126,7 @@ public class JobsShopTests : IDisposable
 	public void GemPurchaseAnswersUnpaid()
 	{
 		StartReturning(0);
-		// The top bar's add-gems button.
-		Tap(960, 35);
+		TapOn("UI/UipTopBar/mAddDiamondBtn");
 		Assert.True(Shows("60 gems"));
 		TapOn("Gem/Gem1");
 
