@@ -67,21 +67,29 @@ public class JobsRacesTests : IDisposable
 		Assert.InRange(Singleton<PlayerRankManager>.Instance().GetHostPlayerRank(), 1, players);
 	}
 
+	// Taps the centre of what the last frame drew with that texture.
+	private static void TapOn(string texture, int frames = 20)
+	{
+		Rect r = EngineHost.Draws.Last(d => d.Texture == texture).Rect;
+		Tap(r.x + r.width / 2, r.y + r.height / 2, frames);
+	}
+
 	// A returning player, past the first run's tutorial (the career test's) and with its gift:
-	// the start page, the spring bag offer closed, a car bought and selected in the garage, the
-	// car bag offer closed.
+	// the start page, the day's sign-in, the spring bag offer closed, a car bought and selected
+	// in the garage, the car bag offer closed.
 	private static void StartAsReturningPlayer()
 	{
 		TestGame.Start();
 		PlayerInfoManager.Instance().PresentInitGift();
 		PlayerInfoManager.Instance().SetIsFirstInGame(false, true);
-		Tap(600, 530, 30);
-		Tap(710, 490);			// close the spring bag
-		Tap(130, 660);			// the garage
-		Tap(1000, 640);			// buy
-		Tap(470, 465);			// and confirm
-		Tap(1000, 640);			// select
-		Tap(710, 490);			// close the car bag offer
+		TapOn("UI/UipFirstMain/mStartBtn", 30);
+		TapOn("UI/UipDaySignIn/mSignIn");
+		TapOn("UI/UipNewYearGiftBag/mCloseBtn");
+		TapOn("UI/UipHome/mGarageBtn");
+		TapOn("UI/UipCarShop/mBuyBtn");
+		TapOn("UI/UipBuyItems/mOK");
+		TapOn("UI/UipCarShop/mSelectBtn");
+		TapOn("UI/UipBuyNewCar/mCloseBtn");
 		Assert.True(GarageManager.Instance().IsSelectedCarBuy());
 		Assert.True(Page(typeof(UipHome)).IsVisible());
 	}
