@@ -1,74 +1,37 @@
 using System;
-using System.IO;
-using System.Reflection;
 using CarPhy;
 using UnityEngine;
 using Xunit;
 
 // Cars and players: the host car's throttle and steering, the AI on its path, the race places and
 // the gravity-steering and vibration switches, through the crafts and managers of a race.
-public class CarsTests
+public class CarsTests : IDisposable
 {
-	// Runs the players each frame the way a race mode's OnUpdate does.
-	private class RaceDriver : MonoBehaviour
-	{
-		private void Update()
-		{
-			Singleton<PlayerManager>.Instance().Update(Time.deltaTime);
-		}
-	}
-
-	private const float TOP_SPEED = 40.0f;
+	private const float TOP_SPEED = RaceTestHelpers.TOP_SPEED;
 	private const int CAR_ID = 12001;
 
-	private static void ResetSingleton<T>() where T : class, new()
+	private readonly string mDataPath;
+
+	// A square loop of 200 m sides.
+	public CarsTests()
 	{
-		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		mDataPath = TestGame.Begin();
+		RaceTestHelpers.NewRace(200);
 	}
 
-	private static void NewRace()
+	public void Dispose()
 	{
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "cars-tests"));
-		ResetSingleton<PlayerManager>();
-		ResetSingleton<PlayerRankManager>();
-		ResetSingleton<AISampleList>();
-		ResetSingleton<PropManager>();
-		ResetSingleton<MissileManager>();
-		typeof(GravityManager).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		new GameObject("RaceDriver").AddComponent<RaceDriver>();
-		// A square loop of 200 m sides, a point every 10 m, leaving the origin along +z and turning
-		// right at each corner.
-		Vector3[] corners = { new Vector3(0, 0, 0), new Vector3(0, 0, 200), new Vector3(200, 0, 200), new Vector3(200, 0, 0) };
-		for (int side = 0; side < 4; ++side)
-		{
-			for (int i = 0; i < 20; ++i)
-				AISampleList.Instance().Add(Vector3.Lerp(corners[side], corners[(side + 1) % 4], i / 20.0f));
-		}
-	}
-
-	// Puts the car on the start line as a race mode does, then lets it go.
-	private static CraftBase Place(Player player, CraftBase craft, float x)
-	{
-		player.SetPlayerCraft(craft);
-		CarParam param = new CarParam();
-		param.a(TOP_SPEED);
-		craft.GetCarAi().SetCarParam(param);
-		craft.SetPosition(new Vector3(x, 0, 0));
-		craft.ResetDirection(Quaternion.identity);
-		craft.GetCarAi().InitializeSample();
-		craft.SetWaitForStart(false);
-		return craft;
+		TestGame.End(mDataPath);
 	}
 
 	private static CraftBase HostCar()
 	{
-		return Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(CAR_ID, false), 0);
+		return RaceTestHelpers.Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(CAR_ID, false), 0);
 	}
 
 	private static CraftBase AiCar(float x, float speedPercent)
 	{
-		CraftBase craft = Place(Singleton<PlayerManager>.Instance().CreateAiPlayer(), TraceAIPlayerCraft.CreateObj(CAR_ID, false), x);
+		CraftBase craft = RaceTestHelpers.Place(Singleton<PlayerManager>.Instance().CreateAiPlayer(), TraceAIPlayerCraft.CreateObj(CAR_ID, false), x);
 		((TraceAIController)craft.GetController()).mBanlanceSpeedPercent = speedPercent;
 		return craft;
 	}
@@ -76,7 +39,6 @@ public class CarsTests
 	[Fact]
 	public void HostCarAtFullThrottleGainsSpeedUpToItsMaximumAndMovesForward()
 	{
-		NewRace();
 		CraftBase car = HostCar();
 		EngineHost.RunFrames(30);
 		float early = car.GetCurSpeed();
@@ -91,7 +53,6 @@ public class CarsTests
 	[Fact]
 	public void TouchSteersTheHostCarOnlyWhileGravitySteeringIsOff()
 	{
-		NewRace();
 		CraftBase car = HostCar();
 		EngineHost.RunFrames(60);
 		// Gravity steering on: the phone lies flat, and a finger on the right half does nothing.
@@ -109,7 +70,6 @@ public class CarsTests
 	[Fact]
 	public void AiCarFollowsItsPathRoundTheLap()
 	{
-		NewRace();
 		CraftBase car = AiCar(0, 0.75f);
 		float widest = 0;
 		for (int i = 0; i < 240; ++i)
@@ -125,7 +85,6 @@ public class CarsTests
 	[Fact]
 	public void RacePlacesOrderThePlayersByDistanceRunWithFinishersFirst()
 	{
-		NewRace();
 		CraftBase host = HostCar();
 		CraftBase slow = AiCar(3, 0.5f);
 		CraftBase fast = AiCar(-3, 1);

@@ -2,8 +2,20 @@ using UnityEngine;
 using Xunit;
 
 // The foundation scripts (engine types only), run through the engine stand-in.
-public class EngineFoundationTests
+public class EngineFoundationTests : System.IDisposable
 {
+    private readonly string mDataPath;
+
+    public EngineFoundationTests()
+    {
+        mDataPath = TestGame.Begin();
+    }
+
+    public void Dispose()
+    {
+        TestGame.End(mDataPath);
+    }
+
     [Fact]
     public void ParamTableKeepsEachKindAndAnswersDefaultsForTheWrongKind()
     {
@@ -28,7 +40,6 @@ public class EngineFoundationTests
     [Fact]
     public void ConvertHelperParsesAndFallsBackOnBadStrings()
     {
-        EngineHost.Reset();
         Assert.Equal(255, ConvertHelper.StringToInt("0xFF", 0));
         Assert.Equal(7, ConvertHelper.StringToInt("12a", 7));
         Assert.Equal(new[] { 1, 9, 3 }, ConvertHelper.StringToIntArray("1,,3", 9, ','));
@@ -60,7 +71,6 @@ public class EngineFoundationTests
     [Fact]
     public void CarPointMarkerGrowsWithDistanceFromTheMainCamera()
     {
-        EngineHost.Reset();
         GameObject cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();

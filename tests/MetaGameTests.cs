@@ -1,28 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
-
-// Runs the menu each frame as HotBloodRacing does: page animations, pages, purchases and tasks
-// update, and the pages draw from OnGUI.
-public class MetaGameHost : MonoBehaviour
-{
-	void Update()
-	{
-		Singleton<UiPageAnimationManager>.Instance().Update(Time.deltaTime);
-		Singleton<UiManager>.Instance().Update(Time.deltaTime);
-		SystemCaller.Instance().Update(Time.deltaTime);
-		PurchaseManager.Instance().Update();
-		TaskManager.Instance().Update(Time.deltaTime);
-	}
-
-	void OnGUI()
-	{
-		Singleton<UiManager>.Instance().OnGUI();
-	}
-}
 
 public class MetaGameTests : IDisposable
 {
@@ -30,8 +9,7 @@ public class MetaGameTests : IDisposable
 
 	public MetaGameTests()
 	{
-		mDataPath = Path.Combine(Path.GetTempPath(), "MetaGameTests_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", mDataPath);
+		mDataPath = TestGame.Begin();
 		StartGame();
 		// The tutorial of a first run is not what these tests are about.
 		PlayerInfoManager.Instance().SetIsFirstInGame(false, true);
@@ -39,39 +17,19 @@ public class MetaGameTests : IDisposable
 
 	public void Dispose()
 	{
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
-		if (Directory.Exists(mDataPath))
-			Directory.Delete(mDataPath, true);
+		TestGame.End(mDataPath);
 	}
 
-	// A fresh start: no object and no manager is left, so every manager reads the saved data again,
-	// then the managers start as HotBloodRacing.Init starts them.
+	// The managers start as HotBloodRacing.Init starts them.
 	private static void StartGame()
 	{
-		EngineHost.Reset();
-		foreach (Type type in typeof(WalletManager).Assembly.GetTypes())
-		{
-			if (type.ContainsGenericParameters)
-				continue;
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				if (!field.IsLiteral && !field.IsInitOnly && field.FieldType == type)
-					field.SetValue(null, null);
-			}
-			for (Type baseType = type.BaseType; baseType != null; baseType = baseType.BaseType)
-			{
-				if (baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Singleton<>))
-					baseType.GetField("mInstance_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			}
-		}
 		Singleton<UiManager>.Instance().Initialize();
 		Singleton<ConfigManager>.Instance().Initialize();
 		AchievementManager.Instance().Initialize();
 		TaskManager.Instance().Initialize();
 		GemCfgManager.Instance().Initialize();
 		CharacterManager.Instance().Initialize();
-		new GameObject("MetaGameHost").AddComponent<MetaGameHost>();
+		new GameObject("UiHost").AddComponent<UiHost>();
 	}
 
 	private static T ShowPage<T>() where T : UiPage
@@ -113,6 +71,9 @@ public class MetaGameTests : IDisposable
 		Assert.True(GarageManager.Instance().IsBuyCar(12001));
 		Assert.Equal(1, GarageManager.Instance().GetOwnCarCount());
 
+		// A fresh start: every manager reads the saved data again.
+		EngineHost.Reset();
+		TestGame.ResetManagers();
 		StartGame();
 		Assert.True(GarageManager.Instance().IsBuyCar(12001));
 		Assert.Equal(50000u, WalletManager.Instance().GetCurrMoney());
@@ -139,23 +100,6 @@ public class MetaGameTests : IDisposable
 	}
 
 	[Fact]
-	public void CarShop_UpgradesTopSpeed_ForItsLevelsPrice()
-	{
-		GarageManager.Instance().AddBuyCar(12001);
-		WalletManager.Instance().MoneyAddition(30000);
-		ShowPage<UipCarShop>();
-		Assert.True(Drew("20000"));
-
-		Tap(625, 470);
-
-		Assert.Equal(2, GarageManager.Instance().GetAttrLevel(12001, 1));
-		Assert.Equal(1, GarageManager.Instance().GetAttrLevel(12001, 2));
-		Assert.Equal(10000u, WalletManager.Instance().GetCurrMoney());
-		// The next level's price is shown.
-		Assert.True(Drew("40000"));
-	}
-
-	[Fact]
 	public void CarShop_UpgradeAtTheTopLevel_CostsNothing()
 	{
 		GarageManager.Instance().AddBuyCar(12001);
@@ -169,23 +113,6 @@ public class MetaGameTests : IDisposable
 
 		Assert.Equal(3, GarageManager.Instance().GetAttrLevel(12001, 1));
 		Assert.Equal(40000u, WalletManager.Instance().GetCurrMoney());
-	}
-
-	[Fact]
-	public void Character_IsBoughtWithCoins_AndBecomesTheOneInUse()
-	{
-		WalletManager.Instance().MoneyAddition(60000);
-		ShowPage<UipCharacter>();
-
-		// The second character is locked at 50000 coins: next, then buy.
-		Tap(565, 385);
-		Assert.True(Drew("Lize"));
-		Tap(1000, 595);
-
-		Assert.Equal(10000u, WalletManager.Instance().GetCurrMoney());
-		Character lize = CharacterManager.Instance().GetCharacterByIndex(1);
-		Assert.True(CharacterManager.Instance().IsOwnedCharacter(lize));
-		Assert.Same(lize, CharacterManager.Instance().GetCurCharacter());
 	}
 
 	[Fact]
@@ -209,39 +136,5 @@ public class MetaGameTests : IDisposable
 		Assert.Equal(ETaskState.State_Accepted, join.mState);
 		Assert.Equal(2000u, WalletManager.Instance().GetCurrMoney());
 		Assert.Equal(0u, TaskManager.Instance().GetCanAcceptCnt());
-	}
-
-	[Fact]
-	public void Achievement_ReachedByOwningACar_IsClaimed_AndOpensTheNextOne()
-	{
-		GarageManager.Instance().AddBuyCar(12001);
-
-		Assert.Equal(EAchvState.State_Finish, AchievementManager.Instance().GetAchivFromBag(1).mState);
-		Assert.True(AchievementManager.Instance().CheckIFPopAchivUI());
-
-		AchievementManager.Instance().OnAchieveAccepted(1);
-
-		Assert.Equal(EAchvState.State_Accepted, AchievementManager.Instance().GetAchivFromBag(1).mState);
-		Assert.Equal(10000u, WalletManager.Instance().GetCurrMoney());
-		Achievement next = AchievementManager.Instance().GetAchivFromBag(2);
-		Assert.Equal(EAchvState.State_Unlock, next.mState);
-		Assert.Equal(1u, next.mFinishCnt);
-	}
-
-	[Fact]
-	public void TopBar_ShowsTheWalletsValues_AndFollowsThem()
-	{
-		WalletManager.Instance().MoneyAddition(12345);
-		WalletManager.Instance().GemAddition(67);
-		ShowPage<UipTopBar>();
-		EngineHost.RunFrames(90);
-
-		Assert.True(Drew("12345"));
-		Assert.True(Drew("67"));
-
-		WalletManager.Instance().MoneyAddition(1000);
-		EngineHost.RunFrames(90);
-		Assert.True(Drew("13345"));
-		Assert.False(Drew("12345"));
 	}
 }

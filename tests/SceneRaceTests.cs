@@ -1,63 +1,35 @@
 using System;
-using System.IO;
-using System.Reflection;
 using CarPhy;
 using UnityEngine;
 using Xunit;
 
 // Scene effects on a race's cars: life-time effects, zones and obstacle cars, through the crafts
-// of a race on the square loop the cars' tests use.
-public class SceneRaceTests
+// of a race on a square loop.
+public class SceneRaceTests : IDisposable
 {
-	// Runs the players, zones, effects and tag objects each frame as the main loop and a race do.
-	private class RaceDriver : MonoBehaviour
+	private const float TOP_SPEED = RaceTestHelpers.TOP_SPEED;
+
+	private readonly string mDataPath;
+
+	public SceneRaceTests()
 	{
-		private void Update()
-		{
-			Singleton<EffectManager>.Instance().Update(Time.deltaTime);
-			Singleton<PlayerManager>.Instance().Update(Time.deltaTime);
-			Singleton<ZoneObjectManager>.Instance().Update(Time.deltaTime);
-			Singleton<TagObjectManager>.Instance().Update(Time.deltaTime);
-		}
+		mDataPath = TestGame.Begin();
 	}
 
-	private const float TOP_SPEED = 40.0f;
-
-	private static void ResetSingleton<T>() where T : class, new()
+	public void Dispose()
 	{
-		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		TestGame.End(mDataPath);
 	}
 
-	// A host car on the line leaving the origin along +z at full throttle, x to the side.
+	// A host car on the line leaving the origin along +z at full throttle, x to the side, on a
+	// square loop of 400 m sides.
 	private static CraftBase NewRace(float x)
 	{
-		EngineHost.Reset();
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "scene-tests"));
-		ResetSingleton<PlayerManager>();
-		ResetSingleton<AISampleList>();
-		ResetSingleton<EffectManager>();
-		ResetSingleton<ZoneObjectManager>();
-		ResetSingleton<TagObjectManager>();
-		ResetSingleton<SoundManager>();
 		ObjectLoader.Initialize();
 		// A scene begins: its sound object is made.
 		Singleton<SoundManager>.Instance().OnChangeSceneListener();
-		new GameObject("RaceDriver").AddComponent<RaceDriver>();
-		Vector3[] corners = { new Vector3(0, 0, 0), new Vector3(0, 0, 400), new Vector3(400, 0, 400), new Vector3(400, 0, 0) };
-		for (int side = 0; side < 4; ++side)
-		{
-			for (int i = 0; i < 40; ++i)
-				AISampleList.Instance().Add(Vector3.Lerp(corners[side], corners[(side + 1) % 4], i / 40.0f));
-		}
-		CraftBase craft = TraceHostPlayerPlayerCraft.CreateObj(1, false);
-		Singleton<PlayerManager>.Instance().CreateHostPlayer().SetPlayerCraft(craft);
-		CarParam param = new CarParam();
-		param.a(TOP_SPEED);
-		craft.GetCarAi().SetCarParam(param);
-		craft.SetPosition(new Vector3(x, 0, 0));
-		craft.ResetDirection(Quaternion.identity);
-		craft.GetCarAi().InitializeSample();
-		craft.SetWaitForStart(false);
+		RaceTestHelpers.NewRace(400);
+		CraftBase craft = RaceTestHelpers.Place(Singleton<PlayerManager>.Instance().CreateHostPlayer(), TraceHostPlayerPlayerCraft.CreateObj(1, false), x);
 		((TraceHostPlayerController)craft.GetController()).mBanlanceSpeedPercent = 1;
 		return craft;
 	}

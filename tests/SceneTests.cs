@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Scene environment: the scene director's fog, ambient light, sky and weather from its tables.
-public class SceneTests
+public class SceneTests : IDisposable
 {
 	// Drives the director and the weather the way a race mode's LateUpdate and the main loop do.
 	private class SceneDriver : MonoBehaviour
@@ -21,17 +21,20 @@ public class SceneTests
 		}
 	}
 
-	private static void ResetSingleton<T>() where T : class, new()
+	private readonly string mDataPath;
+
+	public SceneTests()
 	{
-		typeof(Singleton<T>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		mDataPath = TestGame.Begin();
+	}
+
+	public void Dispose()
+	{
+		TestGame.End(mDataPath);
 	}
 
 	private static void NewLevel(int directorId, EGAME_QUALITY quality)
 	{
-		EngineHost.Reset();
-		ResetSingleton<SceneDirectorManager>();
-		ResetSingleton<WeatherManager>();
-		ResetSingleton<QualitySettingManager>();
 		ObjectLoader.Initialize();
 		typeof(QualitySettingManager).GetField("mQuality", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(QualitySettingManager.Instance(), quality);
 		GameObject camera = new GameObject("Main Camera");
@@ -69,6 +72,9 @@ public class SceneTests
 		Assert.Equal("SkyBox/Day", RenderSettings.skybox.name);
 		Near(Rgb(128, 128, 128), RenderSettings.skybox.GetColor("_Tint"));
 
+		// The same level again, on a clean game set to low quality.
+		EngineHost.Reset();
+		TestGame.ResetManagers();
 		NewLevel(1, EGAME_QUALITY.LOW);
 		Assert.False(RenderSettings.fog);
 		Near(Rgb(102, 108, 120), RenderSettings.ambientLight);

@@ -1,24 +1,6 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
-
-// Runs the UI each frame as HotBloodRacing does: pages update, then the manager draws them from
-// OnGUI and hands them the frame's mouse events.
-public class UiControlsHost : MonoBehaviour
-{
-	void Update()
-	{
-		Singleton<UiManager>.Instance().Update(Time.deltaTime);
-	}
-
-	void OnGUI()
-	{
-		Singleton<UiManager>.Instance().OnGUI();
-	}
-}
 
 // A page holding one touch scroll view: 200 x 200 at (100, 100) over content 800 high, with a
 // vertical bar 20 wide.
@@ -35,22 +17,8 @@ public class UiControlsScrollPage : UiPage
 	}
 }
 
-public partial class UiControlsTests : IDisposable
+public partial class UiControlsTests : UiTestBase
 {
-	private readonly string mDataPath;
-
-	public UiControlsTests()
-	{
-		mDataPath = TestGame.Begin();
-		Singleton<UiManager>.Instance().Initialize();
-		new GameObject("UiControlsHost").AddComponent<UiControlsHost>();
-	}
-
-	public void Dispose()
-	{
-		TestGame.End(mDataPath);
-	}
-
 	static Rect ContentRect()
 	{
 		return EngineHost.Draws.Single(d => d.Texture == "UiTexture/Map/Afd").Rect;

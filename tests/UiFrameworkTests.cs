@@ -1,18 +1,19 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Drives the UI as HotBloodRacing does: the animations and pages update each frame and the
-// manager draws from OnGUI.
-public class UiFrameworkHost : MonoBehaviour
+// Runs the menus each frame as HotBloodRacing does: page animations, pages, system dialogs,
+// purchases and tasks update, and the pages draw from OnGUI.
+public class UiHost : MonoBehaviour
 {
 	void Update()
 	{
 		Singleton<UiPageAnimationManager>.Instance().Update(Time.deltaTime);
 		Singleton<UiManager>.Instance().Update(Time.deltaTime);
 		SystemCaller.Instance().Update(Time.deltaTime);
+		PurchaseManager.Instance().Update();
+		TaskManager.Instance().Update(Time.deltaTime);
 	}
 
 	void OnGUI()
@@ -21,23 +22,26 @@ public class UiFrameworkHost : MonoBehaviour
 	}
 }
 
-public class UiFrameworkTests
+// A clean game with the UI manager started and run each frame, for the UI tests.
+public abstract class UiTestBase : IDisposable
 {
-	public UiFrameworkTests()
+	private readonly string mDataPath;
+
+	protected UiTestBase()
 	{
-		EngineHost.Reset();
-		ResetSingleton(typeof(Singleton<UiManager>), "mInstance_");
-		ResetSingleton(typeof(Singleton<UiPageAnimationManager>), "mInstance_");
-		ResetSingleton(typeof(SystemCaller), "mInstance");
+		mDataPath = TestGame.Begin();
 		Singleton<UiManager>.Instance().Initialize();
-		new GameObject("UiFrameworkHost").AddComponent<UiFrameworkHost>();
+		new GameObject("UiHost").AddComponent<UiHost>();
 	}
 
-	static void ResetSingleton(Type type, string field)
+	public void Dispose()
 	{
-		type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		TestGame.End(mDataPath);
 	}
+}
 
+public class UiFrameworkTests : UiTestBase
+{
 	static bool Drew(string text)
 	{
 		return EngineHost.Draws.Any(d => d.Text == text);

@@ -1,36 +1,14 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Drives the pages as HotBloodRacing does: updated each frame and drawn from OnGUI.
-public class XMLabelHost : MonoBehaviour
-{
-	void Update()
-	{
-		Singleton<UiManager>.Instance().Update(Time.deltaTime);
-	}
-
-	void OnGUI()
-	{
-		Singleton<UiManager>.Instance().OnGUI();
-	}
-}
-
-public class XMLabelTests : IXMLabelCallback
+public class XMLabelTests : UiTestBase, IXMLabelCallback
 {
 	readonly List<string> mClicks = new List<string>();
 	readonly UIXMLabel mLabel;
-
 	public XMLabelTests()
 	{
-		EngineHost.Reset();
-		typeof(Singleton<UiManager>).GetField("mInstance_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Singleton<UiManager>.Instance().Initialize();
-		new GameObject("XMLabelHost").AddComponent<XMLabelHost>();
-
 		// The page's prefab puts its label at (100, 100), 300 x 200.
 		UipXMLabel page = (UipXMLabel)Singleton<UiManager>.Instance().GetUiPage(typeof(UipXMLabel));
 		page.Show();
