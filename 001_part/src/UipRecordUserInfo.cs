@@ -77,10 +77,18 @@ public class UipRecordUserInfo : UiDialogIReadyGo  {
 		info.mEditChangeCallBack = delegate(String str)
 		{
 			OnChangeMobile( str );
+			return true;
 		};
 		// The edit dialog is opened with a limit of 11, the same length the validation below
 		// requires.
 		SystemCaller.Instance().CreateEditDialog( info, 11 );
+	}
+	
+	// Before the dialog shows: the stored number on its button and no tip left from before.
+	public virtual void RefreshMask()
+	{
+		mTipLabel.SetText( string.Empty );
+		mMobileLBtn.SetText( PlayerRankerManager.Instance().GetUserMobileNum() );
 	}
 	
 	private void OnChangeMobile(String str)
