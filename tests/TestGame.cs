@@ -51,6 +51,7 @@ public static class TestGame
 	public static void Start()
 	{
 		new GameObject("MainMenuLoader").AddComponent<StandaloneLoader>();
+		new GameObject("UiCommunicator").AddComponent<UiCommunicator>();
 		new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();
 		EngineHost.RunFrames(10);
 	}

@@ -19,8 +19,10 @@ public static class Program
 		GameServerStandIn.GameServer server = new GameServerStandIn.GameServer();
 		server.Start(IPManager.Instance().GetDirHostPort());
 
-		// The first scene: the loader that the main object looks up, then the main object.
+		// The first scene: the loader that the main object looks up, the object that takes the
+		// device's callbacks, then the main object.
 		new GameObject("MainMenuLoader").AddComponent<StandaloneLoader>();
+		new GameObject("UiCommunicator").AddComponent<UiCommunicator>();
 		new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();
 		EngineHost.RunFrames(1);
 

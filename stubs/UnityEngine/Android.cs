@@ -1,17 +1,33 @@
 // Stands in for the engine's Android bridges (AndroidJavaClass, AndroidJavaObject, AndroidJNI)
-// on a device with no vendor SDK: every call does nothing and gives its type's default.
+// on a device with no vendor SDK: every call does nothing and gives its type's default, except
+// that the player's current activity answers a billing order at once, unpaid, as the device
+// answers: a message to the object that takes the device's callbacks.
 using System;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
+        private const string PLAYER_CLASS = "com.unity3d.player.UnityPlayer";
+        private const string ACTIVITY_FIELD = "currentActivity";
+        private const string ORDER_METHOD = "Order";
+        // The device's answers go to this scene object, by UnitySendMessage.
+        private const string CALLBACK_OBJECT = "UiCommunicator";
+        private const string BILLING_CALLBACK = "OnBillingFinish";
+        // The trade id of an order that was not paid.
+        private const string UNPAID_TRADE = "00000000000000000000";
+
+        private readonly string mClassName;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            mClassName = className;
         }
 
         public void Call(string methodName, params object[] args)
         {
+            if (mClassName == ACTIVITY_FIELD && methodName == ORDER_METHOD)
+                UnitySendMessage(CALLBACK_OBJECT, BILLING_CALLBACK, args[0] + "@" + UNPAID_TRADE);
         }
 
         public T Call<T>(string methodName, params object[] args)
@@ -35,7 +51,20 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
+            if (mClassName == PLAYER_CLASS && fieldName == ACTIVITY_FIELD && typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject(ACTIVITY_FIELD);
             return default(T);
+        }
+
+        // UnityPlayer.UnitySendMessage: the method with one string argument, on each script of the
+        // root object of that name; nothing when there is no such object.
+        private static void UnitySendMessage(string objectName, string methodName, string arg)
+        {
+            GameObject target = GameObject.Find(objectName);
+            if (target == null)
+                return;
+            foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+                Messages.Send(script, methodName, typeof(string), arg);
         }
 
         public void Dispose()
