@@ -63,6 +63,22 @@ public class JobsOnlineTests : IDisposable
 			EngineHost.RunFrames(1);
 			Thread.Sleep(2);
 		}
+		if (!until()) foreach (DrawCall d in EngineHost.Draws) Console.WriteLine(d);
+		Assert.True(until());
+	}
+
+	// A page comes up; its show animation (a fifth of a second) ends before it is tapped.
+	private static void Shown(Type page)
+	{
+		Wait(() => Page(page).IsVisible());
+		Settle();
+	}
+
+	// The server's reply is in (its loading block gone) and the pages' animations have ended.
+	private static void Settle()
+	{
+		Wait(() => !Page(typeof(UipSystemBlock)).IsVisible());
+		EngineHost.RunFrames(20);
 	}
 
 	private static void Tap(float x, float y)
@@ -82,14 +98,126 @@ public class JobsOnlineTests : IDisposable
 		Assert.True(Page(typeof(UipHome)).IsVisible());
 	}
 
+	// The player's finger keeps the host's car on the road: a touch on the side it must turn to.
+	private void Drive(Func<bool> until)
+	{
+		for (int i = 0; i < 12000 && !until(); i++)
+		{
+			HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
+			float steer = host != null ? host.GetPlayerCraft().GetCarAi().GetPathSteer() : 0;
+			mTapped = !mTapped && Math.Abs(steer) > 0.05f;
+			if (mTapped)
+				EngineHost.Tap(steer > 0 ? 900 : 300, 400);
+			EngineHost.RunFrames(1);
+		}
+	}
+
+	// Home's stations button, then the rank match's tips that greet the first visit are closed.
+	private static void HomeToStations()
+	{
+		Tap(730, 655);
+		Shown(typeof(UipRankTips));
+		Tap(600, 500);
+		Wait(() => !Page(typeof(UipRankTips)).IsVisible());
+	}
+
+	[Fact]
+	public void RankRaceUploadsItsScoreThenTheRankListShowsItAndTheWinnerListTheWinners()
+	{
+		GravityManager.Instance().SetGravity(false);
+		StartToHome();
+		HomeToStations();
+		// Battle: the mobile-number dialog is skipped, and the race-ready page starts the race.
+		Tap(1040, 645);
+		Shown(typeof(UipRecordUserInfo));
+		Tap(750, 520);
+		Shown(typeof(UipRaceReady));
+		Tap(1020, 645);
+		Wait(() => Singleton<GameCtrlManager>.Instance().GetCurGameCtrl() is GCRank);
+		Assert.IsType<GCRank>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		UiPage result = Page(typeof(UipRankResult));
+		Drive(() => result.IsVisible());
+		uint score = PlayerRankerManager.Instance().GetCurScore();
+		Assert.True(score > 0);
+
+		// Upload, confirmed in the dialog; the server keeps the score and ranks the player.
+		EngineHost.RunFrames(20);
+		Tap(400, 555);
+		Shown(typeof(UipSystemDialog));
+		Tap(470, 455);
+		Wait(() => PlayerRankerManager.Instance().GetBestScore() == score);
+		Wait(() => PlayerRankerManager.Instance().GetRankingList() != null && PlayerRankerManager.Instance().GetRankingList().GetRanking().Length > 0);
+
+		// Back to the menu, then the stations' rank list.
+		Settle();
+		Tap(600, 655);
+		Wait(() => Application.loadedLevelName == GameCtrlManager.MAIN_MENU_LEVEL && Page(typeof(UipRaceReady)).IsVisible());
+		// The achievement the owned car finished is told there: its notice and the achievements
+		// page are closed.
+		Shown(typeof(UipMissionFinished));
+		Tap(600, 430);
+		Settle();
+		Tap(1010, 100);
+		Settle();
+		Tap(70, 35);
+		Shown(typeof(UipStations));
+		Settle();
+		Tap(760, 645);
+		Wait(() => Page(typeof(UipRankList)).IsVisible() && Shows(score.ToString()));
+		string name = PlayerRankerManager.Instance().GetPlayerName();
+		Assert.True(Shows(name));
+		Assert.Equal("1", ((UipRankList)Page(typeof(UipRankList))).mMyRankLabel.GetText());
+
+		// The winner list from the stations' second row: the leader wins the first award.
+		Tap(70, 35);
+		Shown(typeof(UipStations));
+		Tap(300, 340);
+		Shown(typeof(UipWinnerList));
+		Assert.True(Shows("Rank match: the leaders win."));
+		Assert.True(Shows(name));
+		Assert.True(Shows(mServer.WinnerAwards[0]));
+	}
+
+	[Fact]
+	public void RaidFromTheHomePageShowsTheServersRaid()
+	{
+		StartToHome();
+		Tap(530, 660);
+		Shown(typeof(UipRaid));
+		Wait(() => Shows("Falcon"));
+		// The server's first raid: map 1001 (Harbor) in car 12001, its countdown running.
+		Assert.Equal(mServer.Raids[0].MapId, RaidManager.Instance().GetMapId());
+		Assert.True(Shows("Harbor"));
+		Assert.Contains(EngineHost.Draws, d => d.Texture == "Map/Map1001");
+		Assert.Contains(EngineHost.Draws, d => d.Text != null && d.Text.StartsWith("09:5"));
+	}
+
 	[Fact]
 	public void ChestFromTheHomePageShowsItsInfoAndOpensOnePaidFromTheCoins()
 	{
+		// The server's chests hold one prize: 10 gems.
+		mServer.Prizes = new[] { mServer.Prizes[1] };
 		StartToHome();
 		Tap(1110, 150);
 		Wait(() => Page(typeof(UipChest)).IsVisible());
-		foreach (DrawCall d in EngineHost.Draws) Console.WriteLine(d);
-		Console.WriteLine(PlayerRankerManager.Instance().IsGetCode());
-		Assert.True(Page(typeof(UipChest)).IsVisible());
+		Assert.True(Shows("A chest costs 20000 gold and holds one of: " + mServer.Prizes[0].Desc + "."));
+
+		Tap(450, 500);
+		Wait(() => Page(typeof(UipOpenChest)).IsVisible());
+		Assert.Equal(230000u, WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(0u, PlayerInfoManager.Instance().GetChestCount());
+	}
+
+	// Nothing in the program opens the XM label page: it is shown through UiManager.
+	[Fact]
+	public void XMLabelPageShowsItsMarkedUpText()
+	{
+		StartToHome();
+		UipXMLabel page = (UipXMLabel)Page(typeof(UipXMLabel));
+		page.Show();
+		page.mText.SetText("Win <TXTS Color=\"255,0,0\"/>gold");
+		EngineHost.RunFrames(1);
+		Assert.True(Shows("Win "));
+		Assert.True(Shows("gold"));
 	}
 }

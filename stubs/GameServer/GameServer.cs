@@ -76,7 +76,7 @@ namespace GameServerStandIn
 		public uint RankRaceTime = 18000;
 		public int TopListLength = 30;
 		public string[] WinnerAwards = { "50 gems", "30 gems", "10 gems" };
-		public Raid[] Raids = { new Raid { MapId = 1001, KindId = 1, CarId = 12002 }, new Raid { MapId = 1002, KindId = 1, CarId = 12003 } };
+		public Raid[] Raids = { new Raid { MapId = 1001, KindId = 1, CarId = 12001 }, new Raid { MapId = 1002, KindId = 1, CarId = 12003 } };
 		/// <summary>Each raid cycle: RaidWaitSeconds of countdown, then RaidOpenSeconds open.</summary>
 		public int RaidWaitSeconds = 600;
 		public int RaidOpenSeconds = 600;

@@ -1,7 +1,8 @@
 // Stands in for the engine's Android bridges (AndroidJavaClass, AndroidJavaObject, AndroidJNI)
 // on a device with no vendor SDK: every call does nothing and gives its type's default, except
-// that the player's current activity answers a billing order at once, unpaid, as the device
-// answers: a message to the object that takes the device's callbacks.
+// that the player's current activity answers a billing order at once, unpaid, and the query of
+// the SIM card's subscriber id with the card's id, as the device answers: a message to the object
+// that takes the device's callbacks.
 using System;
 
 namespace UnityEngine
@@ -16,6 +17,10 @@ namespace UnityEngine
         private const string BILLING_CALLBACK = "OnBillingFinish";
         // The trade id of an order that was not paid.
         private const string UNPAID_TRADE = "00000000000000000000";
+        private const string SUBSCRIBER_ID_METHOD = "GetSimCardSubscriberId";
+        private const string SUBSCRIBER_ID_CALLBACK = "SetIMSICode";
+        // The SIM card's subscriber id: a card of the test network.
+        private const string SUBSCRIBER_ID = "001010000000001";
 
         private readonly string mClassName;
 
@@ -28,6 +33,8 @@ namespace UnityEngine
         {
             if (mClassName == ACTIVITY_FIELD && methodName == ORDER_METHOD)
                 UnitySendMessage(CALLBACK_OBJECT, BILLING_CALLBACK, args[0] + "@" + UNPAID_TRADE);
+            if (mClassName == ACTIVITY_FIELD && methodName == SUBSCRIBER_ID_METHOD)
+                UnitySendMessage(CALLBACK_OBJECT, SUBSCRIBER_ID_CALLBACK, SUBSCRIBER_ID);
         }
 
         public T Call<T>(string methodName, params object[] args)
