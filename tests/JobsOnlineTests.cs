@@ -87,12 +87,14 @@ public class JobsOnlineTests : IDisposable
 		EngineHost.RunFrames(3);
 	}
 
-	// From the first main page to the home page; the spring bag offer that greets a returning
-	// player is closed.
+	// From the first main page to the home page; the day's sign-in and the spring bag offer that
+	// greet a returning player are closed.
 	private static void StartToHome()
 	{
 		TestGame.Start();
 		Tap(600, 530);
+		Shown(typeof(UipDaySignIn));
+		Tap(600, 580);
 		Wait(() => Page(typeof(UipNewYearGiftBag)).IsVisible());
 		Tap(710, 490);
 		Assert.True(Page(typeof(UipHome)).IsVisible());
@@ -202,9 +204,11 @@ public class JobsOnlineTests : IDisposable
 		Wait(() => Page(typeof(UipChest)).IsVisible());
 		Assert.True(Shows("A chest costs 20000 gold and holds one of: " + mServer.Prizes[0].Desc + "."));
 
+		uint coins = WalletManager.Instance().GetCurrMoney();
 		Tap(450, 500);
 		Wait(() => Page(typeof(UipOpenChest)).IsVisible());
-		Assert.Equal(230000u, WalletManager.Instance().GetCurrMoney());
+		Assert.True(Shows("You got 10 gems. Open another?"));
+		Assert.Equal(coins - mServer.ChestCost, WalletManager.Instance().GetCurrMoney());
 		Assert.Equal(0u, PlayerInfoManager.Instance().GetChestCount());
 	}
 
