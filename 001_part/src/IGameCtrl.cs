@@ -199,3 +199,21 @@ public class GameCtrl : IGameCtrl
 	public virtual void OnNotifyGameCtrl(EGameCtrlNotify type, GameCtrlNotifyData data){ }
 public virtual void Main() { }
 }
+
+/// <summary>
+/// A game control (GameCtrl in IGameCtrl.cs): the main menu or one race mode, run by
+/// GameCtrlManager from the load of its level to the load of the next control's.
+/// </summary>
+public interface IGameCtrl
+{
+	EGameCtrlMode GetMode();
+	bool HasLoadedScene();
+	void SetLoadedScene(bool loaded);
+	void OnGameLoaded();
+	void OnGameDestroy();
+	void OnUpdate(float deltaTime);
+	void OnFixedUpdate(float deltaTime);
+	void OnLateUpdate(float deltaTime);
+	void OnRestartMatch();
+	void OnAbortMatch();
+}
