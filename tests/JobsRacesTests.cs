@@ -1,5 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +21,39 @@ public class JobsRacesTests : IDisposable
 
 	public void Dispose()
 	{
+		if (mServer != null)
+		{
+			Singleton<NetworkManager>.Instance().CloseAllSocket();
+			mServer.Stop();
+			NetworkManager.SetGSAddr(string.Empty);
+		}
 		TestGame.End(mDataPath);
+	}
+
+	// The server stand-in on a free port, as the host starts it, with its raid open at once.
+	private GameServer mServer;
+
+	private void StartServer()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		mServer = new GameServer();
+		mServer.RaidWaitSeconds = 0;
+		mServer.Start(port);
+		IPManager.Instance().SetDirHost("127.0.0.1", port);
+	}
+
+	// Frames until the condition holds, the server's replies coming in on its threads meanwhile.
+	private static void Wait(Func<bool> until)
+	{
+		for (int i = 0; i < 300 && !until(); i++)
+		{
+			EngineHost.RunFrames(1);
+			Thread.Sleep(2);
+		}
+		Assert.True(until());
 	}
 
 	private static void Tap(float x, float y, int frames = 20)
@@ -184,5 +220,25 @@ public class JobsRacesTests : IDisposable
 		Assert.IsType<GCSurvival>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
 		RaceToResult(typeof(UipRaceResult), 12000);
 		BackToTheMenu(600, 655);
+	}
+
+	// The home page's raid button: the server's raid, open, is run in gold mode from race-ready
+	// once the server answers the start; its result page goes back to the raid page.
+	[Fact]
+	public void GoldMatchFromTheRaidRunsToItsResult()
+	{
+		StartServer();
+		StartAsReturningPlayer();
+		TapOn("UI/UipHome/mRaidBtn");
+		Wait(() => Says("Falcon") && Says("00:00:00"));
+		EngineHost.RunFrames(20);
+		TapOn("UI/UipRaid/mGoOnBtn");
+		Assert.True(Page(typeof(UipRaceReady)).IsVisible());
+		TapOn("UI/UipRaceReady/mGoOnBtn", 5);
+		Wait(() => Singleton<GameCtrlManager>.Instance().GetCurGameCtrl() is GCGoldMode);
+		RaceToResult(typeof(UipGoldResult), 6000);
+		Assert.True(Says("01:00:00"));
+		BackToTheMenu(600, 655);
+		Assert.True(Page(typeof(UipRaid)).IsVisible());
 	}
 }
