@@ -12,6 +12,7 @@ using Xunit;
 public class JobsRacesTests : IDisposable
 {
 	private readonly string mDataPath;
+	private GameServer mServer;
 	private bool mHeld;
 
 	public JobsRacesTests()
@@ -31,8 +32,6 @@ public class JobsRacesTests : IDisposable
 	}
 
 	// The server stand-in on a free port, as the host starts it, with its raid open at once.
-	private GameServer mServer;
-
 	private void StartServer()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -60,11 +59,6 @@ public class JobsRacesTests : IDisposable
 	{
 		EngineHost.Tap(x, y);
 		EngineHost.RunFrames(frames);
-	}
-
-	private static bool Shows(string texture)
-	{
-		return EngineHost.Draws.Any(d => d.Texture == texture);
 	}
 
 	private static bool Says(string text)
@@ -151,10 +145,8 @@ public class JobsRacesTests : IDisposable
 		Tap(130, 660);			// the garage
 		Tap(600, 600);
 		Tap(1000, 640);			// buy
-		Tap(470, 465);			// and confirm
 		Tap(600, 600);
 		Tap(1000, 640);			// select
-		Tap(710, 490);			// close the car bag offer
 		Tap(600, 600);
 		Tap(1080, 460);			// career
 		Assert.True(Page(typeof(UipStroy)).IsVisible());
