@@ -75,11 +75,6 @@ namespace UnityEngine
             EngineHost.QuitRequested = true;
         }
 
-        // No browser on this device.
-        public static void OpenURL(string url)
-        {
-        }
-
         internal static void Reset()
         {
             sLevels.Clear();

@@ -60,11 +60,6 @@ namespace UnityEngine
         {
             mPaused = true;
         }
-
-        // A one-off sound over what plays: nothing is kept of it.
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
     }
 
     public class AudioListener : Behaviour

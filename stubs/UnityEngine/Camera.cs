@@ -72,22 +72,12 @@ namespace UnityEngine
             return new Vector3(0.5f + 0.5f * local.x / halfW, 0.5f + 0.5f * local.y / halfH, local.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-        }
-
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
             float halfH = HalfHeightAt(position.z), halfW = halfH * aspect;
             Vector3 local = new Vector3((position.x - 0.5f) * 2f * halfW, (position.y - 0.5f) * 2f * halfH, position.z);
             Transform t = transform;
             return t.position + t.rotation * local;
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
         }
 
         // Half the view's height at that distance.

@@ -24,6 +24,5 @@ namespace UnityEngine
         public static void TexCoord(Vector3 v) { }
         public static void TexCoord2(float x, float y) { }
         public static void Vertex3(float x, float y, float z) { }
-        public static void Vertex(Vector3 v) { }
     }
 }

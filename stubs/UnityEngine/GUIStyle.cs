@@ -114,18 +114,6 @@ namespace UnityEngine
             return new Vector2(w, h);
         }
 
-        // Wrapped at the width when wordWrap is on.
-        public float CalcHeight(GUIContent content, float width)
-        {
-            if (fixedHeight > 0f)
-                return fixedHeight;
-            int perLine = Math.Max(1, (int)((width - padding.left - padding.right) / CharWidth));
-            int count = 0;
-            foreach (string line in Lines(content))
-                count += wordWrap ? Math.Max(1, (line.Length + perLine - 1) / perLine) : 1;
-            return count * lineHeight + padding.top + padding.bottom;
-        }
-
         private static string[] Lines(GUIContent content)
         {
             return (content.text ?? "").Split('\n');

@@ -82,16 +82,10 @@ namespace UnityEngine
         }
 
         public static bool GetMouseButton(int button) { return button == 0 && sFingerDown; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && sMouseDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && sMouseUp; }
 
         public static int touchCount { get { return sTouches.Length; } }
         public static Touch GetTouch(int index) { return sTouches[index]; }
         public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
-
-        public static bool GetKey(KeyCode key) { return key != KeyCode.None && sKeyDown == key; }
-        public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && sKeyDown == key; }
-        public static bool GetKeyUp(KeyCode key) { return key != KeyCode.None && sKeyUp == key; }
 
         // A phone lying flat and still.
         public static Vector3 acceleration { get { return Vector3.zero; } }

@@ -15,8 +15,6 @@ namespace UnityEngine
             return PlayerLoop.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this); }
-
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time); }
         public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return mInstanceID; }
-
         public override int GetHashCode() { return mInstanceID; }
 
         public override bool Equals(object other)

@@ -44,8 +44,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         private Vector3 mForce;
-        private bool mHasMoveTarget;
-        private Vector3 mMoveTarget;
 
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
@@ -83,20 +81,8 @@ namespace UnityEngine
             }
         }
 
-        // Moved there in the next fixed step.
-        public void MovePosition(Vector3 position)
-        {
-            mMoveTarget = position;
-            mHasMoveTarget = true;
-        }
-
         internal void Step(float dt)
         {
-            if (mHasMoveTarget)
-            {
-                mHasMoveTarget = false;
-                transform.position = mMoveTarget;
-            }
             if (isKinematic)
             {
                 mForce = Vector3.zero;

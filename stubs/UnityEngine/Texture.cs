@@ -49,15 +49,6 @@ namespace UnityEngine
                 mPixels[y * mWidth + x] = color;
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            if (mWidth == 0 || mHeight == 0)
-                return new Color(0f, 0f, 0f, 0f);
-            x = Math.Clamp(x, 0, mWidth - 1);
-            y = Math.Clamp(y, 0, mHeight - 1);
-            return mPixels[y * mWidth + x];
-        }
-
         public void Apply()
         {
         }

@@ -60,8 +60,6 @@ namespace UnityEngine
 
         public int childCount { get { return mChildren.Count; } }
 
-        public Transform GetChild(int index) { return mChildren[index]; }
-
         public IEnumerator GetEnumerator() { return new List<Transform>(mChildren).GetEnumerator(); }
 
         // A child by name, or a path of names ("A/B"), inactive ones included.
@@ -174,12 +172,6 @@ namespace UnityEngine
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
-        }
-
-        // Moves along the object's own axes.
-        public void Translate(Vector3 translation)
-        {
-            position = position + TransformDirection(translation);
         }
 
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }

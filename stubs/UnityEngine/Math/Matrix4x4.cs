@@ -97,15 +97,6 @@ namespace UnityEngine
                 m20 * point.x + m21 * point.y + m22 * point.z + m23);
         }
 
-        // For the engine: a direction, without the translation.
-        internal Vector3 MultiplyVector(Vector3 vector)
-        {
-            return new Vector3(
-                m00 * vector.x + m01 * vector.y + m02 * vector.z,
-                m10 * vector.x + m11 * vector.y + m12 * vector.z,
-                m20 * vector.x + m21 * vector.y + m22 * vector.z);
-        }
-
         // For the engine (mapping screen points back through GUI.matrix): the general inverse, zero when singular.
         internal Matrix4x4 inverse
         {
