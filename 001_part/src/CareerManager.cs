@@ -415,8 +415,4 @@ public class CareerManager
 		if (child.mChildId == 0 && IsChained())
 			mCareerDict[child.mCareerLevel].mIsLock = isLock;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -25,11 +25,6 @@ public class Race
 		return mCurrentTime;
 	}
 
-	public virtual bool IsRunning()
-	{
-		return mRunning;
-	}
-
 	public virtual void Begin()
 	{
 		mCurrentTime = 0;

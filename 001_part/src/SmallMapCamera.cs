@@ -27,11 +27,6 @@ public class SmallMapCamera
 		Update(0);
 	}
 
-	public virtual Camera GetCamera()
-	{
-		return mCamera;
-	}
-
 	public virtual void DeletePlayerSign(uint playerId)
 	{
 		GameObject sign;

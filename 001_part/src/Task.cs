@@ -15,5 +15,4 @@ public class Task {
 		mType	= ETaskDataType.DT_None;
 		mState	= ETaskState.State_Lock;
 	}
-	public virtual void Main () {}
 };

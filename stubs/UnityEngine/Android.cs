@@ -44,11 +44,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T Get<T>(string fieldName)
-        {
-            return default(T);
-        }
-
         public T GetStatic<T>(string fieldName)
         {
             if (mClassName == PLAYER_CLASS && fieldName == ACTIVITY_FIELD && typeof(T) == typeof(AndroidJavaObject))

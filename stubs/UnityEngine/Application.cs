@@ -29,8 +29,6 @@ namespace UnityEngine
         public static string loadedLevelName { get; private set; } = "";
         public static bool isLoadingLevel { get { return sLevelPending; } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static string version { get { return "1.0"; } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
@@ -52,13 +50,6 @@ namespace UnityEngine
                 index = sLevels.Count - 1;
             }
             sPendingName = name;
-            sPendingIndex = index;
-            sLevelPending = true;
-        }
-
-        public static void LoadLevel(int index)
-        {
-            sPendingName = index < sLevels.Count ? sLevels[index] : index.ToString();
             sPendingIndex = index;
             sLevelPending = true;
         }

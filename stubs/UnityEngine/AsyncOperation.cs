@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public float progress { get { return 1f; } }
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get { return 0f; } }
     }
 
     public class AudioSource : Behaviour

@@ -18,11 +18,9 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
 
@@ -70,14 +68,6 @@ namespace UnityEngine
             if (halfH == 0f)
                 return new Vector3(0.5f, 0.5f, local.z);
             return new Vector3(0.5f + 0.5f * local.x / halfW, 0.5f + 0.5f * local.y / halfH, local.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            float halfH = HalfHeightAt(position.z), halfW = halfH * aspect;
-            Vector3 local = new Vector3((position.x - 0.5f) * 2f * halfW, (position.y - 0.5f) * 2f * halfH, position.z);
-            Transform t = transform;
-            return t.position + t.rotation * local;
         }
 
         // Half the view's height at that distance.

@@ -15,7 +15,5 @@ namespace UnityEngine
         public ContactPoint[] contacts { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 }

@@ -126,26 +126,9 @@ namespace UnityEngine
 
         // ---- controls ----
 
-        public static void Label(Rect position, string text) { Record("label", position, text, null); }
         public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, text, null); }
-        public static void Label(Rect position, Texture image) { Record("label", position, null, image); }
-        public static void Label(Rect position, Texture image, GUIStyle style) { Record("label", position, null, image); }
-        public static void Label(Rect position, GUIContent content) { Record("label", position, content.text, content.image); }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("label", position, content.text, content.image); }
 
         public static void Box(Rect position, string text) { Record("box", position, text, null); }
-        public static void Box(Rect position, string text, GUIStyle style) { Record("box", position, text, null); }
-        public static void Box(Rect position, Texture image) { Record("box", position, null, image); }
-        public static void Box(Rect position, Texture image, GUIStyle style) { Record("box", position, null, image); }
-        public static void Box(Rect position, GUIContent content) { Record("box", position, content.text, content.image); }
-        public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("box", position, content.text, content.image); }
-
-        public static bool Button(Rect position, string text) { return DoButton(position, text, null); }
-        public static bool Button(Rect position, string text, GUIStyle style) { return DoButton(position, text, null); }
-        public static bool Button(Rect position, Texture image) { return DoButton(position, null, image); }
-        public static bool Button(Rect position, Texture image, GUIStyle style) { return DoButton(position, null, image); }
-        public static bool Button(Rect position, GUIContent content) { return DoButton(position, content.text, content.image); }
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return DoButton(position, content.text, content.image); }
 
         // True on the mouse-up inside the button; the press and the release are used up.
         internal static bool DoButton(Rect position, string text, Texture image)
@@ -165,9 +148,6 @@ namespace UnityEngine
             return false;
         }
 
-        public static string TextField(Rect position, string text) { return DoTextField(position, text); }
-        public static string TextField(Rect position, string text, int maxLength) { return DoTextField(position, text); }
-        public static string TextField(Rect position, string text, GUIStyle style) { return DoTextField(position, text); }
         public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return DoTextField(position, text); }
 
         // No keyboard on screen: the text stays as given.
@@ -182,9 +162,7 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image) { Record("texture", position, null, image); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Record("texture", position, null, image); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { Record("texture", position, null, image); }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { Record("texture", position, null, image); }
 
-        public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { Record("texture", position, null, image); }
         public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Record("texture", position, null, image); }
 
         // A press inside the slider sets the value at that point.

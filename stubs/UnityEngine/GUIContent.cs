@@ -7,8 +7,6 @@ namespace UnityEngine
         public Texture image { get; set; }
         public string tooltip { get; set; } = "";
 
-        public static GUIContent none { get { return new GUIContent(""); } }
-
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
         public GUIContent(Texture image) { this.image = image; }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class GUISkin : Object
     {
-        public Font font;
         public GUIStyle box = new GUIStyle { name = "box" };
         public GUIStyle label = new GUIStyle { name = "label", wordWrap = true };
         public GUIStyle textField = new GUIStyle { name = "textfield" };
@@ -15,17 +14,6 @@ namespace UnityEngine
         public GUIStyle verticalSlider = new GUIStyle { name = "verticalslider" };
         public GUIStyle verticalSliderThumb = new GUIStyle { name = "verticalsliderthumb" };
         public GUIStyle[] customStyles = new GUIStyle[0];
-
-        public GUIStyle GetStyle(string styleName)
-        {
-            GUIStyle s = FindStyle(styleName);
-            if (s == null)
-            {
-                Debug.LogWarning("Unable to find style '" + styleName + "' in skin '" + name + "'");
-                return GUIStyle.none;
-            }
-            return s;
-        }
 
         public GUIStyle FindStyle(string styleName)
         {

@@ -35,7 +35,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return mTransform; } }
-        public GameObject gameObject { get { return this; } }
 
         // The old shortcuts to the object's Animation and ParticleEmitter.
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -145,8 +144,6 @@ namespace UnityEngine
                 list.Add((T)(object)c);
             return list.ToArray();
         }
-
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {

@@ -16,7 +16,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
     }
 }

@@ -69,7 +69,6 @@ namespace UnityEngine
             PlayerLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             if (IsNull(obj))
@@ -108,18 +107,6 @@ namespace UnityEngine
             return Serializer.Instantiate(original);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Serializer.Instantiate(original);
-            Transform t = clone is GameObject ? ((GameObject)clone).transform : clone is Component ? ((Component)clone).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return clone;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Serializer.Instantiate(original);
@@ -130,11 +117,6 @@ namespace UnityEngine
             foreach (Object o in PlayerLoop.LiveObjectsOfType(type))
                 return o;
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
         }
     }
 }

@@ -20,16 +20,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])mShared.Clone(); }
-            set
-            {
-                mShared = (Material[])value.Clone();
-                mOwnsMaterial = false;
-            }
-        }
-
         public Material material
         {
             get
@@ -47,8 +37,6 @@ namespace UnityEngine
                 mOwnsMaterial = true;
             }
         }
-
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class MeshRenderer : Renderer
@@ -62,6 +50,5 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 }

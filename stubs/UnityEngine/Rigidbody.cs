@@ -56,20 +56,6 @@ namespace UnityEngine
         public RigidbodyInterpolation interpolation { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }
 
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
-        }
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
         public void AddForce(Vector3 force, ForceMode mode)
         {
             switch (mode)

@@ -14,7 +14,6 @@ namespace UnityEngine
         }
 
         public string text { get { return mText; } }
-        public byte[] bytes { get { return mBytes; } }
 
         public override string ToString() { return mText; }
     }

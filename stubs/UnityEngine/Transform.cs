@@ -20,8 +20,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
         // Keeps the world position, rotation and scale unless told not to, as the engine does.
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -122,14 +120,7 @@ namespace UnityEngine
             get { return mParent != null ? Vector3.Scale(mParent.lossyScale, mLocalScale) : mLocalScale; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return ToEuler(rotation); }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
-        public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
         // Setting it turns the object the shortest way from world up, as the engine does.
         public Vector3 up
         {
@@ -149,8 +140,6 @@ namespace UnityEngine
             p = Quaternion.Inverse(mLocalRotation) * (p - mLocalPosition);
             return new Vector3(Div(p.x, mLocalScale.x), Div(p.y, mLocalScale.y), Div(p.z, mLocalScale.z));
         }
-
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
