@@ -164,33 +164,5 @@ namespace UnityEngine
         }
 
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-
-        // The engine's Euler order: z, then x, then y, each 0..360.
-        private static Vector3 ToEuler(Quaternion q)
-        {
-            double m12 = 2.0 * (q.y * q.z - q.w * q.x);
-            double sx = Math.Clamp(-m12, -1.0, 1.0);
-            double x = Math.Asin(sx);
-            double y, z;
-            if (Math.Abs(sx) < 0.99999)
-            {
-                y = Math.Atan2(2.0 * (q.x * q.z + q.w * q.y), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
-                z = Math.Atan2(2.0 * (q.x * q.y + q.w * q.z), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
-            }
-            else
-            {
-                y = Math.Atan2(-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
-                z = 0.0;
-            }
-            return new Vector3(Degrees(x), Degrees(y), Degrees(z));
-        }
-
-        private static float Degrees(double radians)
-        {
-            double d = radians * 180.0 / Math.PI;
-            if (d < 0.0)
-                d += 360.0;
-            return (float)d;
-        }
     }
 }
