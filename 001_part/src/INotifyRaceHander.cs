@@ -1,6 +1,6 @@
 /// <summary>
-/// What the race tells the game control about each player: a new lap, the finish, driving the
-/// wrong way and back, and a car put back on its checkpoint.
+/// What the race tells the game control about each player: a new lap, the finish, and driving
+/// the wrong way and back.
 /// </summary>
 public interface INotifyRaceHander
 {
@@ -8,5 +8,4 @@ public interface INotifyRaceHander
 	void OnRaceFinish(Player player);
 	void OnRaceShowReverseTip(Player player);
 	void OnRaceHideReverseTip(Player player);
-	void OnRaceResetCheckpoint(Player player);
 }
