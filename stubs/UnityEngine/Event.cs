@@ -24,8 +24,6 @@ namespace UnityEngine
         public EventType type { get; set; }
         public Vector2 mousePosition { get; set; }
         public int button { get; set; }
-        public int clickCount { get; set; }
-        public KeyCode keyCode { get; set; }
 
         public Event() { }
 

@@ -54,7 +54,6 @@ namespace UnityEngine
             t.position = mousePosition;
             t.deltaPosition = Vector2.zero;
             t.deltaTime = Time.deltaTime;
-            t.tapCount = 1;
             t.phase = phase;
             return t;
         }
@@ -65,13 +64,13 @@ namespace UnityEngine
             List<Event> events = new List<Event>();
             events.Add(new Event(EventType.Layout));
             if (sMouseDown)
-                events.Add(new Event(EventType.MouseDown) { clickCount = 1 });
+                events.Add(new Event(EventType.MouseDown));
             if (sMouseUp)
-                events.Add(new Event(EventType.MouseUp) { clickCount = 1 });
+                events.Add(new Event(EventType.MouseUp));
             if (sKeyDown != KeyCode.None)
-                events.Add(new Event(EventType.KeyDown) { keyCode = sKeyDown });
+                events.Add(new Event(EventType.KeyDown));
             if (sKeyUp != KeyCode.None)
-                events.Add(new Event(EventType.KeyUp) { keyCode = sKeyUp });
+                events.Add(new Event(EventType.KeyUp));
             events.Add(new Event(EventType.Repaint));
             return events;
         }

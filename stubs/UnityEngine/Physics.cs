@@ -109,11 +109,9 @@ namespace UnityEngine
                 normal = new Vector3(0f, away.y >= 0f ? 1f : -1f, 0f);
             else
                 normal = new Vector3(0f, 0f, away.z >= 0f ? 1f : -1f);
-            Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
             Collision c = new Collision();
             c.collider = other;
-            c.contacts = new ContactPoint[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = normal, thisCollider = self, otherCollider = other } };
-            c.relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero);
+            c.contacts = new ContactPoint[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = normal } };
             return c;
         }
 
@@ -164,7 +162,6 @@ namespace UnityEngine
                     hit.point = origin + dir * dist;
                     hit.normal = normal;
                     hit.distance = dist;
-                    hit.collider = c;
                     hits.Add(hit);
                 }
             }

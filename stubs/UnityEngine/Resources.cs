@@ -47,7 +47,7 @@ namespace UnityEngine
             {
                 string file = FindTextFile(path);
                 if (file != null)
-                    return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file, Encoding.UTF8), File.ReadAllBytes(file));
+                    return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file, Encoding.UTF8));
             }
             return null;
         }

@@ -4,13 +4,11 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly string mText;
-        private readonly byte[] mBytes;
 
-        internal TextAsset(string name, string text, byte[] bytes)
+        internal TextAsset(string name, string text)
         {
             this.name = name;
             mText = text;
-            mBytes = bytes;
         }
 
         public string text { get { return mText; } }
