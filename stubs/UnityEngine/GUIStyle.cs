@@ -50,8 +50,6 @@ namespace UnityEngine
         public float fixedWidth;
         public float fixedHeight;
 
-        public static GUIStyle none { get { return new GUIStyle(); } }
-
         public GUIStyle() { }
 
         public GUIStyle(GUIStyle other)

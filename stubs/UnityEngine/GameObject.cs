@@ -119,11 +119,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return Collect(type, false, false).ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return (T)(object)GetComponentInChildren(typeof(T));
@@ -143,11 +138,6 @@ namespace UnityEngine
             foreach (Component c in Collect(typeof(T), true, includeInactive))
                 list.Add((T)(object)c);
             return list.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            return Collect(type, true, includeInactive).ToArray();
         }
 
         // This object's components, then its children's depth first; inactive objects are

@@ -111,12 +111,5 @@ namespace UnityEngine
         {
             return (T)Serializer.Instantiate(original);
         }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in PlayerLoop.LiveObjectsOfType(type))
-                return o;
-            return null;
-        }
     }
 }

@@ -38,21 +38,6 @@ namespace UnityEngine
             return list;
         }
 
-        // Components of the type on active objects (or the objects themselves), oldest first.
-        internal static IEnumerable<Object> LiveObjectsOfType(Type type)
-        {
-            foreach (GameObject go in SceneObjects())
-            {
-                if (!go.activeInHierarchy)
-                    continue;
-                if (type.IsInstanceOfType(go))
-                    yield return go;
-                foreach (Component c in go.mComponents.ToArray())
-                    if (type.IsInstanceOfType(c))
-                        yield return c;
-            }
-        }
-
         // ---- creating components and their life ----
 
         internal static Component CreateComponent(GameObject go, Type type)

@@ -1,5 +1,5 @@
 // Stands in for the engine's Rigidbody and its enums: a plain body whose velocity (with
-// gravity, forces and drag) moves its position each fixed step, within its constraints.
+// gravity and drag) moves its position each fixed step, within its constraints.
 using System;
 
 namespace UnityEngine
@@ -33,18 +33,8 @@ namespace UnityEngine
         ContinuousDynamic = 2,
     }
 
-    public enum ForceMode
-    {
-        Force = 0,
-        Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5,
-    }
-
     public class Rigidbody : Component
     {
-        private Vector3 mForce;
-
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
@@ -56,29 +46,13 @@ namespace UnityEngine
         public RigidbodyInterpolation interpolation { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }
 
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: mForce = mForce + force; break;
-                case ForceMode.Acceleration: mForce = mForce + force * mass; break;
-                case ForceMode.Impulse: velocity = velocity + force * (1f / mass); break;
-                case ForceMode.VelocityChange: velocity = velocity + force; break;
-            }
-        }
-
         internal void Step(float dt)
         {
             if (isKinematic)
-            {
-                mForce = Vector3.zero;
                 return;
-            }
             Vector3 v = velocity;
             if (useGravity)
                 v = v + Physics.gravity * dt;
-            v = v + mForce * (dt / mass);
-            mForce = Vector3.zero;
             v = v * Math.Clamp(1f - drag * dt, 0f, 1f);
             v = new Vector3(Has(RigidbodyConstraints.FreezePositionX) ? 0f : v.x,
                             Has(RigidbodyConstraints.FreezePositionY) ? 0f : v.y,
