@@ -1,4 +1,4 @@
-// Stands in for the engine's colliders (Collider, BoxCollider, SphereCollider, MeshCollider):
+// Stands in for the engine's colliders (Collider, BoxCollider, MeshCollider):
 // each is taken as the axis-aligned box around it in the world, for casts, triggers and contacts.
 using System;
 
@@ -69,18 +69,6 @@ namespace UnityEngine
         {
             c = center;
             s = size;
-        }
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-
-        internal override void LocalBox(out Vector3 c, out Vector3 s)
-        {
-            c = center;
-            s = new Vector3(radius * 2f, radius * 2f, radius * 2f);
         }
     }
 

@@ -32,7 +32,6 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = 2000;
 
         public Texture mainTexture
         {
@@ -86,7 +85,6 @@ namespace UnityEngine
             mTextures = new Dictionary<string, Texture>(source.mTextures);
             mOffsets = new Dictionary<string, Vector2>(source.mOffsets);
             mScales = new Dictionary<string, Vector2>(source.mScales);
-            renderQueue = source.renderQueue;
         }
 
         internal override Object CloneAsset()
