@@ -6,17 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-    }
-
     public static class Application
     {
         // Level names in the order they were first loaded; a name's place is its index.
@@ -29,8 +18,6 @@ namespace UnityEngine
         public static string loadedLevelName { get; private set; } = "";
         public static bool isLoadingLevel { get { return sLevelPending; } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static string version { get { return "1.0"; } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
@@ -56,13 +43,6 @@ namespace UnityEngine
             sLevelPending = true;
         }
 
-        public static void LoadLevel(int index)
-        {
-            sPendingName = index < sLevels.Count ? sLevels[index] : index.ToString();
-            sPendingIndex = index;
-            sLevelPending = true;
-        }
-
         internal static void FinishLevelLoad()
         {
             loadedLevel = sPendingIndex;
@@ -73,11 +53,6 @@ namespace UnityEngine
         public static void Quit()
         {
             EngineHost.QuitRequested = true;
-        }
-
-        // No browser on this device.
-        public static void OpenURL(string url)
-        {
         }
 
         internal static void Reset()

@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get { return 0f; } }
     }
 
     public class AudioSource : Behaviour
@@ -59,11 +58,6 @@ namespace UnityEngine
         public void Pause()
         {
             mPaused = true;
-        }
-
-        // A one-off sound over what plays: nothing is kept of it.
-        public void PlayOneShot(AudioClip clip)
-        {
         }
     }
 

@@ -29,28 +29,14 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
         public GUIStyleState hover = new GUIStyleState();
         public GUIStyleState active = new GUIStyleState();
-        public GUIStyleState focused = new GUIStyleState();
-        public GUIStyleState onNormal = new GUIStyleState();
-        public GUIStyleState onHover = new GUIStyleState();
-        public GUIStyleState onActive = new GUIStyleState();
-        public GUIStyleState onFocused = new GUIStyleState();
-        public RectOffset border = new RectOffset();
-        public RectOffset margin = new RectOffset();
         public RectOffset padding = new RectOffset();
-        public RectOffset overflow = new RectOffset();
         public Font font;
         public int fontSize;
         public FontStyle fontStyle;
         public TextAnchor alignment;
         public bool wordWrap;
-        public bool richText;
-        public bool stretchWidth = true;
-        public bool stretchHeight;
-        public Vector2 contentOffset;
         public float fixedWidth;
         public float fixedHeight;
-
-        public static GUIStyle none { get { return new GUIStyle(); } }
 
         public GUIStyle() { }
 
@@ -60,24 +46,12 @@ namespace UnityEngine
             normal = other.normal.Copy();
             hover = other.hover.Copy();
             active = other.active.Copy();
-            focused = other.focused.Copy();
-            onNormal = other.onNormal.Copy();
-            onHover = other.onHover.Copy();
-            onActive = other.onActive.Copy();
-            onFocused = other.onFocused.Copy();
-            border = CopyOffset(other.border);
-            margin = CopyOffset(other.margin);
             padding = CopyOffset(other.padding);
-            overflow = CopyOffset(other.overflow);
             font = other.font;
             fontSize = other.fontSize;
             fontStyle = other.fontStyle;
             alignment = other.alignment;
             wordWrap = other.wordWrap;
-            richText = other.richText;
-            stretchWidth = other.stretchWidth;
-            stretchHeight = other.stretchHeight;
-            contentOffset = other.contentOffset;
             fixedWidth = other.fixedWidth;
             fixedHeight = other.fixedHeight;
         }
@@ -112,18 +86,6 @@ namespace UnityEngine
             w = fixedWidth > 0f ? fixedWidth : w + padding.left + padding.right;
             h = fixedHeight > 0f ? fixedHeight : h + padding.top + padding.bottom;
             return new Vector2(w, h);
-        }
-
-        // Wrapped at the width when wordWrap is on.
-        public float CalcHeight(GUIContent content, float width)
-        {
-            if (fixedHeight > 0f)
-                return fixedHeight;
-            int perLine = Math.Max(1, (int)((width - padding.left - padding.right) / CharWidth));
-            int count = 0;
-            foreach (string line in Lines(content))
-                count += wordWrap ? Math.Max(1, (line.Length + perLine - 1) / perLine) : 1;
-            return count * lineHeight + padding.top + padding.bottom;
         }
 
         private static string[] Lines(GUIContent content)

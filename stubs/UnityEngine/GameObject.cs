@@ -35,7 +35,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return mTransform; } }
-        public GameObject gameObject { get { return this; } }
 
         // The old shortcuts to the object's Animation and ParticleEmitter.
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -120,11 +119,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return Collect(type, false, false).ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return (T)(object)GetComponentInChildren(typeof(T));
@@ -144,13 +138,6 @@ namespace UnityEngine
             foreach (Component c in Collect(typeof(T), true, includeInactive))
                 list.Add((T)(object)c);
             return list.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            return Collect(type, true, includeInactive).ToArray();
         }
 
         // This object's components, then its children's depth first; inactive objects are

@@ -109,11 +109,9 @@ namespace UnityEngine
                 normal = new Vector3(0f, away.y >= 0f ? 1f : -1f, 0f);
             else
                 normal = new Vector3(0f, 0f, away.z >= 0f ? 1f : -1f);
-            Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
             Collision c = new Collision();
             c.collider = other;
-            c.contacts = new ContactPoint[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = normal, thisCollider = self, otherCollider = other } };
-            c.relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero);
+            c.contacts = new ContactPoint[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = normal } };
             return c;
         }
 
@@ -134,16 +132,6 @@ namespace UnityEngine
         }
 
         // ---- rays ----
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, -1);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(origin, direction, out hitInfo, maxDistance, -1);
-        }
 
         // The nearest hit within the distance on the layers in the mask.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -174,7 +162,6 @@ namespace UnityEngine
                     hit.point = origin + dir * dist;
                     hit.normal = normal;
                     hit.distance = dist;
-                    hit.collider = c;
                     hits.Add(hit);
                 }
             }

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             string key = systemTypeInstance.FullName + ":" + path;
@@ -49,7 +47,7 @@ namespace UnityEngine
             {
                 string file = FindTextFile(path);
                 if (file != null)
-                    return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file, Encoding.UTF8), File.ReadAllBytes(file));
+                    return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file, Encoding.UTF8));
             }
             return null;
         }

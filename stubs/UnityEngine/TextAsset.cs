@@ -4,17 +4,14 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly string mText;
-        private readonly byte[] mBytes;
 
-        internal TextAsset(string name, string text, byte[] bytes)
+        internal TextAsset(string name, string text)
         {
             this.name = name;
             mText = text;
-            mBytes = bytes;
         }
 
         public string text { get { return mText; } }
-        public byte[] bytes { get { return mBytes; } }
 
         public override string ToString() { return mText; }
     }

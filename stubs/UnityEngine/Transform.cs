@@ -20,8 +20,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
         // Keeps the world position, rotation and scale unless told not to, as the engine does.
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -59,8 +57,6 @@ namespace UnityEngine
         }
 
         public int childCount { get { return mChildren.Count; } }
-
-        public Transform GetChild(int index) { return mChildren[index]; }
 
         public IEnumerator GetEnumerator() { return new List<Transform>(mChildren).GetEnumerator(); }
 
@@ -124,14 +120,7 @@ namespace UnityEngine
             get { return mParent != null ? Vector3.Scale(mParent.lossyScale, mLocalScale) : mLocalScale; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return ToEuler(rotation); }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
-        public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
         // Setting it turns the object the shortest way from world up, as the engine does.
         public Vector3 up
         {
@@ -151,8 +140,6 @@ namespace UnityEngine
             p = Quaternion.Inverse(mLocalRotation) * (p - mLocalPosition);
             return new Vector3(Div(p.x, mLocalScale.x), Div(p.y, mLocalScale.y), Div(p.z, mLocalScale.z));
         }
-
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -176,40 +163,6 @@ namespace UnityEngine
             rotation = q * rotation;
         }
 
-        // Moves along the object's own axes.
-        public void Translate(Vector3 translation)
-        {
-            position = position + TransformDirection(translation);
-        }
-
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-
-        // The engine's Euler order: z, then x, then y, each 0..360.
-        private static Vector3 ToEuler(Quaternion q)
-        {
-            double m12 = 2.0 * (q.y * q.z - q.w * q.x);
-            double sx = Math.Clamp(-m12, -1.0, 1.0);
-            double x = Math.Asin(sx);
-            double y, z;
-            if (Math.Abs(sx) < 0.99999)
-            {
-                y = Math.Atan2(2.0 * (q.x * q.z + q.w * q.y), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
-                z = Math.Atan2(2.0 * (q.x * q.y + q.w * q.z), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
-            }
-            else
-            {
-                y = Math.Atan2(-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
-                z = 0.0;
-            }
-            return new Vector3(Degrees(x), Degrees(y), Degrees(z));
-        }
-
-        private static float Degrees(double radians)
-        {
-            double d = radians * 180.0 / Math.PI;
-            if (d < 0.0)
-                d += 360.0;
-            return (float)d;
-        }
     }
 }
