@@ -2,6 +2,7 @@ using System;
 
 /// <summary>
 /// Shows the car bag offer (IAP 20003, car 12003 and items) with its price; the buy button orders it, the close button closes the page.
+/// The other bag offers (UipItemBag, UipGiftHighCar) are this page with their own offer.
 /// </summary>
 [Serializable]
 public class UipBuyNewCar : UiDialog
@@ -23,7 +24,7 @@ public class UipBuyNewCar : UiDialog
 
 	public override void OnShow()
 	{
-		IAPCodeUnit unit = PurchaseManager.Instance().GetIAPUnit((int)EIAPAction.PurchaseGift_Meal_C);
+		IAPCodeUnit unit = PurchaseManager.Instance().GetIAPUnit((int)GetOfferAction());
 		if (unit != null)
 		{
 			mDesc.SetText(unit.mDesc);
@@ -38,11 +39,21 @@ public class UipBuyNewCar : UiDialog
 		if (button == mBuyBtn)
 		{
 			Hide();
-			PlayerInfoManager.Instance().OrderCarBag(true);
+			OrderOffer();
 		}
 		else if (button == mCloseBtn)
 		{
 			Hide();
 		}
+	}
+
+	protected virtual EIAPAction GetOfferAction()
+	{
+		return EIAPAction.PurchaseGift_Meal_C;
+	}
+
+	protected virtual void OrderOffer()
+	{
+		PlayerInfoManager.Instance().OrderCarBag(true);
 	}
 }

@@ -1,48 +1,18 @@
 using System;
 
 /// <summary>
-/// Shows the item bag offer (IAP 20002, thirty of each item) with its price; the buy button orders it, the close button closes the page.
+/// Shows the item bag offer (IAP 20002, thirty of each item) with its price, as UipBuyNewCar does.
 /// </summary>
 [Serializable]
-public class UipItemBag : UiDialog
+public class UipItemBag : UipBuyNewCar
 {
-	public UiBox		mBg;
-	public UiLabel		mDesc;
-	public UiLabel		mPrice;
-	public UiButton		mBuyBtn;
-	public UiButton		mCloseBtn;
-
-	public override void CreateChild()
+	protected override EIAPAction GetOfferAction()
 	{
-		AddControl(mBg);
-		AddControl(mDesc);
-		AddControl(mPrice);
-		AddControl(mBuyBtn);
-		AddControl(mCloseBtn);
+		return EIAPAction.PurchaseGift_Meal_B;
 	}
 
-	public override void OnShow()
+	protected override void OrderOffer()
 	{
-		IAPCodeUnit unit = PurchaseManager.Instance().GetIAPUnit((int)EIAPAction.PurchaseGift_Meal_B);
-		if (unit != null)
-		{
-			mDesc.SetText(unit.mDesc);
-			mPrice.SetText(unit.mValue);
-		}
-	}
-
-	public override void OnButtonClick(UiButton button, int type)
-	{
-		if (type != 0)
-			return;
-		if (button == mBuyBtn)
-		{
-			Hide();
-			PlayerInfoManager.Instance().OrderItemBag(true);
-		}
-		else if (button == mCloseBtn)
-		{
-			Hide();
-		}
+		PlayerInfoManager.Instance().OrderItemBag(true);
 	}
 }
