@@ -136,4 +136,19 @@ public class JobsShopTests : IDisposable
 		Assert.Equal(0u, WalletManager.Instance().GetCurrentGem());
 		Assert.Equal("0", TopBar(850));
 	}
+
+	[Fact]
+	public void RechargeTileShortOfGemsAsksToBuyGemsAndItsCancelLetsThePlayerGoOn()
+	{
+		StartReturning(0);
+		TapOn("UI/UipTopBar/mAddMoneyBtn");
+		Assert.True(Shows("100000 coins") && Shows("10 gems"));
+		// The first tile (exchange 10002) with no gems: the purchase confirm page.
+		Tap(310, 330);
+		Assert.True(Shows("Not enough gems."));
+		TapOn("UI/UipPurchaseConfirm/mCancel");
+		Assert.False(Singleton<UiManager>.Instance().GetUiPage(typeof(UipPurchaseConfirm)).IsVisible());
+		TapOn("UI/UipTopBar/mAddMoneyBtn");
+		Assert.True(Singleton<UiManager>.Instance().GetUiPage(typeof(UipRecharge)).IsVisible());
+	}
 }
