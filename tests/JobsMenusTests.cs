@@ -137,6 +137,18 @@ public class JobsMenusTests : IDisposable
 		Assert.True(Page(typeof(UipSetting)).IsVisible());
 	}
 
+	// The device's back key on the home page asks whether to leave the game.
+	[Fact]
+	public void BackKeyOnTheHomePageAsksToQuit()
+	{
+		StartGame();
+		Tap(600, 530);
+		EngineHost.Key("BACK");
+		EngineHost.RunFrames(10);
+		Assert.True(Page(typeof(UipSystemDialog)).IsVisible());
+		Assert.Contains(EngineHost.Draws, d => d.Text == "Leave the game?");
+	}
+
 	[Fact]
 	public void DaySignInShowsOnTheDaysFirstStartAndPaysOnce()
 	{

@@ -188,9 +188,10 @@ public class JobsRacesTests : IDisposable
 		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
 	}
 
-	// The free match page's eliminate button: the last car of each lap drops out.
+	// The free match page's eliminate button: the last car of each lap drops out. The result
+	// page's share pays the day's first share only.
 	[Fact]
-	public void EliminateMatchRunsToItsResult()
+	public void EliminateMatchRunsToItsResultWhoseSharePaysOnceADay()
 	{
 		StartAsReturningPlayer();
 		Tap(930, 660);			// free mode
@@ -198,6 +199,12 @@ public class JobsRacesTests : IDisposable
 		Tap(1020, 645, 5);		// challenge
 		Assert.IsType<GCEliminate>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
 		RaceToResult(typeof(UipRaceResult), 12000);
+		uint coins = WalletManager.Instance().GetCurrMoney();
+		TapOn("UI/UipRaceResult/mBtnShare");
+		Assert.True(Says("Shared: 100000 gold."));
+		TapOn("UI/UipRaceResult/mBtnShare");
+		Assert.True(Says("Already shared today."));
+		Assert.Equal(coins + 100000, WalletManager.Instance().GetCurrMoney());
 		BackToTheMenu(600, 655);
 	}
 

@@ -2,7 +2,7 @@
 // scene holds, starts the game's server stand-in, and runs frames, driven by an optional script:
 //   frames N    run N frames
 //   tap X Y     a finger down and up at that point (1200 x 720, top-left origin)
-//   key NAME    a key press (a KeyCode name, e.g. Escape)
+//   key NAME    a press of the device's system key of that name (BACK), told to the game as the device tells it
 //   screen      print what the last frame drew
 //   quit        quit the game
 // Without a script it runs until the game quits or FRAME_LIMIT frames have passed.

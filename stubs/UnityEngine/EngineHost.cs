@@ -1,6 +1,5 @@
 // Stands in for the engine's host side (the player executable): runs whole frames, resets the
-// engine for tests, queues taps and keys, and shows what the last frame's OnGUI drew.
-using System;
+// engine for tests, queues taps, presses the device's keys, and shows what the last frame's OnGUI drew.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -57,10 +56,10 @@ namespace UnityEngine
             Input.QueueTap(x, y);
         }
 
-        // A key (a KeyCode name such as "Escape") pressed in the next frame.
+        // A system key of the device (as the device names it: BACK) pressed now.
         public static void Key(string keyName)
         {
-            Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), keyName, true));
+            AndroidJavaObject.PressSystemKey(keyName);
         }
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
         MouseUp = 1,
         MouseMove = 2,
         MouseDrag = 3,
-        KeyDown = 4,
-        KeyUp = 5,
         ScrollWheel = 6,
         Repaint = 7,
         Layout = 8,
