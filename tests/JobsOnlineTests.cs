@@ -195,6 +195,15 @@ public class JobsOnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void RaidWithTheServerDownSaysItCouldNotReachIt()
+	{
+		mServer.Stop();
+		StartToHome();
+		Tap(530, 660);
+		Wait(() => Shows("Could not reach the server."));
+	}
+
+	[Fact]
 	public void ChestFromTheHomePageShowsItsInfoAndOpensOnePaidFromTheCoins()
 	{
 		// The server's chests hold one prize: 10 gems.

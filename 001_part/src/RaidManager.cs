@@ -113,6 +113,11 @@ public class RaidManager : Singleton<RaidManager>
 				G.GameClient_GS.SendData(msgId, msg);
 			}
 		};
+		// The server could not be reached: said in a toast, as the raid page says its own notices.
+		connectToDo.mFailToDo = delegate
+		{
+			SystemCaller.Instance().CreateToast(GameMessageManager.Instance().GetString(1119));
+		};
 		LoginManager.Instance().ConnectServer(connectToDo);
 	}
 }
