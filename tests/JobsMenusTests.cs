@@ -129,6 +129,8 @@ public class JobsMenusTests : IDisposable
 		Tap(120, 660);
 		Assert.False(Page(typeof(UipAbout)).IsVisible());
 		Assert.True(Page(typeof(UipSetting)).IsVisible());
+		// The About button that hid its page is drawn at full size again, not pressed.
+		Assert.Contains(EngineHost.Draws, d => d.Texture == "UI/UipSetting/mAbout" && d.Rect.width == 360);
 
 		Tap(820, 510);
 		Assert.True(Shows("UI/UipHelp/mBack"));

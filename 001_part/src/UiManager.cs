@@ -107,7 +107,7 @@ public class UiManager : Singleton<UiManager>
 	}
 
 	/// <summary>
-	/// Called by UiPage.Hide: the page lets go of the mouse and its tips.
+	/// Called by UiPage.Hide: the page lets go of the mouse, its press and its tips.
 	/// </summary>
 	public virtual void OnPageHide(UiPage page)
 	{
@@ -115,7 +115,10 @@ public class UiManager : Singleton<UiManager>
 		if (mCaptureCtrl != null && mCaptureCtrl.GetParentPage() == page)
 			ReleaseCaptureCtrl();
 		if (mPressCtrl != null && mPressCtrl.GetParentPage() == page)
+		{
+			mPressCtrl.OnMouseLeave();
 			mPressCtrl = null;
+		}
 		if (mHoverCtrl != null && mHoverCtrl.GetParentPage() == page)
 		{
 			mHoverCtrl = null;
