@@ -129,12 +129,26 @@ public class JobsMenusTests : IDisposable
 		Tap(120, 660);
 		Assert.False(Page(typeof(UipAbout)).IsVisible());
 		Assert.True(Page(typeof(UipSetting)).IsVisible());
+		// The About button that hid its page is drawn at full size again, not pressed.
+		Assert.Contains(EngineHost.Draws, d => d.Texture == "UI/UipSetting/mAbout" && d.Rect.width == 360);
 
 		Tap(820, 510);
 		Assert.True(Shows("UI/UipHelp/mBack"));
 		Tap(120, 660);
 		Assert.False(Page(typeof(UipHelp)).IsVisible());
 		Assert.True(Page(typeof(UipSetting)).IsVisible());
+	}
+
+	// The device's back key on the home page asks whether to leave the game.
+	[Fact]
+	public void BackKeyOnTheHomePageAsksToQuit()
+	{
+		StartGame();
+		Tap(600, 530);
+		EngineHost.Key("BACK");
+		EngineHost.RunFrames(10);
+		Assert.True(Page(typeof(UipSystemDialog)).IsVisible());
+		Assert.Contains(EngineHost.Draws, d => d.Text == "Leave the game?");
 	}
 
 	[Fact]
