@@ -188,16 +188,25 @@ public class JobsRacesTests : IDisposable
 		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
 	}
 
+	// The home page's free mode, the free match page's mode button at that height, its challenge.
+	private static void FreeModeChallenge(float y)
+	{
+		StartAsReturningPlayer();
+		Tap(930, 660);
+		Tap(110, y);
+		Tap(1020, 645, 5);
+	}
+
 	// The free match page's eliminate button: the last car of each lap drops out.
 	[Fact]
 	public void EliminateMatchRunsToItsResult()
 	{
-		StartAsReturningPlayer();
-		Tap(930, 660);			// free mode
-		Tap(110, 350);			// eliminate
-		Tap(1020, 645, 5);		// challenge
+		FreeModeChallenge(350);	// eliminate
 		Assert.IsType<GCEliminate>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
 		RaceToResult(typeof(UipRaceResult), 12000);
+		// The record (the first eliminate map) keeps the time the race ran.
+		float raceTime = Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().GetTotalFinishTime();
+		Assert.InRange(QuickMatchManager.Instance().GetBestTime(3, 0), raceTime - 0.1f, raceTime + 0.1f);
 		BackToTheMenu(600, 655);
 	}
 
@@ -205,13 +214,23 @@ public class JobsRacesTests : IDisposable
 	[Fact]
 	public void SurvivalMatchRunsToItsResult()
 	{
-		StartAsReturningPlayer();
-		Tap(930, 660);			// free mode
-		Tap(110, 480);			// survival
-		Tap(1020, 645, 5);		// challenge
+		FreeModeChallenge(480);	// survival
 		Assert.IsType<GCSurvival>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
 		RaceToResult(typeof(UipRaceResult), 12000);
 		BackToTheMenu(600, 655);
+	}
+
+	// A survival race not steered runs out of time: no star, and the next map stays locked.
+	[Fact]
+	public void SurvivalMatchRunOutOfTimeWinsNothing()
+	{
+		FreeModeChallenge(480);	// survival
+		UiPage result = Page(typeof(UipRaceResult));
+		for (int i = 0; i < 12000 && !result.IsVisible(); i++)
+			EngineHost.RunFrames(1);
+		Assert.False(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
+		Assert.Equal(0, QuickMatchManager.Instance().GetStarCount(2, 0));
+		Assert.True(QuickMatchManager.Instance().GetCareerChildIsLock(2, 1));
 	}
 
 	// The home page's raid button: the server's raid, open, is run in gold mode from race-ready

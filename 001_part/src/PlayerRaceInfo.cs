@@ -9,7 +9,8 @@ public class PlayerRaceInfo
 {
 	public int mCurLap;
 	public float mCurLapTime;
-	public float mTotalFinishTime;
+	// Until the finish sets it, the time is the game's mark of a race not finished (meets no limit).
+	public float mTotalFinishTime = 5999.99f;
 	public bool mIsFinish;
 	public float mRunDistance;
 	public float mRaceLength;

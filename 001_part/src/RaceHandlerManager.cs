@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Keeps each player's place in the race from the distance its car has run along the racing line:
-/// the lap it is on, the time on that lap, the finish once it has run every lap, and whether it
+/// the lap it is on, the time it has raced, the finish once it has run every lap, and whether it
 /// drives the wrong way. The game control that made the race ready hears of each.
 /// </summary>
 [Serializable]
@@ -86,7 +86,6 @@ public class RaceHandlerManager : Singleton<RaceHandlerManager>
 				player.SetRaceIsFinished(true, race.GetCurrentTime());
 			else
 				info.mCurLap = lap;
-			info.mCurLapTime = 0;
 			mNotify.OnRaceNewLap(player);
 			if (info.IsFinish())
 			{
