@@ -82,6 +82,43 @@ public class CarsTests : IDisposable
 		Assert.InRange(widest, 0, 8);
 	}
 
+	// Behind the host an AI car runs at its share of top speed times the level's behind factor.
+	[Fact]
+	public void AiCarBehindTheHostRunsAtItsShareTimesTheBehindFactor()
+	{
+		CraftBase host = HostCar();
+		host.SetPosition(new Vector3(0, 0, 190));
+		host.GetCarAi().InitializeSample();
+		host.SetWaitForStart(true);
+		CraftBase ai = AiCar(3, 0.9f);
+		((TraceAIController)ai.GetController()).SetBehindPercent(1.1f);
+		EngineHost.RunFrames(300);
+		Assert.Equal(TOP_SPEED * 0.99f, ai.GetCurSpeed(), 3);
+	}
+
+	// Two cars that touch are pushed apart and drive on.
+	[Fact]
+	public void CarsThatTouchArePushedApartAndDriveOn()
+	{
+		CraftBase left = AiCar(0, 1);
+		CraftBase right = AiCar(0.5f, 1);
+		right.GetCarAi().SetAIOffset(2);
+		EngineHost.RunFrames(180);
+		Assert.Equal(TOP_SPEED, left.GetCurSpeed(), 3);
+		Assert.Equal(TOP_SPEED, right.GetCurSpeed(), 3);
+	}
+
+	// A coin on the road: the host's car that drives through it takes it, and the race page counts it.
+	[Fact]
+	public void CoinTakenByTheHostCarCountsOnTheRacePage()
+	{
+		CraftBase car = HostCar();
+		ObjectLoader.LoadGameObject("Effect/Prop/Coin/Money").transform.position = new Vector3(0, 0, 20);
+		EngineHost.RunFrames(120);
+		Assert.Equal(10, car.GetPlayer().GetMoney());
+		Assert.Equal(10, ((UipInRace)Singleton<UiManager>.Instance().GetUiPage(typeof(UipInRace))).mRaceDataPad.GetGold());
+	}
+
 	[Fact]
 	public void RacePlacesOrderThePlayersByDistanceRunWithFinishersFirst()
 	{

@@ -14,4 +14,13 @@ public class HostPlayer : Player
 	{
 		return true;
 	}
+
+	/// <summary>
+	/// The coins picked up show on the race page as they come.
+	/// </summary>
+	public override void AddMoney(int money)
+	{
+		base.AddMoney(money);
+		Singleton<UiManager>.Instance().GetUiPage(typeof(UipInRace)).AdditionGoldNumber(money);
+	}
 }

@@ -2,8 +2,8 @@ using System;
 using CarPhy;
 
 /// <summary>
-/// A computer car's driving: full throttle up to its balance share of top speed, plus the behind
-/// share while it is behind the host. Its physics steers it along the racing line.
+/// A computer car's driving: full throttle up to its balance share of top speed, times the behind
+/// factor (1 changes nothing) while it is behind the host. Its physics steers it along the racing line.
 /// </summary>
 [Serializable]
 public class TraceAIController : ControllerBase
@@ -25,7 +25,7 @@ public class TraceAIController : ControllerBase
 	public override void ProcessControll(float deltaTime)
 	{
 		mCarController.mForward = CarController.forward;
-		mCarController.mSpeedPercent = IsBehindHost() ? mBanlanceSpeedPercent + mBehindPercent : mBanlanceSpeedPercent;
+		mCarController.mSpeedPercent = IsBehindHost() ? mBanlanceSpeedPercent * mBehindPercent : mBanlanceSpeedPercent;
 	}
 
 	private bool IsBehindHost()

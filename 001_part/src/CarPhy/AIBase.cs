@@ -273,10 +273,13 @@ namespace CarPhy
 		}
 
 		/// <summary>
-		/// A hit on another car: a frozen car is like a wall, a boosting one rams this car harder.
+		/// A hit on another car pushes this one out along the contact's normal by half the other's
+		/// size, so that the two stop touching; a frozen car is like a wall, a boosting one rams
+		/// this car harder.
 		/// </summary>
 		public virtual void OnCollisionEnter(PhsCollisionInput input)
 		{
+			mTransform.position = mTransform.position + input.mCollisionNormal * Math.Abs(Dot(input.mOtherSize, input.mCollisionNormal) * 0.5f);
 			if (mInvincible)
 				return;
 			if (input.mFreeze)
