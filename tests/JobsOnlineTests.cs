@@ -163,6 +163,7 @@ public class JobsOnlineTests : IDisposable
 		Settle();
 		Tap(70, 35);
 		Shown(typeof(UipStations));
+		Assert.False(Page(typeof(UipRaceReady)).IsVisible());
 		Settle();
 		Tap(760, 645);
 		Wait(() => Page(typeof(UipRankList)).IsVisible() && Shows(score.ToString()));

@@ -181,6 +181,13 @@ public class JobsRacesTests : IDisposable
 		Tap(1020, 645, 5);		// challenge
 		Assert.Equal("Race", Application.loadedLevelName);
 		Assert.IsType<GCNormalSpeed>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		// Tilt steering switched off in the race: the screen steering page leaves the race's
+		// buttons free, and the shield button uses a shield.
+		EngineHost.RunFrames(400);
+		Tap(42, 672, 2);
+		int shields = PlayerInfoManager.Instance().GetPropCount((int)PropType.E_PROPTYPE_SHIELD);
+		TapOn("UI/UipInRace/mShieldBtn", 2);
+		Assert.Equal(shields - 1, PlayerInfoManager.Instance().GetPropCount((int)PropType.E_PROPTYPE_SHIELD));
 
 		RaceToResult(typeof(UipRaceResult), 8000);
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());

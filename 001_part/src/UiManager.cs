@@ -84,7 +84,8 @@ public class UiManager : Singleton<UiManager>
 	/// <summary>
 	/// Called by UiPage.Show and ShowModal. A page shown while it is the last of the history is
 	/// gone back to: it leaves the history and takes the place of the current page. A main page
-	/// (UiPageProperty._MainPage) takes the place of the current main page.
+	/// (UiPageProperty._MainPage) takes the place of the current main page. While there is no
+	/// current page (it went with the last scene), a page shown that is not always on top becomes it.
 	/// </summary>
 	public virtual void OnPageShow(UiPage page)
 	{
@@ -104,6 +105,8 @@ public class UiManager : Singleton<UiManager>
 			else
 				mCurPage = page;
 		}
+		else if (!mCurPage && !page._Property._IsAlwaysOnTop)
+			mCurPage = page;
 	}
 
 	/// <summary>
