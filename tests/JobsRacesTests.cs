@@ -181,6 +181,12 @@ public class JobsRacesTests : IDisposable
 		Tap(1020, 645, 5);		// challenge
 		Assert.Equal("Race", Application.loadedLevelName);
 		Assert.IsType<GCNormalSpeed>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		// The map's director (Day) dresses the scene; its track is long enough for coins and a
+		// boost zone.
+		Assert.Equal("SkyBox/Day", RenderSettings.skybox.name);
+		Assert.True(RenderSettings.fog);
+		Assert.NotNull(GameObject.Find("DanQiGuan(Clone)").GetComponent<ZoneObjectBehaviour>());
+		Assert.NotNull(GameObject.Find("Money(Clone)"));
 
 		RaceToResult(typeof(UipRaceResult), 8000);
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
