@@ -74,11 +74,11 @@ public class InputManager : Singleton<InputManager>
 	}
 
 	/// <summary>
-	/// The finger (or mouse) in screen pixels with a top-left origin, as the GUI lays out.
+	/// The finger (or mouse) in screen pixels, bottom-left origin, as the engine's Input gives it;
+	/// UiManager.ScreenToGUIPoint takes it to the GUI's layout.
 	/// </summary>
 	public static Vector2 GetMousePosition()
 	{
-		Vector2 pos = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
-		return new Vector2(pos.x, Screen.height - pos.y);
+		return Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
 	}
 }

@@ -8,6 +8,18 @@ using System.Collections.Generic;
 [Serializable]
 public class ShareManager : Singleton<ShareManager>
 {
+    /// <summary>
+    /// What a share tells of, the number the device's share takes: a story level or a quick race
+    /// won (the race result), a gold match (its result), a rank match (its result).
+    /// </summary>
+    public enum ShareMessageType
+    {
+        StoryComplete = 1000,
+        GoldComplete = 1001,
+        QuickRaceComplete = 1002,
+        GameComplete = 1003
+    }
+
     private const string SHARE_DATE = "ShareDay";
     private const int SHARE_GOLD_REWARD = 100000;
 
@@ -60,6 +72,11 @@ public class ShareManager : Singleton<ShareManager>
     public virtual void ShareToWX(int pos)
     {
         SystemCaller.Instance().ShareToWX(pos);
+    }
+
+    public virtual void ShareToWX(ShareMessageType type)
+    {
+        ShareToWX((int)type);
     }
 
     public virtual int GetSignInDayInterval()

@@ -83,6 +83,15 @@ public class UiTouchScrollView : UiControl
 		_TouchGesture.StartListen(base.GetUiRect());
     }
 
+    /// <summary>
+    /// Draw gives the bars their thumbs' places within the view; the bars count them from its edges.
+    /// </summary>
+    protected override void BeforeDraw()
+    {
+        _ScrollbarVertical.SetTrackStart(GetY());
+        _ScrollbarHorizontal.SetTrackStart(GetX());
+    }
+
     protected override void Draw(UiRenderState renderState)
     {
         // The bars take space from the view, so the content area shrinks by the bar width and/or
@@ -145,7 +154,7 @@ public class UiTouchScrollView : UiControl
                 }
                 // The bar is drawn and can be hit only when the content is larger than the view.
                 flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), (int)rect.y + y, height);
+                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
                 rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
         }
@@ -169,7 +178,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw((int)rect.x + x, (int)(rect.y + rect.height), width);
+                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
                 rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
@@ -193,7 +202,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), (int)rect.y + y, height);
+                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
                 rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
             if (!(rect.width >= _ContentSize.width))
@@ -214,7 +223,7 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw((int)rect.x + x, (int)(rect.y + rect.height), width);
+                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
                 rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
@@ -222,7 +231,7 @@ public class UiTouchScrollView : UiControl
         // thumb drag and a press on the blank track.
         if (Event.current.type == EventType.MouseDown)
         {
-            Vector2 vector = UiManager.ScreenToGUIPoint(Input.mousePosition);
+            Vector2 vector = UiManager.ScreenToGUIPoint(InputManager.GetMousePosition());
             // A zero-height thumb does not start a capture, even if the press is inside the track.
             if (flag && !(rect2.height <= 0) && rect4.Contains(vector))
             {

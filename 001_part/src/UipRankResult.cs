@@ -200,7 +200,7 @@ public class UipRankResult : UiPage, IDoubleReward, IRanker, IShare  {
 	
 	private void DoShare()
 	{
-		Singleton<ShareManager>.Instance().ShareToWX(1003);
+		Singleton<ShareManager>.Instance().ShareToWX(ShareManager.ShareMessageType.GameComplete);
 	}
 	
 	private void DoRestart()
