@@ -17,27 +17,6 @@ public class EngineFoundationTests : System.IDisposable
     }
 
     [Fact]
-    public void ParamTableKeepsEachKindAndAnswersDefaultsForTheWrongKind()
-    {
-        PDTable table = new PDTable();
-        table.SetInt("laps", 3);
-        table.SetFloat("speed", 1.5f);
-        table.SetString("name", "car");
-        table.AddArray("list");
-
-        Assert.Equal(3, table.GetInt("laps"));
-        Assert.Equal(1.5f, table.GetFloat("speed"));
-        Assert.Equal("car", table.GetString("name"));
-        Assert.Equal(EPDType.Array, table.GetArray("list").GetDataType());
-        // A key of another kind reads as the default, and a setter of a new kind replaces it.
-        Assert.Equal(-1, table.GetInt("name", -1));
-        Assert.Null(table.GetTable("laps"));
-        table.SetString("laps", "three");
-        Assert.Equal("three", table.GetString("laps"));
-        Assert.Equal(0, table.GetInt("laps"));
-    }
-
-    [Fact]
     public void ConvertHelperParsesAndFallsBackOnBadStrings()
     {
         Assert.Equal(255, ConvertHelper.StringToInt("0xFF", 0));

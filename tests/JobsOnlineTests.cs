@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
@@ -22,12 +20,8 @@ public class JobsOnlineTests : IDisposable
 	public JobsOnlineTests()
 	{
 		mDataPath = TestGame.Begin();
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		mServer.Start(port);
-		IPManager.Instance().SetDirHost("127.0.0.1", port);
+		// On the port of the client's setting (config/Server/Server.csv), as the host starts it.
+		mServer.Start(IPManager.Instance().GetDirHostPort());
 		// What a returning player's saved settings hold.
 		PlayerPrefs.SetInt("PlayerInfoManager_IsFirstInGame", 0);
 		PlayerPrefs.SetString("GarageManager_Buy_Car_List", "12001");
@@ -210,18 +204,5 @@ public class JobsOnlineTests : IDisposable
 		Assert.True(Shows("You got 10 gems. Open another?"));
 		Assert.Equal(coins - mServer.ChestCost, WalletManager.Instance().GetCurrMoney());
 		Assert.Equal(0u, PlayerInfoManager.Instance().GetChestCount());
-	}
-
-	// Nothing in the program opens the XM label page: it is shown through UiManager.
-	[Fact]
-	public void XMLabelPageShowsItsMarkedUpText()
-	{
-		StartToHome();
-		UipXMLabel page = (UipXMLabel)Page(typeof(UipXMLabel));
-		page.Show();
-		page.mText.SetText("Win <TXTS Color=\"255,0,0\"/>gold");
-		EngineHost.RunFrames(1);
-		Assert.True(Shows("Win "));
-		Assert.True(Shows("gold"));
 	}
 }

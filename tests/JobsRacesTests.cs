@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
@@ -31,17 +29,13 @@ public class JobsRacesTests : IDisposable
 		TestGame.End(mDataPath);
 	}
 
-	// The server stand-in on a free port, as the host starts it, with its raid open at once.
+	// The server stand-in on the port of the client's setting, as the host starts it, with its raid
+	// open at once.
 	private void StartServer()
 	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
 		mServer = new GameServer();
 		mServer.RaidWaitSeconds = 0;
-		mServer.Start(port);
-		IPManager.Instance().SetDirHost("127.0.0.1", port);
+		mServer.Start(IPManager.Instance().GetDirHostPort());
 	}
 
 	// Frames until the condition holds, the server's replies coming in on its threads meanwhile.

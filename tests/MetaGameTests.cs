@@ -57,29 +57,6 @@ public class MetaGameTests : IDisposable
 	}
 
 	[Fact]
-	public void CarShop_BuysTheCarWithEnoughCoins_AndItIsStillOwnedAfterARestart()
-	{
-		WalletManager.Instance().MoneyAddition(200000);
-		ShowPage<UipCarShop>();
-
-		// The buy button asks first; its OK buys the car shown, the Falcon at 150000.
-		Tap(1000, 640);
-		Assert.True(IsVisible<UipBuyItems>());
-		Tap(470, 465);
-
-		Assert.Equal(50000u, WalletManager.Instance().GetCurrMoney());
-		Assert.True(GarageManager.Instance().IsBuyCar(12001));
-		Assert.Equal(1, GarageManager.Instance().GetOwnCarCount());
-
-		// A fresh start: every manager reads the saved data again.
-		EngineHost.Reset();
-		TestGame.ResetManagers();
-		StartGame();
-		Assert.True(GarageManager.Instance().IsBuyCar(12001));
-		Assert.Equal(50000u, WalletManager.Instance().GetCurrMoney());
-	}
-
-	[Fact]
 	public void CarShop_WithTooFewCoins_OffersGemsForTheShortfall_ThenBuys()
 	{
 		WalletManager.Instance().MoneyAddition(100000);

@@ -17,7 +17,7 @@ public class UiControlsScrollPage : UiPage
 	}
 }
 
-public partial class UiControlsTests : UiTestBase
+public class UiControlsTests : UiTestBase
 {
 	static Rect ContentRect()
 	{

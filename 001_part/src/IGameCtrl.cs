@@ -206,14 +206,4 @@ public virtual void Main() { }
 /// </summary>
 public interface IGameCtrl
 {
-	EGameCtrlMode GetMode();
-	bool HasLoadedScene();
-	void SetLoadedScene(bool loaded);
-	void OnGameLoaded();
-	void OnGameDestroy();
-	void OnUpdate(float deltaTime);
-	void OnFixedUpdate(float deltaTime);
-	void OnLateUpdate(float deltaTime);
-	void OnRestartMatch();
-	void OnAbortMatch();
 }

@@ -34,13 +34,4 @@ public class IPManager : Singleton<IPManager>
 	{
 		return mDirHostPort;
 	}
-
-	/// <summary>
-	/// For a host that started the server stand-in on another port (the tests).
-	/// </summary>
-	virtual public void SetDirHost(string ip, int port)
-	{
-		mDirHostIP = ip;
-		mDirHostPort = port;
-	}
 }

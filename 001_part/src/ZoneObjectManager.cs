@@ -11,7 +11,6 @@ using UnityEngine;
 [Serializable]
 public class ZoneObjectManager : Singleton<ZoneObjectManager>
 {
-	public const int TARGET_ALL = 0;
 	public const int TARGET_PLAYER = 1;
 	public const int TARGET_AI = 2;
 
