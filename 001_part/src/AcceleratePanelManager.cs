@@ -1,24 +1,13 @@
 using System;
 
 /// <summary>
-/// The speed panel of the race, which follows the host's speed. While active, the in-race page shows it.
+/// The speed panel of the race, which follows the host's speed.
 /// </summary>
 [Serializable]
-public class AcceleratePanelManager : Singleton<AcceleratePanelManager>
+public class AcceleratePanelManager : InRacePanelManager<AcceleratePanelManager>
 {
-	private const string RACE_PAGE = "UipInRace";
-	private bool mActivity;
-
-	public virtual void SetActivity(bool active)
+	protected override void Show(UiPage page, bool show)
 	{
-		mActivity = active;
-		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
-			page.ShowAcceleratePanel(mActivity);
-	}
-
-	public virtual bool IsActivity()
-	{
-		return mActivity;
+		page.ShowAcceleratePanel(show);
 	}
 }

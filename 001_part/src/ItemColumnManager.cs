@@ -1,17 +1,13 @@
 using System;
 
 /// <summary>
-/// The prop column of the race: the picked-up prop and the prop buttons. While active, the in-race page shows it.
+/// The prop column of the race: the picked-up prop and the prop buttons.
 /// </summary>
 [Serializable]
-public class ItemColumnManager : Singleton<ItemColumnManager>
+public class ItemColumnManager : InRacePanelManager<ItemColumnManager>
 {
-	private const string RACE_PAGE = "UipInRace";
-
-	public virtual void SetActivity(bool active)
+	protected override void Show(UiPage page, bool show)
 	{
-		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
-			page.ShowItemBox(active);
+		page.ShowItemBox(show);
 	}
 }

@@ -1,17 +1,13 @@
 using System;
 
 /// <summary>
-/// The lap counter of the race. While active, the in-race page shows it.
+/// The lap counter of the race.
 /// </summary>
 [Serializable]
-public class LapManager : Singleton<LapManager>
+public class LapManager : InRacePanelManager<LapManager>
 {
-	private const string RACE_PAGE = "UipInRace";
-
-	public virtual void SetActivity(bool active)
+	protected override void Show(UiPage page, bool show)
 	{
-		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
-			page.ShowLap(active);
+		page.ShowLap(show);
 	}
 }

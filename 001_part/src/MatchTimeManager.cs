@@ -1,24 +1,13 @@
 using System;
 
 /// <summary>
-/// The clock of the race, which shows the host's time on its lap. While active, the in-race page shows it.
+/// The clock of the race, which shows the host's time on its lap.
 /// </summary>
 [Serializable]
-public class MatchTimeManager : Singleton<MatchTimeManager>
+public class MatchTimeManager : InRacePanelManager<MatchTimeManager>
 {
-	private const string RACE_PAGE = "UipInRace";
-	private bool mActivity;
-
-	public virtual void SetActivity(bool active)
+	protected override void Show(UiPage page, bool show)
 	{
-		mActivity = active;
-		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
-			page.ShowMatchTime(mActivity);
-	}
-
-	public virtual bool IsActivity()
-	{
-		return mActivity;
+		page.ShowMatchTime(show);
 	}
 }

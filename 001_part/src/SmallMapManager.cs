@@ -1,17 +1,13 @@
 using System;
 
 /// <summary>
-/// The small map of the race. While active, the in-race page shows it.
+/// The small map of the race.
 /// </summary>
 [Serializable]
-public class SmallMapManager : Singleton<SmallMapManager>
+public class SmallMapManager : InRacePanelManager<SmallMapManager>
 {
-	private const string RACE_PAGE = "UipInRace";
-
-	public virtual void SetActivity(bool active)
+	protected override void Show(UiPage page, bool show)
 	{
-		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
-			page.ShowSmallMap(active);
+		page.ShowSmallMap(show);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using CarPhy;
-using UnityEngine;
 
 /// <summary>
 /// A computer car: AI physics following the racing line, driven by a TraceAIController.
@@ -8,15 +7,14 @@ using UnityEngine;
 [Serializable]
 public class TraceAIPlayerCraft : CraftBase
 {
-	protected TraceAIPlayerCraft(Transform transform, CraftData craftData)
-		: base(transform, craftData, (int)ECAR_PHYSICS_TYPE.LOCAL_MULTIPLAYER)
+	protected TraceAIPlayerCraft(int carId, bool dontDestroyOnLoad)
+		: base(LoadNative(carId, dontDestroyOnLoad).transform, CraftDataManager.Instance().GetData(carId), (int)ECAR_PHYSICS_TYPE.LOCAL_MULTIPLAYER)
 	{
 	}
 
 	public static TraceAIPlayerCraft CreateObj(int carId, bool dontDestroyOnLoad)
 	{
-		GameObject go = LoadNative(carId, dontDestroyOnLoad);
-		return new TraceAIPlayerCraft(go.transform, CraftDataManager.Instance().GetData(carId));
+		return new TraceAIPlayerCraft(carId, dontDestroyOnLoad);
 	}
 
 	protected override ControllerBase CreateController()

@@ -1,6 +1,5 @@
 using System;
 using CarPhy;
-using UnityEngine;
 
 /// <summary>
 /// The host's car: player physics driven by a TraceHostPlayerController.
@@ -8,15 +7,14 @@ using UnityEngine;
 [Serializable]
 public class TraceHostPlayerPlayerCraft : CraftBase
 {
-	protected TraceHostPlayerPlayerCraft(Transform transform, CraftData craftData)
-		: base(transform, craftData, (int)ECAR_PHYSICS_TYPE.PLAYER)
+	protected TraceHostPlayerPlayerCraft(int carId, bool dontDestroyOnLoad)
+		: base(LoadNative(carId, dontDestroyOnLoad).transform, CraftDataManager.Instance().GetData(carId), (int)ECAR_PHYSICS_TYPE.PLAYER)
 	{
 	}
 
 	public static TraceHostPlayerPlayerCraft CreateObj(int carId, bool dontDestroyOnLoad)
 	{
-		GameObject go = LoadNative(carId, dontDestroyOnLoad);
-		return new TraceHostPlayerPlayerCraft(go.transform, CraftDataManager.Instance().GetData(carId));
+		return new TraceHostPlayerPlayerCraft(carId, dontDestroyOnLoad);
 	}
 
 	protected override ControllerBase CreateController()

@@ -18,8 +18,6 @@ public class UipBuyItems : UiDialog
 	public UiLabelButton	mCancel;
 	public Texture2D[]	mIconList;
 
-	private CallSysDialog mCSD;
-
 	public override void CreateChild()
 	{
 		AddControl(mBg);
@@ -37,7 +35,7 @@ public class UipBuyItems : UiDialog
 	/// </summary>
 	public virtual void CreateWindow(CallSysDialog call, bool syncTask, int type)
 	{
-		mCSD = call;
+		mCall = call;
 		mTitle.SetText(call.mTitle);
 		mContext.SetText(call.mText);
 		mExText.SetText(call.mExText);
@@ -58,23 +56,6 @@ public class UipBuyItems : UiDialog
 
 	public override void OnButtonClick(UiButton button, int type)
 	{
-		if (type != 0 || mCSD == null)
-			return;
-		// The call is let go before its callback runs, so a callback may open the window again.
-		CallSysDialog call = mCSD;
-		if (button == mOK)
-		{
-			mCSD = null;
-			Hide();
-			if (call.mOKCallBack != null)
-				call.mOKCallBack(call.mObject);
-		}
-		else if (button == mCancel)
-		{
-			mCSD = null;
-			Hide();
-			if (call.mCancelCallBack != null)
-				call.mCancelCallBack(call.mObject);
-		}
+		AnswerCall(button, type, mOK, mCancel);
 	}
 }

@@ -14,8 +14,6 @@ public class UipExchange : UiDialogIReadyGo
 	public UiLabelButton	mOK;
 	public UiLabelButton	mCancel;
 
-	private CallSysDialog mCSD;
-
 	public override void CreateChild()
 	{
 		AddControl(mBg);
@@ -30,7 +28,7 @@ public class UipExchange : UiDialogIReadyGo
 	{
 		if (call == null)
 			return;
-		mCSD = call;
+		mCall = call;
 		mTitle.SetText(call.mTitle);
 		mContext.SetText(call.mText);
 		mOK.SetText(call.mOKText);
@@ -40,22 +38,6 @@ public class UipExchange : UiDialogIReadyGo
 
 	public override void OnButtonClick(UiButton button, int type)
 	{
-		if (type != 0 || mCSD == null)
-			return;
-		CallSysDialog call = mCSD;
-		if (button == mOK)
-		{
-			mCSD = null;
-			Hide();
-			if (call.mOKCallBack != null)
-				call.mOKCallBack(call.mObject);
-		}
-		else if (button == mCancel)
-		{
-			mCSD = null;
-			Hide();
-			if (call.mCancelCallBack != null)
-				call.mCancelCallBack(call.mObject);
-		}
+		AnswerCall(button, type, mOK, mCancel);
 	}
 }

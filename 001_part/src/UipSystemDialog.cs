@@ -18,8 +18,6 @@ public class UipSystemDialog : UiDialog
 	public UiLabelButton	mOK;
 	public UiLabelButton	mCancel;
 
-	private CallSysDialog	mCSD;
-
 	public override void CreateChild()
 	{
 		AddControl(mBg);
@@ -34,7 +32,7 @@ public class UipSystemDialog : UiDialog
 
 	public virtual void SetupDialog(CallSysDialog csd, DIALOG_TYPE type)
 	{
-		mCSD = csd;
+		mCall = csd;
 		mTitle.SetText(csd.mTitle);
 		mText.SetText(csd.mText);
 		mOK.SetText(csd.mOKText);
@@ -43,27 +41,8 @@ public class UipSystemDialog : UiDialog
 		ShowModal();
 	}
 
-	/// <summary>
-	/// The dialog closes before the callback runs, so that the callback may open it again.
-	/// </summary>
 	public override void OnButtonClick(UiButton button, int type)
 	{
-		if (type != UiButton.ON_UI_BUTTON || mCSD == null)
-			return;
-		CallSysDialog csd = mCSD;
-		if (button == mOK)
-		{
-			mCSD = null;
-			CloseModal();
-			if (csd.mOKCallBack != null)
-				csd.mOKCallBack(csd.mObject);
-		}
-		else if (button == mCancel)
-		{
-			mCSD = null;
-			CloseModal();
-			if (csd.mCancelCallBack != null)
-				csd.mCancelCallBack(csd.mObject);
-		}
+		AnswerCall(button, type, mOK, mCancel);
 	}
 }

@@ -24,6 +24,14 @@ public class ZOAcceleratePersist : ZoneObject
 	{
 		CraftBase craft = GetCraft();
 		if (!craft.GetCarAi().IsSpeedUp())
-			craft.SceneSpeedUp();
+			Renew(craft);
+	}
+
+	/// <summary>
+	/// Starts the boost anew once the last has run out.
+	/// </summary>
+	protected virtual void Renew(CraftBase craft)
+	{
+		craft.SceneSpeedUp();
 	}
 }
