@@ -115,7 +115,8 @@ public class JobsShopTests : IDisposable
 
 		TapOn("UI/UipHome/mAchievementBtn");
 		TapOn("UI/UipMissionFinished/mOK");
-		Assert.True(Shows("First wheels (1/2)"));
+		// Each row is drawn once.
+		Assert.Single(EngineHost.Draws, d => d.Text == "First wheels (1/2)");
 		// The first row's claim button.
 		Tap(930, 205);
 		Assert.True(Shows("Collector (2/2)"));

@@ -49,7 +49,6 @@ public class UiScrollList : UiControl
 		{
 			ctrl.Init();
 			AddChild(ctrl);
-			ctrl.Startup(GetParentPage());
 		}
 	}
 
