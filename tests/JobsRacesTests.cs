@@ -160,7 +160,20 @@ public class JobsRacesTests : IDisposable
 
 		RaceToResult(typeof(UipRaceResult), 8000);
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
-		BackToTheMenu(600, 655);
+		// Next: race-ready on the next stage, under the finished achievement's and task's notices;
+		// back from it, the stage page made again shows the level's stages and starts the open one.
+		TapOn("UI/UipRaceResult/mBtnNext", 60);
+		TapOn("UI/UipMissionFinished/mOK");
+		TapOn("UI/UipAchievement/mCloseBtn");
+		TapOn("UI/UipMissionFinished/mOK");
+		TapOn("UI/UipTask/mCloseBtn");
+		TapOn("UI/UipTopBar/mGoBackBtn");
+		Assert.True(Page(typeof(UipSubCareer)).IsVisible());
+		Assert.True(Says("1-Canyon"));
+		Assert.Single(EngineHost.Draws, d => d.Texture != null && d.Texture.StartsWith("UI/UipSubCareer/mLock"));
+		Tap(600, 350);
+		Assert.True(Page(typeof(UipRaceReady)).IsVisible());
+		Assert.Equal("1-Canyon", Singleton<RaceReadyManager>.Instance().GetChanllengeData().ccd.mMapName);
 	}
 
 	// The home page's free-mode button opens the free match page on its speed maps; its

@@ -360,8 +360,9 @@ public class UiManager : Singleton<UiManager>
 				ctrl.OnMouseButtonUp(button, point);
 				curEvent.Use();
 			}
-			// A press that was let go over another control ends as a leave.
-			if (mPressCtrl != null && mPressCtrl != ctrl)
+			// A press that was let go over another control, or over one that its press disabled,
+			// ends as a leave.
+			if (mPressCtrl != null && (mPressCtrl != ctrl || !ctrl.IsEnable()))
 				mPressCtrl.UiEvent_MouseLeave();
 			mPressCtrl = null;
 			if (mCaptureCtrl != null && mCaptureCtrl.IsCaptureMouse())

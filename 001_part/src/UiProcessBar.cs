@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A progress bar: the fill box over the background box, as wide as the value's share of the range
-/// times the bar's width. Values outside the range are held to its ends.
+/// A progress bar: the fill box over the background box, as high as the bar and as wide as the
+/// value's share of the range times the bar's width. Values outside the range are held to its ends.
 /// </summary>
 [Serializable]
 public class UiProcessBar : UiControl
@@ -82,6 +82,7 @@ public class UiProcessBar : UiControl
         if (mMaxValue > mMinValue)
             ratio = Mathf.Clamp01(((float)mCurValue - mMinValue) / (mMaxValue - mMinValue));
         mFillBox.SetWidth((int)(GetWidth() * ratio));
+        mFillBox.SetHeight(GetHeight());
     }
 
     public override void Main()

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A time in seconds shown as minutes, seconds and hundredths ("01:23:45"), in the digit pictures
+/// A time in seconds shown as minutes, seconds and hundredths ("01:23:45"), or from an hour on as hours,
+/// minutes and seconds ("06:47:45"), in the digit pictures
 /// of the time prefab with its split picture between the groups; without a time prefab it is
 /// written as text.
 /// </summary>
@@ -52,13 +53,16 @@ public class UiTimeCount : UiNumber
     }
 
     /// <summary>
-    /// Negative times show as zero; 83.456 s gives "01:23:45".
+    /// Negative times show as zero; 83.456 s gives "01:23:45"; 24465 s gives "06:47:45". The race's
+    /// not-finished mark (5999.99 s) reads as the longest race time, "99:59:99".
     /// </summary>
     private static string Format(float time)
     {
         if (time < 0)
             time = 0;
         int hundredths = (int)(time * 100f);
+        if (time >= 3600f && time != 5999.99f)
+            return string.Format("{0:00}:{1:00}:{2:00}", hundredths / 360000, hundredths / 6000 % 60, hundredths / 100 % 60);
         int minutes = hundredths / 6000;
         int seconds = hundredths / 100 % 60;
         return string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths % 100);

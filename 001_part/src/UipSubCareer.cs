@@ -40,8 +40,15 @@ public class UipSubCareer : UiPageIReadyGo
 			Singleton<UiManager>.Instance().ShowNextPage(typeof(UipStroy), GetType());
 	}
 
+	/// <summary>
+	/// Made again after a race scene, the page has no level yet: it shows the level of the stage
+	/// that race-ready holds.
+	/// </summary>
 	public override void OnShow()
 	{
+		ChanllengeData cd = Singleton<RaceReadyManager>.Instance().GetChanllengeData();
+		if (mCareerData == null && cd != null && cd.ccd != null)
+			mCareerData = CareerManager.Instance().GetCareer(cd.ccd.mCareerLevel);
 		if (mCareerData == null)
 			return;
 		mTitle.SetText(mCareerData.mLevel.ToString());
