@@ -82,15 +82,26 @@ public class JobsOnlineTests : IDisposable
 	}
 
 	// From the first main page to the home page; the day's sign-in and the spring bag offer that
-	// greet a returning player are closed.
-	private static void StartToHome()
+	// greet a returning player are closed. Online, the start has the game host's switches, and its
+	// notice, which opened by itself under the offer, is closed.
+	private void StartToHome(bool online = true)
 	{
 		TestGame.Start();
+		if (online)
+			Wait(() => CheatManager.Instance().OpenRankMatch() && CheatManager.Instance().GetSMString() == mServer.ServiceCode);
 		Tap(600, 530);
 		Shown(typeof(UipDaySignIn));
 		Tap(600, 580);
 		Wait(() => Page(typeof(UipNewYearGiftBag)).IsVisible());
 		Tap(710, 490);
+		Wait(() => !Page(typeof(UipNewYearGiftBag)).IsVisible());
+		Assert.Equal(online, Page(typeof(UipPromotePage)).IsVisible() && Shows(mServer.NoticeContent));
+		if (online)
+		{
+			Settle();
+			Tap(710, 505);
+			Wait(() => !Page(typeof(UipPromotePage)).IsVisible());
+		}
 		Assert.True(Page(typeof(UipHome)).IsVisible());
 	}
 
@@ -190,10 +201,15 @@ public class JobsOnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void RaidWithTheServerDownSaysItCouldNotReachIt()
+	public void NoticeAndRaidWithTheServerDownSayTheyCouldNotReachIt()
 	{
 		mServer.Stop();
-		StartToHome();
+		StartToHome(false);
+		Tap(190, 520);
+		Shown(typeof(UipPromotePage));
+		Assert.True(Shows("Could not reach the server. Try again later."));
+		Tap(710, 505);
+		Wait(() => !Page(typeof(UipPromotePage)).IsVisible());
 		Tap(530, 660);
 		Wait(() => Shows("Could not reach the server."));
 	}

@@ -30,11 +30,12 @@ public class JobsRacesTests : IDisposable
 	}
 
 	// The server stand-in on the port of the client's setting, as the host starts it, with its raid
-	// open at once.
+	// open at once and no notice to open over the home page.
 	private void StartServer()
 	{
 		mServer = new GameServer();
 		mServer.RaidWaitSeconds = 0;
+		mServer.NoticeContent = string.Empty;
 		mServer.Start(IPManager.Instance().GetDirHostPort());
 	}
 

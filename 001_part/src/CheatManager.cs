@@ -1,53 +1,50 @@
 using System;
-using System.Collections.Generic;
 
 /// <summary>
-/// The channel's switches for this build, read from config/Cheat/Cheat.csv by GetGoods: the first
-/// row holds whether the rank match is open (0/1) and the service code shown on the About page;
-/// each further row is a purchase point ordered without the confirmation page. Until GetGoods runs
-/// the rank match is closed and every purchase asks for confirmation.
+/// The channel's switches for this build, which GetGoods asks the game host for at the start
+/// (message 5008): whether the rank match is open, the service code shown on the About page, and
+/// the purchase points ordered without the confirmation page. Until the host answers, or when it
+/// cannot be reached, the rank match is closed and every purchase asks for confirmation.
 /// </summary>
 [Serializable]
 public class CheatManager : Singleton<CheatManager>
 {
-	private readonly string CONFIG_PATH = "config/Cheat/Cheat.csv";
+	public const int MSG_CLIENT_SWITCH = 5008;
 
-	private bool mOpenRankMatch;
-
-	private string mSMString = string.Empty;
-
-	private List<int> mNoConfirmList = new List<int>();
+	private G2C_GetClientSwitch mSwitch;
 
 	virtual public void GetGoods()
 	{
-		mNoConfirmList.Clear();
-		Csv csv = new Csv(CONFIG_PATH);
-		if (csv.CanRead())
+		ConnectToDo connectToDo = new ConnectToDo();
+		connectToDo.mToDo = delegate
 		{
-			mOpenRankMatch = csv.ReadInt() != 0;
-			mSMString = csv.ReadString();
-			csv.NextLine();
-			while (csv.CanRead())
+			if (G.GameClient_GS != null)
 			{
-				mNoConfirmList.Add(csv.ReadInt());
-				csv.NextLine();
+				G.GameClient_GS.SendData(MSG_CLIENT_SWITCH, new C2G_GetClientSwitch());
 			}
-		}
-		csv.Close();
+		};
+		// Asked behind the first page, with no loading dialog; unanswered, the switches stay off.
+		LoginManager.Instance().ConnectServer(connectToDo, false);
+	}
+
+	virtual public void ReceiveClientSwitch(G2C_GetClientSwitch info)
+	{
+		Singleton<NetworkManager>.Instance().EndClient();
+		mSwitch = info;
 	}
 
 	virtual public bool IsNoConfirm(int purchaseId)
 	{
-		return mNoConfirmList.Contains(purchaseId);
+		return mSwitch != null && Array.IndexOf(mSwitch.GetNoConfirmList(), purchaseId) >= 0;
 	}
 
 	virtual public bool OpenRankMatch()
 	{
-		return mOpenRankMatch;
+		return mSwitch != null && mSwitch.IsOpenRankMatch();
 	}
 
 	virtual public string GetSMString()
 	{
-		return mSMString;
+		return mSwitch == null ? string.Empty : mSwitch.GetSMString();
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 /// <summary>
-/// The game host's raid state (messages 5008 and 5009): the raid's map, kind (career) and car, and
+/// The game host's raid state (messages 5014 and 5009): the raid's map, kind (career) and car, and
 /// the seconds until it opens (code 1) or until the next one (code 1009).
 /// </summary>
 [Serializable]

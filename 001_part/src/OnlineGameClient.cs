@@ -32,7 +32,7 @@ public class OnlineGameClient : GameClient
 	}
 
 	/// <summary>
-	/// The rank match's, the lottery chest's and the notices' replies.
+	/// The client switches', the rank match's, the lottery chest's and the notices' replies.
 	/// </summary>
 	private void ReceiveReply(int msgId, uint msgCode, BinaryReader reader)
 	{
@@ -55,6 +55,9 @@ public class OnlineGameClient : GameClient
 			break;
 		case 5007:
 			PlayerRankerManager.Instance().ReceiveRankInfo(Read<G2C_GetRankInfo>(reader));
+			break;
+		case CheatManager.MSG_CLIENT_SWITCH:
+			CheatManager.Instance().ReceiveClientSwitch(Read<G2C_GetClientSwitch>(reader));
 			break;
 		case 5015:
 			PlayerRankerManager.Instance().ReceiveWinnerList(Read<G2C_WinnerList>(reader));

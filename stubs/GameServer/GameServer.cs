@@ -1,9 +1,9 @@
 // Stands in for the game's server: a directory host that checks the client's version and names the
 // game host, and the game host, which keeps each player (by device id) and answers from what it
-// keeps: uploaded scores ranked into the top list, the player's place and the winner list, the rank
-// match's settings, the raid's schedule and who has run it, and lottery chests paid from the coins
-// the player holds. Both listen on 127.0.0.1; the game host on a port of its own that the directory
-// host names.
+// keeps: the client's switches, a notice pushed at login, uploaded scores ranked into the top list,
+// the player's place and the winner list, the rank match's settings, the raid's schedule and who has
+// run it, and lottery chests paid from the coins the player holds. Both listen on 127.0.0.1; the
+// game host on a port of its own that the directory host names.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,8 +24,9 @@ namespace GameServerStandIn
 		public const int MSG_CHEST_INFO = 5004;
 		public const int MSG_OPEN_CHEST = 5005;
 		public const int MSG_RANK_INFO = 5007;
-		public const int MSG_RAID_INFO = 5008;
+		public const int MSG_CLIENT_SWITCH = 5008;
 		public const int MSG_START_RAID = 5009;
+		public const int MSG_RAID_INFO = 5014;
 		public const int MSG_WINNER_LIST = 5015;
 
 		public const uint CODE_OK = 1;
@@ -67,6 +68,13 @@ namespace GameServerStandIn
 		// What the server keeps; a host or a test may change it before clients come.
 		public byte[] MinVersion = { 0, 0, 0, 0 };
 		public string WebSite = string.Empty;
+		/// <summary>
+		/// The client's switches: the rank match open, the service code on the About page, and the
+		/// purchase points ordered without the confirmation page.
+		/// </summary>
+		public bool OpenRankMatch = true;
+		public string ServiceCode = "SP-0000";
+		public int[] NoConfirmPurchases = { };
 		public uint RankMapId = 1001;
 		public uint RankKindId = 1;
 		public uint RankCarId = 12001;
@@ -91,8 +99,8 @@ namespace GameServerStandIn
 			new Prize { ItemType = 10004, Count = 3, Desc = "3 x prop 4", Weight = 3 },
 		};
 		/// <summary>A notice pushed to each player at login; none when Content is empty.</summary>
-		public string NoticeTitle = string.Empty;
-		public string NoticeContent = string.Empty;
+		public string NoticeTitle = "News";
+		public string NoticeContent = "The rank match is open: race for the top of the list.";
 		public string NoticeLink = string.Empty;
 
 		public Dictionary<string, Player> Players = new Dictionary<string, Player>();
@@ -257,6 +265,7 @@ namespace GameServerStandIn
 		{
 			switch (request.MsgId)
 			{
+			case MSG_CLIENT_SWITCH: return ClientSwitch();
 			case MSG_UPLOAD_SCORE: return UploadScore(request.Body, player);
 			case MSG_TOP_LIST: return TopList(player);
 			case MSG_RANK_INFO: return RankInfo();
@@ -280,6 +289,19 @@ namespace GameServerStandIn
 				keys[i] = (byte)(seed >> 16);
 			}
 			return keys;
+		}
+
+		private Frame ClientSwitch()
+		{
+			Frame reply = Frame.Reply(MSG_CLIENT_SWITCH, CODE_OK);
+			reply.Writer.Write(OpenRankMatch);
+			reply.Writer.Write(ServiceCode);
+			reply.Writer.Write(NoConfirmPurchases.Length);
+			foreach (int purchase in NoConfirmPurchases)
+			{
+				reply.Writer.Write(purchase);
+			}
+			return reply;
 		}
 
 		private Frame UploadScore(BinaryReader body, Player player)
