@@ -66,7 +66,8 @@ public class JobsRacesTests : IDisposable
 	}
 
 	// In the race: tilt steering off with the race page's switch (it lasts), then a finger on
-	// the half of the screen the road turns to, until the result page shows; its rank is a place.
+	// the half of the screen the road turns to, or the track's chest while it lies ahead, until
+	// the result page shows; its rank is a place.
 	private void RaceToResult(Type resultPage, int maxFrames)
 	{
 		UiPage inRace = Page(typeof(UipInRace));
@@ -75,11 +76,15 @@ public class JobsRacesTests : IDisposable
 		if (GravityManager.Instance().GetGravity())
 			Tap(42, 672, 2);
 		Assert.False(GravityManager.Instance().GetGravity());
+		GameObject chest = GameObject.Find("BaoXiang(Clone)");
 		UiPage result = Page(resultPage);
 		for (int i = 0; i < maxFrames && !result.IsVisible(); i++)
 		{
 			HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
 			float steer = host != null ? host.GetPlayerCraft().GetCarAi().GetPathSteer() : 0;
+			Vector3 ahead = host != null && chest.activeSelf ? host.GetPlayerCraft().GetNative().InverseTransformPoint(chest.transform.position) : Vector3.zero;
+			if (ahead.z > 2 && ahead.z < 80)
+				steer = ahead.x / ahead.z;
 			mHeld = !mHeld && Math.Abs(steer) > 0.05f;
 			if (mHeld)
 				EngineHost.Tap(steer > 0 ? 900 : 300, 400);
@@ -263,6 +268,8 @@ public class JobsRacesTests : IDisposable
 		Wait(() => Singleton<GameCtrlManager>.Instance().GetCurGameCtrl() is GCGoldMode);
 		RaceToResult(typeof(UipGoldResult), 6000);
 		Assert.True(Says("01:00:00"));
+		// The chest on the track, driven through, counts on the result.
+		Assert.Equal(1, Singleton<PlayerManager>.Instance().GetHostPlayer().GetChest());
 		BackToTheMenu(600, 655);
 		Assert.True(Page(typeof(UipRaid)).IsVisible());
 	}
