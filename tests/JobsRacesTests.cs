@@ -252,6 +252,27 @@ public class JobsRacesTests : IDisposable
 		Assert.True(QuickMatchManager.Instance().GetCareerChildIsLock(2, 1));
 	}
 
+	// An eliminate race not steered ends at the first check with the host last of three, a
+	// podium place of one star; the places stay as they were when the race ended, also once the
+	// host's car, driven on, has passed the stopped cars.
+	[Fact]
+	public void EliminateMatchEndedBehindKeepsItsPlace()
+	{
+		FreeModeChallenge(350);	// eliminate
+		UipRaceResult result = (UipRaceResult)Page(typeof(UipRaceResult));
+		for (int i = 0; i < 12000 && !result.IsVisible(); i++)
+			EngineHost.RunFrames(1);
+		Assert.Equal(3, result.mRank.GetCurValue());
+		Assert.Equal(1, QuickMatchManager.Instance().GetStarCount(3, 0));
+		HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
+		Player[] players = Singleton<PlayerManager>.Instance().GetAllPlayerArray();
+		Predicate<Player> ahead = p => p.GetRaceInfo().mRunDistance > host.GetRaceInfo().mRunDistance;
+		for (int i = 0; i < 9000 && Array.Exists(players, ahead); i++)
+			EngineHost.RunFrames(1);
+		Assert.DoesNotContain(players, ahead);
+		Assert.Equal(3, Singleton<PlayerRankManager>.Instance().GetHostPlayerRank());
+	}
+
 	// The home page's raid button: the server's raid, open, is run in gold mode from race-ready
 	// once the server answers the start; its result page goes back to the raid page.
 	[Fact]

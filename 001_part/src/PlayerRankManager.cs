@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// The places in the current race: players who crossed the line come first in the order they
 /// finished, then the others by the distance they have run. Players removed from the race (an
 /// eliminated car) and disabled ones take no place. While active, the in-race page shows the
-/// host's place.
+/// host's place; once SetActivity(false) ends the race, the places stay as they were then.
 /// </summary>
 [Serializable]
 public class PlayerRankManager : Singleton<PlayerRankManager>
@@ -14,6 +14,7 @@ public class PlayerRankManager : Singleton<PlayerRankManager>
 	private List<Player> mFinishList = new List<Player>();
 	private List<Player> mRemovedList = new List<Player>();
 	private bool mActivity;
+	private List<Player> mEndList;
 
 	public PlayerRankManager()
 	{
@@ -39,6 +40,8 @@ public class PlayerRankManager : Singleton<PlayerRankManager>
 
 	public virtual List<Player> GetRankEnablePlayerList()
 	{
+		if (mEndList != null)
+			return new List<Player>(mEndList);
 		List<Player> running = new List<Player>();
 		List<Player> ranked = new List<Player>();
 		Player[] players = Singleton<PlayerManager>.Instance().GetAllPlayerArray();
@@ -89,6 +92,7 @@ public class PlayerRankManager : Singleton<PlayerRankManager>
 	public virtual void SetActivity(bool active)
 	{
 		mActivity = active;
+		mEndList = active ? null : GetRankEnablePlayerList();
 		UpdateUIShow();
 	}
 }
