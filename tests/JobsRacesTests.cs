@@ -67,7 +67,8 @@ public class JobsRacesTests : IDisposable
 	}
 
 	// In the race: tilt steering off with the race page's switch (it lasts), then a finger on
-	// the half of the screen the road turns to, until the result page shows; its rank is a place.
+	// the half of the screen the road turns to, or the track's chest while it lies ahead, until
+	// the result page shows; its rank is a place.
 	private void RaceToResult(Type resultPage, int maxFrames)
 	{
 		UiPage inRace = Page(typeof(UipInRace));
@@ -76,11 +77,15 @@ public class JobsRacesTests : IDisposable
 		if (GravityManager.Instance().GetGravity())
 			Tap(42, 672, 2);
 		Assert.False(GravityManager.Instance().GetGravity());
+		GameObject chest = GameObject.Find("BaoXiang(Clone)");
 		UiPage result = Page(resultPage);
 		for (int i = 0; i < maxFrames && !result.IsVisible(); i++)
 		{
 			HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
 			float steer = host != null ? host.GetPlayerCraft().GetCarAi().GetPathSteer() : 0;
+			Vector3 ahead = host != null && chest.activeSelf ? host.GetPlayerCraft().GetNative().InverseTransformPoint(chest.transform.position) : Vector3.zero;
+			if (ahead.z > 2 && ahead.z < 80)
+				steer = ahead.x / ahead.z;
 			mHeld = !mHeld && Math.Abs(steer) > 0.05f;
 			if (mHeld)
 				EngineHost.Tap(steer > 0 ? 900 : 300, 400);
@@ -261,6 +266,27 @@ public class JobsRacesTests : IDisposable
 		Assert.True(QuickMatchManager.Instance().GetCareerChildIsLock(2, 1));
 	}
 
+	// An eliminate race not steered ends at the first check with the host last of three, a
+	// podium place of one star; the places stay as they were when the race ended, also once the
+	// host's car, driven on, has passed the stopped cars.
+	[Fact]
+	public void EliminateMatchEndedBehindKeepsItsPlace()
+	{
+		FreeModeChallenge(350);	// eliminate
+		UipRaceResult result = (UipRaceResult)Page(typeof(UipRaceResult));
+		for (int i = 0; i < 12000 && !result.IsVisible(); i++)
+			EngineHost.RunFrames(1);
+		Assert.Equal(3, result.mRank.GetCurValue());
+		Assert.Equal(1, QuickMatchManager.Instance().GetStarCount(3, 0));
+		HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
+		Player[] players = Singleton<PlayerManager>.Instance().GetAllPlayerArray();
+		Predicate<Player> ahead = p => p.GetRaceInfo().mRunDistance > host.GetRaceInfo().mRunDistance;
+		for (int i = 0; i < 9000 && Array.Exists(players, ahead); i++)
+			EngineHost.RunFrames(1);
+		Assert.DoesNotContain(players, ahead);
+		Assert.Equal(3, Singleton<PlayerRankManager>.Instance().GetHostPlayerRank());
+	}
+
 	// The home page's raid button: the server's raid, open, is run in gold mode from race-ready
 	// once the server answers the start; its result page goes back to the raid page.
 	[Fact]
@@ -277,6 +303,8 @@ public class JobsRacesTests : IDisposable
 		Wait(() => Singleton<GameCtrlManager>.Instance().GetCurGameCtrl() is GCGoldMode);
 		RaceToResult(typeof(UipGoldResult), 6000);
 		Assert.True(Says("01:00:00"));
+		// The chest on the track, driven through, counts on the result.
+		Assert.Equal(1, Singleton<PlayerManager>.Instance().GetHostPlayer().GetChest());
 		BackToTheMenu(600, 655);
 		Assert.True(Page(typeof(UipRaid)).IsVisible());
 	}
