@@ -9,7 +9,7 @@ using System;
 [Serializable]
 public class CheatManager : Singleton<CheatManager>
 {
-	public const int MSG_CLIENT_SWITCH = 5008;
+	public const int MSG_CLIENT_SWITCH = (int)C2G.GET_CLIENT_SWITCH;
 
 	private G2C_GetClientSwitch mSwitch;
 

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 [Serializable]
 public class RaidManager : Singleton<RaidManager>
 {
-	public const int MSG_RAID_INFO = 5014;
+	public const int MSG_RAID_INFO = (int)C2G.C2G_GET_RAID_INFO;
 
 	public const int MSG_START_RAID = 5009;
 
