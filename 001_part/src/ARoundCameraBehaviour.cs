@@ -47,6 +47,10 @@ public class ARoundCameraBehaviour : AnimCameraBaseBehaviour {
 				return;
 			}
 		}
+		else{
+			DebugLog.Error("Missing target transform id-" + targetID);
+			return;
+		}
 
 		mPosIndex = 0;
 		mPosList = (List<Vector3>)pt.GetObject("PosList");
