@@ -155,7 +155,7 @@ public class CarEffectManager
 		var playerCraftObject = player.GetPlayerCraft();
 		if (null == playerCraftObject)
 			return;
-		var units = new List<EffectUnit>();
+		var units = new System.Collections.Generic.List<EffectUnit>();
 		var tempUnit = default(EffectUnit);
 		if (player.IsHost()) {
 			tempUnit = CreateSpeedUpEffect(playerCraftObject);
