@@ -447,7 +447,7 @@ public class CharacterManager
 		{
 			if (!string.IsNullOrEmpty(text))
 			{
-				list.Add(Convert.ToSingle(text));
+				list.Add(Convert.ToSingle(text, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 		return list;
