@@ -12,7 +12,7 @@ public class CraftBase : CraftObject{
 	
 	/// <summary>
 	/// Only PLAYER and LOCAL_MULTIPLAYER create mCarAi. Any other phsType leaves it null, and the
-	/// unguarded mCarAi.SetNotify call later in this constructor would then throw.
+	/// notify setup later in this constructor then skips it.
 	/// </summary>
 	protected CraftBase(Transform tranform, CraftData craftData, int phsType) : base(tranform, craftData){
 		mController = CreateController();
@@ -111,9 +111,10 @@ public class CraftBase : CraftObject{
 		//ai notification
 		mCarPhyNotify = new CarPhyNotify();
 		mCarPhyNotify.Initialize(this);
-		// This runs for every car. Ordering matters: mCarAi must already be assigned by one of the
+		// This runs for every car. Ordering matters: mCarAi, when set, is assigned by one of the
 		// physics branches above.
-		mCarAi.SetNotify(mCarPhyNotify);
+		if(mCarAi != null)
+			mCarAi.SetNotify(mCarPhyNotify);
 		
 		// The speed-up multipliers are read from the current character's skill, so they are fixed
 		// at construction.
