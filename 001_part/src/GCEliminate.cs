@@ -166,7 +166,7 @@ public class GCEliminate : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHand
 		StartPoint[] startPointList = LevelManager.Instance().GetCurrentLevel().GetStartpointList();
 		
 		// The first aiCount start points are used by the AI cars in their order.
-		if ( startPointList.Length < aiCount )
+		if ( startPointList.Length <= aiCount )
 		{
 			Debug.LogError( "sp List overflow!" );
 			return;
@@ -488,9 +488,9 @@ public class GCEliminate : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHand
 					                                    rank <= 3 ? ( 4 - rank ) : 0 );
 				}
 				
-				// In quick matches the chest bonus is only the extra computed from the coins, not
-				// a base reward, and it is later added into the coin total.
-				chestBonus +=  CalculateAdditionMoney( gotMoney );
+				// In quick matches there is no base reward: the coins already hold their bonus, so
+				// the chest bonus is the bonus of no reward, as in the story branch.
+				chestBonus +=  CalculateAdditionMoney( chestBonus );
 				
 				if ( mGameResult )
 					mGameResult.ShowQuickResult( finish,
@@ -629,8 +629,9 @@ public class GCEliminate : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHand
 	
 	public override void OnAbortMatch()
 	{
-		// The state is set to None first, so the Playing check further down never passes and
-		// EndRace is not called from here.
+		// The state is set to None first; the state from before the abort decides further down
+		// whether EndRace is called from here.
+		EState prevState = GetState();
 		SetState( EState.None );
 		
 		MissileManager.Instance().Release();
@@ -648,7 +649,7 @@ public class GCEliminate : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHand
 			mUipInGame.ClearUi();
 		}
 		
-		if ( GetState() == EState.Playing )
+		if ( prevState == EState.Playing )
 			EndRace();
 		
 		if ( mGameResult && mGameResult.IsVisible() )
