@@ -174,8 +174,8 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		
 		
 		StartPoint[] spList = Singleton<LevelManager>.Instance().GetCurrentLevel().GetStartpointList();
-		// An AI count larger than the start point list stops loading here.
-		if(spList.Length < AiCount) {Debug.LogError("sp List overflow!" ); return;}
+		// An AI count that leaves no start point for the host stops loading here.
+		if(spList.Length <= AiCount) {Debug.LogError("sp List overflow!" ); return;}
 		
 		UipInRace uipInGame = Singleton<UiManager>.Instance().GetUiPage(typeof(UipInRace)) as UipInRace ;
 		Level level2 = null;
@@ -437,7 +437,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 				else
 				{
 					CareerManager.Instance().SaveCareer( mGCData.mCCD, host.GetRaceInfo().GetTotalFinishTime(),
-					                                    rank <= 3 ? 3 - rank + 1 : 0);
+					                                    (rank >= 1 && rank <= 3) ? 3 - rank + 1 : 0);
 					
 					
 					if(isWin)
@@ -458,9 +458,9 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		else//Quick Mode
 		{
 			QuickMatchManager.Instance().SaveCareer( mGCData.mCCD, host.GetRaceInfo().GetTotalFinishTime(),
-			                                        rank <= 3 ? 3 - rank + 1 : 0);
+			                                        (rank >= 1 && rank <= 3) ? 3 - rank + 1 : 0);
 			
-			earnMoney+= CalculateAdditionMoney(playerMoney);
+			earnMoney+= CalculateAdditionMoney(earnMoney);
 			if((bool)mGameResult)mGameResult.ShowQuickResult(isWin,false,host.GetRaceInfo().GetTotalFinishTime(),(rank),earnMoney,playerMoney,QuickMatchManager.Instance().GetBestTime(mGCData.mCCD.mCareerLevel, mGCData.mCCD.mChildId ));
 			
 			
