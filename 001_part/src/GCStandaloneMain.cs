@@ -42,8 +42,11 @@ public class GCStandaloneMain : GameCtrl
 
             //manual set openPage
             UiPage openPageTmp = UiManager.Instance().GetUiPage(showUiPageName);
-            // No null check; an unknown page name throws here.
-            openPageTmp.Show();
+            // An unknown or unavailable page name is skipped here.
+            if (openPageTmp)
+            {
+                openPageTmp.Show();
+            }
 
             //clear it after use it.
             skData.ClearOpenPage();
