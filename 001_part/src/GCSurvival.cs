@@ -378,13 +378,9 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
         Player hostPlayer = PlayerManager.Instance().GetHostPlayer();
         if (hostPlayer != null)
         {
-            // bFinish is still false here, so the NotFinish sound always plays. The star loops
-            // below set bFinish to true when a time limit is met.
+            // bFinish starts false. The star loops below set bFinish to true when a time limit
+            // is met.
             bool bFinish = false;
-            if (bFinish)
-                SoundManager.Instance().PlaySound(ESndGameSound.Finish);
-            else
-                SoundManager.Instance().PlaySound(ESndGameSound.NotFinish);
 
             int star = 7;
 			int getMoney = hostPlayer.GetMoney();
@@ -392,8 +388,7 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
             int i = 0;
             int  medal = 0;
 
-            // The bonus is added to the collected coins here, and the quick-match branch later
-            // adds a second bonus on top of this already-boosted total.
+            // The bonus is added to the collected coins here.
             getMoney += CalculateAdditionMoney(getMoney);
 
             //故事模式才计算排名
@@ -480,7 +475,7 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
 				}
 
                 //如果存在结果界面
-                rewardMoney = CalculateAdditionMoney(getMoney);
+                rewardMoney = 0;
                 if (mGameResult)
                 {
                     if (star <= 3) medal = bFinish ? (3- star + 1) : 0;                              //奖牌数
@@ -497,6 +492,11 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
                 if (bFinish)
                     QuickMatchManager.Instance().UnlockNextMap(mGCData.mCCD);
 			}
+
+            if (bFinish)
+                SoundManager.Instance().PlaySound(ESndGameSound.Finish);
+            else
+                SoundManager.Instance().PlaySound(ESndGameSound.NotFinish);
 
             // The wallet, the coin achievement and the currency task all get collected coins plus
             // bonus plus reward. The (uint) casts below assume this total is not negative.
