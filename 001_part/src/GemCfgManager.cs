@@ -80,7 +80,7 @@ public class GemCfgManager
 		    
 		    // Elements with a zero iap code, or that cannot be entered, are skipped; nothing is
 		    // stepped out of for them.
-		    if(!xml.IntoNode () || iap == 0) continue;
+		    if(iap == 0 || !xml.IntoNode ()) continue;
 		    
 		    GemCfg cfg = new GemCfg();
 		    
