@@ -8,6 +8,7 @@ public class GlobalEnvironmentData_Ambient : GlobalEnvironmentData
 	public GlobalEnvironmentData_Ambient() {
 	}
 	public GlobalEnvironmentData_Ambient(GlobalEnvironmentData_Ambient other) : base(other) {
+		mDefaultAmbient = other.mDefaultAmbient;
 	}
 	/// <summary>
 	/// Applies the stored default ambient colour at once; no blending happens here.
