@@ -63,8 +63,8 @@ public class HotBloodRacing : MonoBehaviour {
 		// Keeps the game running while the app is in the background.
 		Application.runInBackground = true;
 		QualitySettingManager.Instance().Detect();
-		// Zero is SleepTimeout.NeverSleep, which keeps the screen on during play.
-		Screen.sleepTimeout = 0;
+		// SleepTimeout.NeverSleep keeps the screen on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public new void Init()

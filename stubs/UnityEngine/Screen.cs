@@ -7,4 +7,9 @@ namespace UnityEngine
         public static int height { get { return 720; } }
         public static int sleepTimeout { get; set; }
     }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
 }
