@@ -184,10 +184,9 @@ public class RandomSceneItemManager
                 if (accCounter == 0) //竖着的金币得在同一行
                     offsetXMoney = UnityEngine.Random.Range(-6f, 6f);
 
-                // Can be null at a dead end, and nothing here checks for that before nextPoint is
-                // used below.
+                // Can be null at a dead end, in which case this burst places no coins.
                 CheckPoint nextPoint = lv.GetAICpData(curPoint.RandomNextPointId());
-                for (int i = 0; i < 1; ++i)
+                for (int i = 0; i < 1 && nextPoint != null; ++i)
                 {
                     for (int j = 0; j < 3; ++j)
                     {
