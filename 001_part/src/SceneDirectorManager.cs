@@ -380,6 +380,22 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         return null;
     }
 
+    private SceneDirectorObject FindSceneEffectOfType (int sourceType, int type, int id)
+    {
+        List<SceneDirectorObject> list = (1 == sourceType) ? mStaticSceneEffectList : ((2 == sourceType) ? mActivitySceneEffectList : null);
+        if (null == list)
+            return null;
+
+        for (int i = 0; i < list.Count; i++) {
+            if(id == list[i].mId && type == list[i].mType)
+            {
+                return list[i];
+            }
+        }
+
+        return null;
+    }
+
     private void CreateLevelDirector(DirectorData dd)
     {
         if(null == dd || null == dd.mScriptArr)
@@ -387,8 +403,8 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
 
         for(int i = 0; i < dd.mScriptArr.Length; i++)
         {
-            // The shared table entry is found by source type and id.
-            SceneDirectorObject sdo = GetSceneEffect(dd.mScriptArr[i].mSourceType, dd.mScriptArr[i].mId);
+            // The shared table entry is found by source type, effect type and id.
+            SceneDirectorObject sdo = FindSceneEffectOfType(dd.mScriptArr[i].mSourceType, dd.mScriptArr[i].mType, dd.mScriptArr[i].mId);
             if(null == sdo)
                 continue;
 
