@@ -301,6 +301,11 @@ using UnityEngine;
 					mPlayerTaskBag.Add (task.mID, task);
 				}
 			}
+			foreach (Task t in mPlayerTaskBag.Values)
+			{
+				if (t != null && t.mType == ETaskDataType.DT_Special_FTT)
+					t.mTotalCnt = (uint)UnityEngine.Mathf.Min(t.mTotalCnt, mPlayerTaskBag.Count - 1);
+			}
 		}
 
 		/// <summary>
