@@ -39,9 +39,9 @@ public class UiBackgroundPrefab : MonoBehaviour
             return;
         }
         bool hasAlpha = GuiCtrl.HasAlpha(_Texture);
-        // A group is opened only when the rect starts at the origin, and drawing is in rect-local
+        // A group is opened only when the rect is away from the origin, and drawing is in rect-local
         // coordinates.
-        bool needEndGroup = rect.x == 0 && rect.y == 0;
+        bool needEndGroup = rect.x != 0 || rect.y != 0;
         if (needEndGroup)
         {
             GUI.BeginGroup(rect);
