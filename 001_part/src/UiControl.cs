@@ -468,6 +468,8 @@ public class UiControl : IUiCtrlMsg
 
     public virtual void Init()
     {
+      if (EFADE_ANIMATION.None == mAnimType)
+        mPlay = false;
       mCurrentValue = mFrom;
       mFromValue = mFrom;
       mTargetValue = mTo;
@@ -490,7 +492,10 @@ public class UiControl : IUiCtrlMsg
     public virtual void Update(float deltaTime)
     {
       if (EFADE_ANIMATION.None == mAnimType)
+      {
+        mPlay = false;
         return;
+      }
       if (!mPlay)
         return;
 
