@@ -98,9 +98,9 @@ public class UiLRSelection : UiControl {
 				// Needs at least one entry in _MidText, otherwise indexing element 0 throws.
 				_MidEdit.SetText(_MidText[0]);
 				// A maximum of 0 means "not set" and is derived from the entry count, e.g. 3 texts
-				// with _MinValue 1 give _MaxValue 4.
+				// with _MinValue 1 give _MaxValue 3.
 				if(0 == _MaxValue)
-					_MaxValue=_MidText.Count + _MinValue;
+					_MaxValue=_MidText.Count + _MinValue - 1;
 				_MidMaxVal=_MidText.Count;
 				break;
 			case CONTROL_TYPE.IMGONLY:
@@ -114,7 +114,7 @@ public class UiLRSelection : UiControl {
 				
 				_MidBox.SetTexture(_MidTex[0]);
 				if(0 == _MaxValue)
-					_MaxValue = _MidTex.Length + _MinValue;
+					_MaxValue = _MidTex.Length + _MinValue - 1;
 				_MidMaxVal = _MidTex.Length;
 				break;
 		}
