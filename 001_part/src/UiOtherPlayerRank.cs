@@ -23,8 +23,9 @@ public class UiOtherPlayerRank : UiControl {
         base.AddChild(_PlayerName);
         base.AddChild(_IconImage);
         base.AddChild(_PropIcon);
-        // _Ping is not added as a child here, unlike _PingImage.
+        // _Ping is added as a child here, like _PingImage.
         base.AddChild(_PingImage);
+        base.AddChild(_Ping);
     }
 
     public virtual void SetPing(int ping, Texture2D tex) {
