@@ -148,7 +148,7 @@ public class UiScrollList : UiControl
 		// The bar textures are drawn outside the scroll view so that they stay fixed while the
 		// content moves.
 		float verticalRange = _containRect.height - GetHeight();
-		if ((bool)_vertialBarImage && verticalRange > 0f)
+		if (mIsVisible && mIsEnable && (bool)_vertialBarImage && verticalRange > 0f)
 		{
 			GUI.BeginGroup(new Rect((float)GetX(), (float)GetY(), (float)(GetWidth() + _vertialBarImage.width), (float)(GetHeight() + _vertialBarImage.height)));
 			// The thumb travels over the height minus its own height, so at full scroll it ends
@@ -158,7 +158,7 @@ public class UiScrollList : UiControl
 			GUI.EndGroup();
 		}
 		float horizontalRange = _containRect.width - GetWidth();
-		if ((bool)_horizontalBarImage && horizontalRange > 0f)
+		if (mIsVisible && mIsEnable && (bool)_horizontalBarImage && horizontalRange > 0f)
 		{
 			GUI.BeginGroup(new Rect((float)GetX(), (float)GetY(), (float)GetWidth() + _horziBarImgRect.width, (float)(GetHeight() + _horizontalBarImage.height)));
 			_horziBarImgRect.x = (float)(_Width - _horizontalBarImage.width) * _scrollPosition.x / horizontalRange;
