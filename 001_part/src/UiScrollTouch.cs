@@ -343,14 +343,23 @@ public class UiScrollTouch
 		}
 		else
 		{
-			// The stored fingerId is used as an index into the current touches. Once the count
-			// drops to or below that index, the touch is treated as gone.
-			if (mCurTouchID >= Input.touchCount)
+			// The current touch whose fingerId matches the stored one is followed. If none
+			// matches, the touch is treated as gone.
+			int touchIndex = -1;
+			for (int i = 0; i < Input.touchCount; i++)
+			{
+				if (Input.GetTouch(i).fingerId == mCurTouchID)
+				{
+					touchIndex = i;
+					break;
+				}
+			}
+			if (touchIndex == -1)
 			{
 				EndTouch();
 				return;
 			}
-			Touch touch = Input.GetTouch(mCurTouchID);
+			Touch touch = Input.GetTouch(touchIndex);
 			mLastTouchInfoY.SetPhase(touch.phase);
 			mLastTouchInfoX.SetPhase(touch.phase);
 			mLastTouchInfoY.SetDeltaMove(touch.deltaPosition.y);
