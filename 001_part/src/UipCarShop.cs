@@ -890,8 +890,7 @@ public class UipCarShop : UiPageIReadyGo,
 					
 					//没钱留记录，之后点"是"再购买
 					CallSysDialog callBiaoShi = new CallSysDialog();
-					// A retry later buys whatever car is at mSelectIndex, not mWannaBuyCarId. That
-					// field only marks that a retry is pending. It is set before the IAP lookup,
+					// A retry later shows and buys the car in mWannaBuyCarId. It is set before the IAP lookup,
 					// so it stays set when that lookup returns null and no dialog opens.
 					mWannaBuyCarId = carid;
 					
@@ -1042,6 +1041,7 @@ public class UipCarShop : UiPageIReadyGo,
 		// clears both markers.
 		if(mWannaBuyCarId != 0)
 		{
+			ShowCar(mWannaBuyCarId);
 			doBuyCar(true);
 			mWannaBuyCarId = 0;
 		}
