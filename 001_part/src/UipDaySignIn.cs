@@ -169,10 +169,10 @@ public class UipDaySignIn : UiPageIReadyGo {
 		int				x;
 		x				= mHeightLineBox.GetX();
 		
-		// The highlight moves from its current X, not a fixed origin, so each call adds on top of
-		// earlier ones; for example width 80 and interval 10 at index 2 moves it 180 further
-		// right.
-		x				= x + ( index * ( mHeightLineBox.GetWidth() + mHeightLineInterval ) );
+		// The highlight moves from its current X by the distance from the last placed slot, so it
+		// ends up index steps from the first slot; for example width 80 and interval 10 at index 2
+		// puts it 180 right of the first slot.
+		x				= x + ( ( index - mSignedPos ) * ( mHeightLineBox.GetWidth() + mHeightLineInterval ) );
 		
 		mHeightLineBox.SetX( x );
 	}
