@@ -36,6 +36,8 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
     
     private int mLastSelectIndex;
     
+    private System.Collections.Generic.List<int> mChildIndices = new System.Collections.Generic.List<int>();
+    
     [Serializable]
     private enum EQUICK_MATCH_TYPE
     {
@@ -115,8 +117,9 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         }
 
         var containList = new System.Collections.Generic.List<UiMapBoxData>();
+        mChildIndices = new System.Collections.Generic.List<int>();
         // A child whose map id has no level data is skipped. From then on, list positions no
-        // longer match mChildData indices, and CheckClickMap and DoChanllenge index mChildData by
+        // longer match mChildData indices, so mChildIndices records the child index of each
         // list position.
         for (var i = 0; i < mCareerData.mChildCount; i++)
         {
@@ -130,9 +133,12 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
                 item.mStarCount = QuickMatchManager.Instance().GetStarCount(mCareerData.mLevel, i);
                 item.mMapName = mCareerData.mChildData[i].mMapName;
                 containList.Add(item);
+                mChildIndices.Add(i);
             }
         }
 
+        // The last played child index is turned into its list position.
+        mCurSelecetIndex = Math.Max(0, mChildIndices.IndexOf(mCurSelecetIndex));
         mMapBoxList.SetupList(containList.ToArray());
         // Clicking the restored entry in code disables it and fills the tip text, just as a player
         // click would.
@@ -229,7 +235,7 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         mMapBoxList.ResetEnable(true);
         button.Enable(false);
         mCurSelecetIndex = index;
-        var data = mCareerData.mChildData[mCurSelecetIndex];
+        var data = mCareerData.mChildData[mChildIndices[mCurSelecetIndex]];
         // A null child still counts as handled. The tip text simply keeps its previous content.
         if (data == null)
         {
@@ -245,12 +251,12 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         // The index is saved before validation. OnUnlockAllLevel uses it to restore the selection
         // even when this call returns early.
         mLastSelectIndex = mCurSelecetIndex;
-        if (mCurSelecetIndex < 0 || mCurSelecetIndex > mCareerData.mChildData.Length - 1)
+        if (mCurSelecetIndex < 0 || mCurSelecetIndex > mChildIndices.Count - 1)
         {
             return;
         }
 
-        var childData = mCareerData.mChildData[mCurSelecetIndex];
+        var childData = mCareerData.mChildData[mChildIndices[mCurSelecetIndex]];
         var itemData = mMapBoxList.GetData(mCurSelecetIndex);
         if (childData == null || itemData == null)
         {
@@ -265,7 +271,7 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
             return;
         }
 
-        QuickMatchManager.Instance().QuickChanllenge(mCareerData.mChildData[mCurSelecetIndex].mMatchType, childData, itemData.mLevelData);
+        QuickMatchManager.Instance().QuickChanllenge(childData.mMatchType, childData, itemData.mLevelData);
         // Records this page as the one to reopen in the main menu after the race.
         Singleton<GameCtrlManager>.Instance().GetDataMainMenu().SetOpenPage(typeof(UipFreeMatch));
     }
