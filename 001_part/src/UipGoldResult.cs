@@ -182,6 +182,7 @@ public override void CreateChild()
 
 	public override void ShowQuickResult( bool isWin, bool newRecord, float time, int rank, int getChest, int getMoney, float bestTime )
 	{
+		mStroyMode = false;
 		mIsWin = isWin;
     	if ( isWin )
     	{
@@ -238,9 +239,8 @@ public override void CreateChild()
 
 	public override void ShowResult(bool isWin, bool newRecord, float time, int rank, int getMoney, float bestTime)
 	{
-        // Once set, story mode stays on for this page instance; ShowQuickResult never clears it,
-        // so later quick results still follow the story branches in OnShow, DoNext and
-        // DoBackToMainMenu.
+        // Story mode is set here and cleared again by ShowQuickResult, so only story results
+        // follow the story branches in OnShow, DoNext and DoBackToMainMenu.
         mStroyMode = true;
         mIsWin = isWin;
 		mGetMoneyCount = (uint)getMoney;
@@ -284,9 +284,8 @@ public override void CreateChild()
                 CareerManager.Instance().UpdateLoseFirstGame(child.mChildId);
             }
         }
-        // child is read here without the null check used just above, so a null result from
-        // GetLastCareerChildData throws on this line.
-        if(1 == rank && (child.mCareerLevel != 4 || child.mMatchType != 4))
+        // child is read here only after the same null check used just above.
+        if(child != null && 1 == rank && (child.mCareerLevel != 4 || child.mMatchType != 4))
         {
             ShowToast();
         }
