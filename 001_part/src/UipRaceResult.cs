@@ -247,6 +247,7 @@ public class UipRaceResult : UiPage, IDoubleReward, IRanker, IShare, ITutorial
 	
 	public override void ShowQuickResult(bool isWin,bool newRecord,float time,int rank,int starCount,int getMoney,int pickMoney,float bestTime)
 	{
+		mStroyMode = false;
 		mIsWin = isWin;
 		mGetMoneyCount = (uint)getMoney;
 		mPickMoneyCount = (uint)pickMoney;
