@@ -176,9 +176,12 @@ public class UipRaid : UiPage, IRaidMatch, IWallet,IPropertyUpdate, ITutorial
 		// Car id 0 means no raid car is set, so a toast is shown instead of a dialog.
 		if(carid>0)
 		{
-			// crafeData is used below without a null check, so an id missing from the data table
-			// fails when the dialog is built.
+			// An id missing from the data table shows no dialog.
 			CraftData crafeData = Singleton<CraftDataManager>.Instance().GetData((int)carid);
+			if(null == crafeData)
+			{
+				return;
+			}
 			if(GarageManager.Instance().IsBuyCar((int)carid))
 			{
 				// The car is already owned. If it is also selected there is only a notice,
