@@ -120,8 +120,8 @@ public override void  DoChanllenge (){
 				GoToChallenge();
 		} else {
 			PlayerRankerManager.Instance().RequestRankingList();
-			// This flag is never cleared, so every later UpdateRanker on this page calls
-			// DoChanllenge again.
+			// UpdateRanker clears this flag when it acts on it, so only the pending request
+			// calls DoChanllenge again.
 			mReadyGoToChallenge = true;
 			}
 		} else {
@@ -187,8 +187,10 @@ public override void  OnButtonClick (UiButton button,int type ){
 			DoButtonAction(button);
 	}
 public override void  UpdateRanker (G2C_TopList lisr){
-		if(mReadyGoToChallenge)
+		if(mReadyGoToChallenge){
+			mReadyGoToChallenge = false;
 			DoChanllenge();
+		}
 	}
 public override void  UpdateWinnerList (G2C_WinnerList lisr){
 
