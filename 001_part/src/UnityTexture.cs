@@ -43,10 +43,11 @@ public class UnityTexture
 		}
 		else
 		{
-			// The pixel is set but Apply is never called here, so the GPU copy may not hold the
+			// The pixel is set and applied so the GPU copy holds the
 			// clear colour.
-			Texture2D tex = new Texture2D(1, 1, TextureFormat.DXT5, true);
+			Texture2D tex = new Texture2D(1, 1, TextureFormat.RGBA32, true);
 			tex.SetPixel(0, 0, Color.clear);
+			tex.Apply();
 			
 			if (!tex)
 				return;
