@@ -314,12 +314,12 @@ public class PDTable : ParamData
     }
 
     /// <summary>
-    /// Add throws if the key already exists. SetTable, AddTable and SetArray therefore fail on an
-    /// existing key, while AddArray uses AddValue and overwrites.
+    /// An existing entry under the key is replaced. SetTable, AddTable and SetArray therefore
+    /// overwrite an existing key, as AddArray does through AddValue.
     /// </summary>
     private bool SetValue<T>(string key, T paramT) where T : ParamData
     {
-        mData.Add(key, paramT);
+        mData[key] = paramT;
         return true;
     }
 
