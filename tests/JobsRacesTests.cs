@@ -133,6 +133,25 @@ public class JobsRacesTests : IDisposable
 		Assert.Equal(EGameCtrlMode.NotPlaying, Singleton<GameCtrlManager>.Instance().GetCurMode());
 	}
 
+	// Coins on the road ahead of the host's car, which takes them as it drives on.
+	private static void LayCoinsAhead(int count)
+	{
+		Transform car = Singleton<PlayerManager>.Instance().GetHostPlayer().GetPlayerCraft().GetNative();
+		for (int i = 0; i < count; i++)
+			ObjectLoader.LoadGameObject("Effect/Prop/Coin/Money").transform.position = car.position + car.forward * (2 + i);
+	}
+
+	// The result pays the coins that the host picked up with their gold bonus (Gin's skill)
+	// added once.
+	private static void AssertPaidTheCoinsAndTheirBonusOnce(uint before)
+	{
+		int coins = Singleton<PlayerManager>.Instance().GetHostPlayer().GetMoney();
+		int bonus = PrivilegeManager.Instance().CalculateRaceReward(EAdditionReward.AR_GoldCoin, coins) - coins
+			+ (int)(coins * CharacterManager.Instance().GetCurCharacterSkillRatio(ESkillType.ST_GoldAdd));
+		Assert.True(bonus > 0);
+		Assert.Equal(before + (uint)(coins + bonus), WalletManager.Instance().GetCurrMoney());
+	}
+
 	// The first run's tutorial leads from the home page through the car shop to the first
 	// career stage: its talks are tapped away and the masked buttons pressed.
 	[Fact]
@@ -189,6 +208,7 @@ public class JobsRacesTests : IDisposable
 	{
 		StartAsReturningPlayer();
 		Tap(930, 660);			// free mode
+		uint wallet = WalletManager.Instance().GetCurrMoney();
 		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
 		Assert.True(Says("Q-Harbor"));
 		Tap(1020, 645, 5);		// challenge
@@ -207,20 +227,25 @@ public class JobsRacesTests : IDisposable
 		int shields = PlayerInfoManager.Instance().GetPropCount((int)PropType.E_PROPTYPE_SHIELD);
 		TapOn("UI/UipInRace/mShieldBtn", 2);
 		Assert.Equal(shields - 1, PlayerInfoManager.Instance().GetPropCount((int)PropType.E_PROPTYPE_SHIELD));
+		LayCoinsAhead(4);
 
 		RaceToResult(typeof(UipRaceResult), 8000);
 		Assert.True(Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().IsFinish());
+		AssertPaidTheCoinsAndTheirBonusOnce(wallet);
 		BackToTheMenu(600, 655);
 		Assert.True(Page(typeof(UipFreeMatch)).IsVisible());
 	}
 
-	// The home page's free mode, the free match page's mode button at that height, its challenge.
-	private static void FreeModeChallenge(float y)
+	// The home page's free mode, the free match page's mode button at that height, its challenge;
+	// gives the coins that the wallet held before the race.
+	private static uint FreeModeChallenge(float y)
 	{
 		StartAsReturningPlayer();
+		uint wallet = WalletManager.Instance().GetCurrMoney();
 		Tap(930, 660);
 		Tap(110, y);
 		Tap(1020, 645, 5);
+		return wallet;
 	}
 
 	// The free match page's eliminate button: the last car of each lap drops out. The result
@@ -228,9 +253,11 @@ public class JobsRacesTests : IDisposable
 	[Fact]
 	public void EliminateMatchRunsToItsResultWhoseSharePaysOnceADay()
 	{
-		FreeModeChallenge(350);	// eliminate
+		uint wallet = FreeModeChallenge(350);	// eliminate
 		Assert.IsType<GCEliminate>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		LayCoinsAhead(4);
 		RaceToResult(typeof(UipRaceResult), 12000);
+		AssertPaidTheCoinsAndTheirBonusOnce(wallet);
 		// The record (the first eliminate map) keeps the time the race ran.
 		float raceTime = Singleton<PlayerManager>.Instance().GetHostPlayer().GetRaceInfo().GetTotalFinishTime();
 		Assert.InRange(QuickMatchManager.Instance().GetBestTime(3, 0), raceTime - 0.1f, raceTime + 0.1f);
@@ -247,9 +274,11 @@ public class JobsRacesTests : IDisposable
 	[Fact]
 	public void SurvivalMatchRunsToItsResult()
 	{
-		FreeModeChallenge(480);	// survival
+		uint wallet = FreeModeChallenge(480);	// survival
 		Assert.IsType<GCSurvival>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+		LayCoinsAhead(4);
 		RaceToResult(typeof(UipRaceResult), 12000);
+		AssertPaidTheCoinsAndTheirBonusOnce(wallet);
 		BackToTheMenu(600, 655);
 	}
 
