@@ -92,10 +92,10 @@ public class CraftBehaviour : MonoBehaviour
 			phsCollisionInput.mCollisionNormal = collision.contacts[0].normal;
 			phsCollisionInput.mOtherPos = collision.gameObject.transform.position;
 			phsCollisionInput.mOtherRot = collision.gameObject.transform.rotation;
-			phsCollisionInput.mTargetDeltaTime = craft.GetCarAi().q();
-			phsCollisionInput.mSpeedUp = craft.GetCarAi().aw();
+			phsCollisionInput.mTargetDeltaTime = craft.GetCarAi().GetDeltaTime();
+			phsCollisionInput.mSpeedUp = craft.GetCarAi().IsSpeedUp();
 			phsCollisionInput.mOtherSize = boxCollider.size;
-			phsCollisionInput.mFreeze = !craft.GetCarAi().aj();
+			phsCollisionInput.mFreeze = !craft.GetCarAi().IsNotFrozen();
 			phsCollisionInput.mOtherPlayerID = craft.GetPlayer().GetPlayerId();
 			mCraftBase.GetCarAi().OnCollisionEnter(phsCollisionInput);
 		}

@@ -172,7 +172,7 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 		TraceHostPlayerController traceHostPlayerController = traceHostPlayerPlayerCraft.GetController() as TraceHostPlayerController;
 		if (traceHostPlayerController != null)
 		{
-			traceHostPlayerController.mBanlanceSpeedPercent = nowCarParam.b();
+			traceHostPlayerController.mBanlanceSpeedPercent = nowCarParam.GetSpeedPercent();
 		}
 		StartPoint[] mStartpointList = Singleton<LevelManager>.Instance().GetCurrentLevel().GetStartpointList();
 		if (mStartpointList.Length <= 0)

@@ -169,7 +169,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		TraceHostPlayerController lhost = seleCarCraft.GetController() as TraceHostPlayerController;
 		
 		if(lhost != null){
-			lhost.mBanlanceSpeedPercent = car.b();
+			lhost.mBanlanceSpeedPercent = car.GetSpeedPercent();
 		}
 		
 		

@@ -160,7 +160,7 @@ public class GCRank : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHander, I
         TraceHostPlayerController hostPlayerCtrl = hostPlayerCraft.GetController() as TraceHostPlayerController;
         if (null != hostPlayerCtrl)
         {
-            hostPlayerCtrl.mBanlanceSpeedPercent = pCarParam.b();
+            hostPlayerCtrl.mBanlanceSpeedPercent = pCarParam.GetSpeedPercent();
         }
         
         

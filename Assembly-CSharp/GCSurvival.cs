@@ -187,7 +187,7 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
         TraceHostPlayerController conti = hostPlayerCraft.GetController() as TraceHostPlayerController;
 	if (conti != null)
 	{
-	    conti.mBanlanceSpeedPercent = carParam.b();
+	    conti.mBanlanceSpeedPercent = carParam.GetSpeedPercent();
 	}
 
         //获得当前level下的所有出生点

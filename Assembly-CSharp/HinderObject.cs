@@ -60,7 +60,7 @@ public class HinderObject : ObjectBase
 	
 	public virtual void SetEnableControl(bool enable) {
 		if(mController != null)
-			mController.h(enable);
+			mController.SetEnableControl(enable);
 	}
 	
 	public virtual void Start() {
@@ -84,7 +84,7 @@ public class HinderObject : ObjectBase
 			mController.SetCarParam(carParam);
 		
 		// The multiplier is read once here; until a non-null param is set it stays zero.
-		this.mSpeedMul = carParam.b ();
+		this.mSpeedMul = carParam.GetSpeedPercent();
 	}
 	
 	public virtual void Reset() {
@@ -96,7 +96,7 @@ public class HinderObject : ObjectBase
 		if(mController != null){
 			// Each frame the controller is handed the frame time scaled by the multiplier, before
 			// its own update runs.
-			mController.h(deltaTime * this.mSpeedMul);
+			mController.SetScaledDeltaTime(deltaTime * this.mSpeedMul);
 			mController.Update(deltaTime);
 		}
 	}

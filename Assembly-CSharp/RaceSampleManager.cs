@@ -23,7 +23,7 @@ public class RaceSampleManager : Singleton<RaceSampleManager>
 	/// </summary>
 	public virtual void CalculateSelftStartSample(AIBase ai, StartPoint startPoint, CheckPoint firstPoint)
 	{
-		if (AISampleList.Instance().a() == 0)
+		if (AISampleList.Instance().GetCount() == 0)
 			CalculateRaceSample();
 	}
 

@@ -16,7 +16,7 @@ public class ResetCraftBehave
 	{
 		CraftBase craft = player.GetPlayerCraft();
 		AISampleList samples = AISampleList.Instance();
-		int index = craft.GetCarAi().ay();
+		int index = craft.GetCarAi().GetSampleIndex();
 		craft.SetPosition(samples.GetPoint(index));
 		craft.ResetDirection(Quaternion.LookRotation(samples.GetDirection(index)));
 	}

@@ -124,7 +124,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 			if(ai == null) return;
 			int hinderCarId = 0;
 			// Five track points ahead of the player's AI sample index.
-			int aimPointIndex = ai.ay() + 5; //场景中最近的障碍车的位置
+			int aimPointIndex = ai.GetSampleIndex() + 5; //场景中最近的障碍车的位置
 
 			// Picks one of three prefabs: the range is 0 to 2, so the suffix is 1, 2 or 3.
 			GameObject go = ObjectLoader.LoadGameObject(PING_MIN_CHE_PATH + (UnityEngine.Random.Range(0,3) + 1));
@@ -132,10 +132,10 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 				go.name = "TutorialAim";
 				HinderObject hinderCar = new HinderObject(go.transform,++hinderCarId);
 				CarPhy.CarParam cp = new CarParam();
-				cp.a(30.0f);
-				cp.c(1.0f);
+				cp.SetMaxSpeed(30.0f);
+				cp.SetSpeedPercent(1.0f);
 				hinderCar.SetCarParam(cp);
-				hinderCar.SetStartIndex(aimPointIndex, ai.af());
+				hinderCar.SetStartIndex(aimPointIndex, ai.GetOffset());
 				hinderCar.Start();
 				mCarHinderList.Add(hinderCar);
 			}
@@ -169,7 +169,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 				createCount = UnityEngine.Random.Range(3,5);	
 			}
 			
-			int aimPointIndex = ai.ay() + 8; //场景中最近的障碍车的位置
+			int aimPointIndex = ai.GetSampleIndex() + 8; //场景中最近的障碍车的位置
 			for (int i = 0; i < createCount; ++i) {
 				//产生一个新的障碍车
 				GameObject go = ObjectLoader.LoadGameObject(PING_MIN_CHE_PATH + (UnityEngine.Random.Range(0,3) + 1));
@@ -178,8 +178,8 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 					// earlier batch.
 					HinderObject hinderCar = new HinderObject(go.transform,++hinderCarId);
 					CarParam cp = new CarParam();
-					cp.a(30.0f);
-					cp.c(1.0f);
+					cp.SetMaxSpeed(30.0f);
+					cp.SetSpeedPercent(1.0f);
 					hinderCar.SetCarParam(cp);
 					// Each car gets a random sideways offset between -7 and 7.
 					hinderCar.SetStartIndex(aimPointIndex, new Vector3(0,0,UnityEngine.Random.Range(-7.0f,7.0f)));
@@ -188,7 +188,7 @@ public class SceneHinderManager : Singleton<SceneHinderManager>
 					// Cars in a batch are spaced four points apart, wrapping past the end of the
 					// sample list; with 100 samples, index 98 becomes 2.
 					aimPointIndex += 4;
-					aimPointIndex %= AISampleList.Instance().a();
+					aimPointIndex %= AISampleList.Instance().GetCount();
 				
 					mCarHinderList.Add(hinderCar);
 				}

@@ -75,7 +75,7 @@ public class CarsTests : IDisposable
 		for (int i = 0; i < 240; ++i)
 		{
 			EngineHost.RunFrames(10);
-			widest = Math.Max(widest, Math.Abs(car.GetCarAi().af().z));
+			widest = Math.Max(widest, Math.Abs(car.GetCarAi().GetOffset().z));
 		}
 		// 40 s at 30 m/s, round the 800 m loop and half way again, never far off the line.
 		Assert.InRange(car.GetCarAi().GetRunDistance(), 1100, 1200);

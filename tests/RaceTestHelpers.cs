@@ -37,7 +37,7 @@ public static class RaceTestHelpers
 	{
 		player.SetPlayerCraft(craft);
 		CarParam param = new CarParam();
-		param.a(TOP_SPEED);
+		param.SetMaxSpeed(TOP_SPEED);
 		craft.GetCarAi().SetCarParam(param);
 		craft.SetPosition(new Vector3(x, 0, 0));
 		craft.ResetDirection(Quaternion.identity);

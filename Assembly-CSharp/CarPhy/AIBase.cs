@@ -7,7 +7,7 @@ namespace CarPhy
 	/// The plain car model shared by every physics kind. Each step it turns the input (throttle,
 	/// steering, speed share) into speed and heading within the CarParam limits and moves the car's
 	/// transform; boosts, freezes and knocks change the speed. It also keeps the car's place on the
-	/// racing line (AISampleList): the nearest point ay(), the sideways offset af(), the laps and the
+	/// racing line (AISampleList): the nearest point GetSampleIndex(), the sideways offset GetOffset(), the laps and the
 	/// distance run from the start of the line. The rigidbody is frozen: the model moves the
 	/// transform itself.
 	/// </summary>
@@ -197,7 +197,7 @@ namespace CarPhy
 			mLap = 0;
 			mRunDistance = 0;
 			mSampleReady = false;
-			if (AISampleList.Instance().a() >= 2)
+			if (AISampleList.Instance().GetCount() >= 2)
 				LocateSample();
 		}
 
@@ -235,30 +235,25 @@ namespace CarPhy
 		}
 
 		// The last physics step's time.
-		public virtual float q()
+		public virtual float GetDeltaTime()
 		{
 			return mDeltaTime;
 		}
 
-		public virtual bool aw()
-		{
-			return IsSpeedUp();
-		}
-
 		// Not frozen.
-		public virtual bool aj()
+		public virtual bool IsNotFrozen()
 		{
 			return !mFreeze;
 		}
 
 		// Index of the racing-line point the car is at.
-		public virtual int ay()
+		public virtual int GetSampleIndex()
 		{
 			return mSampleIndex;
 		}
 
 		// The car's sideways offset (z) from the racing line.
-		public virtual Vector3 af()
+		public virtual Vector3 GetOffset()
 		{
 			return mOffset;
 		}
@@ -381,7 +376,7 @@ namespace CarPhy
 		protected virtual void UpdateSample()
 		{
 			AISampleList samples = AISampleList.Instance();
-			if (samples.a() < 2)
+			if (samples.GetCount() < 2)
 				return;
 			if (!mSampleReady)
 			{
@@ -411,7 +406,7 @@ namespace CarPhy
 		{
 			AISampleList samples = AISampleList.Instance();
 			float best = float.MaxValue;
-			for (int i = 0; i < samples.a(); ++i)
+			for (int i = 0; i < samples.GetCount(); ++i)
 			{
 				float dist = Vector3.Distance(mTransform.position, samples.GetPoint(i));
 				if (dist < best)
@@ -420,7 +415,7 @@ namespace CarPhy
 					mSampleIndex = i;
 				}
 			}
-			mLap = mSampleIndex > samples.a() / 2 ? -1 : 0;
+			mLap = mSampleIndex > samples.GetCount() / 2 ? -1 : 0;
 			mSampleReady = true;
 			Measure();
 		}

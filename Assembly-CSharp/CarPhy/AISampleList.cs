@@ -6,7 +6,7 @@ namespace CarPhy
 {
 	/// <summary>
 	/// The racing line of the current track: a closed loop of points that the AI cars follow and that
-	/// every car measures its progress along. a() is the number of points.
+	/// every car measures its progress along. GetCount() is the number of points.
 	/// </summary>
 	[Serializable]
 	public class AISampleList : Singleton<AISampleList>
@@ -19,7 +19,7 @@ namespace CarPhy
 		{
 		}
 
-		public virtual int a()
+		public virtual int GetCount()
 		{
 			return mPoints.Count;
 		}

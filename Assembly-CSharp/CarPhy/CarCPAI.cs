@@ -16,7 +16,7 @@ namespace CarPhy
 
 		protected override float GetSteer()
 		{
-			if (AISampleList.Instance().a() < 2)
+			if (AISampleList.Instance().GetCount() < 2)
 				return base.GetSteer();
 			return GetPathSteer();
 		}

@@ -5,7 +5,7 @@ namespace CarPhy
 {
 	/// <summary>
 	/// Physics of an obstacle car: placed on the racing line at a point and offset, it cruises along
-	/// the line at its top speed once Run, on a clock scaled by its owner (h(float)); h(false) takes
+	/// the line at its top speed once Run, on a clock scaled by its owner (SetScaledDeltaTime); SetEnableControl(false) takes
 	/// its control away so it coasts.
 	/// </summary>
 	[Serializable]
@@ -20,12 +20,12 @@ namespace CarPhy
 		{
 		}
 
-		public virtual void h(bool enable)
+		public virtual void SetEnableControl(bool enable)
 		{
 			mEnableControl = enable;
 		}
 
-		public virtual void h(float scaledDeltaTime)
+		public virtual void SetScaledDeltaTime(float scaledDeltaTime)
 		{
 			mScaledDeltaTime = scaledDeltaTime;
 		}

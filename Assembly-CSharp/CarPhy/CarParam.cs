@@ -3,9 +3,9 @@ using System;
 namespace CarPhy
 {
 	/// <summary>
-	/// The limits of one car: top speed (a), acceleration, braking, turning (degrees a second), the
+	/// The limits of one car: top speed (SetMaxSpeed), acceleration, braking, turning (degrees a second), the
 	/// speed a boost adds to the top speed and how long an N2O boost lasts, and the speed
-	/// share (c sets it, b reads it) that scales the top speed or, for track obstacles, their clock.
+	/// share (SetSpeedPercent, GetSpeedPercent) that scales the top speed or, for track obstacles, their clock.
 	/// </summary>
 	[Serializable]
 	public class CarParam
@@ -23,17 +23,17 @@ namespace CarPhy
 		{
 		}
 
-		public virtual void a(float maxSpeed)
+		public virtual void SetMaxSpeed(float maxSpeed)
 		{
 			mMaxSpeed = maxSpeed;
 		}
 
-		public virtual float b()
+		public virtual float GetSpeedPercent()
 		{
 			return mSpeedPercent;
 		}
 
-		public virtual void c(float speedPercent)
+		public virtual void SetSpeedPercent(float speedPercent)
 		{
 			mSpeedPercent = speedPercent;
 		}
