@@ -139,10 +139,10 @@ public class CarEffectManager
 					}
 		}
 		var bzGo = ObjectLoader.LoadGameObject("Effect/Prop/BaoZha/BaoZha");
-		if ((bool)bzGo)
+		if (bzGo)
 			UnityEngine.Object.Destroy(bzGo);
 		var hhGo = ObjectLoader.LoadGameObject("Effect/Prop/HuDun/HuDun");
-		if ((bool)hhGo)
+		if (hhGo)
 			UnityEngine.Object.Destroy(hhGo);
 	}
 	/// <summary>
@@ -207,7 +207,7 @@ public class CarEffectManager
 				continue;
 			}
 			var newEffectGo = ObjectLoader.LoadGameObject("CarEffect/jiasuweihuo");
-			if ((bool)newEffectGo) {
+			if (newEffectGo) {
 				effectUnit[i] = new SpeedUpEffect();
 				effectUnit[i].SetNative(newEffectGo);
 				effectUnit[i].SetShow(false);
@@ -235,7 +235,7 @@ public class CarEffectManager
 				continue;
 			}
 			var newEffectGo = ObjectLoader.LoadGameObject("CarEffect/jiasuweihuo");
-			if ((bool)newEffectGo) {
+			if (newEffectGo) {
 				effectUnit[i] = new SpeedUpEffect();
 				effectUnit[i].SetNative(newEffectGo);
 				effectUnit[i].SetShow(false);
@@ -265,7 +265,7 @@ public class CarEffectManager
 				continue;
 			}
 			var newEffectGo = ObjectLoader.LoadGameObject("CarEffect/jiasuweihuo");
-			if ((bool)newEffectGo) {
+			if (newEffectGo) {
 				effectUnit[i] = new SpeedUpEffect();
 				effectUnit[i].SetNative(newEffectGo);
 				effectUnit[i].SetShow(false);

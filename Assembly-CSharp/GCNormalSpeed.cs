@@ -179,11 +179,11 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		
 		UipInRace uipInGame = Singleton<UiManager>.Instance().GetUiPage(typeof(UipInRace)) as UipInRace ;
 		Level level2 = null;
-		if ( (bool)uipInGame )
+		if ( uipInGame )
 		{
 			Race race = Singleton<RaceManager>.Instance().GetRace();
 			level2 = Singleton<LevelManager>.Instance().GetCurrentLevel();
-			if ((object)race != null && level2 != null)
+			if (race != null && level2 != null)
 			{
 				uipInGame.SetRaceLength(race.GetTotalLap() * level2.GetRaceLapLength());
 			}
@@ -251,7 +251,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 			}
 			aiCar.SetWaitForStart(true);//把小车暂时放在障碍渲染层
 			
-			if ( (bool)uipInGame ) {
+			if ( uipInGame ) {
 			uipInGame.RegisterRacePlayer( newAi );
 			}
 		}
@@ -335,7 +335,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 			return;
 		}
 		
-		if( (bool)mUipInGame && mUipInGame.IsVisible() )mUipInGame.Hide();
+		if( mUipInGame && mUipInGame.IsVisible() )mUipInGame.Hide();
 		
 		Player host = Singleton<PlayerManager>.Instance().GetHostPlayer();
 		if ( host != null )
@@ -388,7 +388,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		}
 
 		//收起小地图
-		if((bool)mUipInGame)
+		if(mUipInGame)
 		{
 			if( mUipInGame.IsVisible()) mUipInGame.Hide();
 			mUipInGame.ClearUi();
@@ -409,7 +409,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		playerMoney += CalculateAdditionMoney(playerMoney);
 		if(mGCData.mIsStoryMode)
 		{
-			if((bool)mGameResult)
+			if(mGameResult)
 			{
 				if(4 == mGCData.mCCD.mMatchType)
 				{
@@ -461,7 +461,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 			                                        (rank >= 1 && rank <= 3) ? 3 - rank + 1 : 0);
 			
 			earnMoney+= CalculateAdditionMoney(earnMoney);
-			if((bool)mGameResult)mGameResult.ShowQuickResult(isWin,false,host.GetRaceInfo().GetTotalFinishTime(),(rank),earnMoney,playerMoney,QuickMatchManager.Instance().GetBestTime(mGCData.mCCD.mCareerLevel, mGCData.mCCD.mChildId ));
+			if(mGameResult)mGameResult.ShowQuickResult(isWin,false,host.GetRaceInfo().GetTotalFinishTime(),(rank),earnMoney,playerMoney,QuickMatchManager.Instance().GetBestTime(mGCData.mCCD.mCareerLevel, mGCData.mCCD.mChildId ));
 			
 			
 			if(isWin )
@@ -601,7 +601,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		
 		GravityManager.Instance().SaveGravity();
 		
-		if( (bool)mUipInGame )
+		if( mUipInGame )
 		{
 			if( mUipInGame.IsVisible() )mUipInGame.Hide();
 			mUipInGame.ClearUi();
@@ -611,11 +611,11 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		// and players deleted. The level is unloaded last, once nothing references it.
 		EndRace();
 		
-		if( (bool)mGameResult && mGameResult.IsVisible() ) mGameResult.Hide();
+		if( mGameResult && mGameResult.IsVisible() ) mGameResult.Hide();
 		// Pending timers and the countdown are stopped so that no callback fires into a torn-down
 		// match.
 		if( mRaceWaitTimer != null && mRaceWaitTimer.IsBegin() ) mRaceWaitTimer.End();
-		if( (bool)mUipGameCountDown && mUipGameCountDown.IsBegin() ) mUipGameCountDown.EndCountDown();
+		if( mUipGameCountDown && mUipGameCountDown.IsBegin() ) mUipGameCountDown.EndCountDown();
 		if( mEffectTimer != null && mEffectTimer.IsBegin() ) mEffectTimer.End();
 		
 		mLapTips.Deactivate();
@@ -649,7 +649,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		// from the race UI.
 		if ( player.IsHost() ) MatchFinish();
 		
-		if((bool)mUipInGame) mUipInGame.UnregisterRacePlayer( player );
+		if(mUipInGame) mUipInGame.UnregisterRacePlayer( player );
 	}
 	
 	public virtual void OnRaceShowReverseTip( Player player ){}
@@ -706,7 +706,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 			//开始显示 场景界面
 			Singleton<GameCtrlManager>.Instance().EndLoadScene();
 			UipBlack black = ( UipBlack ) Singleton<UiManager>.Instance().GetUiPage( typeof( UipBlack ) );
-			if( (bool)black ) black.Show();
+			if( black ) black.Show();
 			mRaceWaitTimer.Begin( 2.5f, (int)ETimerType.BeginWait);
 
             ShowToast();
@@ -726,10 +726,10 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 		}
 		else if ( (int)ETimerType.BeginWait == userData )
 		{
-			if((bool)mUipInGame)mUipInGame.Show();
+			if(mUipInGame)mUipInGame.Show();
 			Singleton<GameCtrlManager>.Instance().SetCanBack( true );
 			
-			if( (bool)mUipGameCountDown )mUipGameCountDown.BeginCountDown();
+			if( mUipGameCountDown )mUipGameCountDown.BeginCountDown();
 			
 			ParamTable ptable = Singleton<AnimCameraManager>.Instance().GetParamTable(10001);
 			ptable.SetInt("TargetId",Singleton<PlayerManager>.Instance().GetHostPlayer().GetPlayerId());
@@ -759,7 +759,7 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 				// Non-host cars are told to start finishing, so the AI still on track wind down
 				// when the host ends the race.
 				if ( !player.IsHost() ) player.StartFinish();
-				if((bool)mMatchResult) mMatchResult.BeginHide();
+				if(mMatchResult) mMatchResult.BeginHide();
 				return true;
 			});
 			

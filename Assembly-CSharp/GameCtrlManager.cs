@@ -368,14 +368,14 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 	{
 		HostPlayer host = Singleton<PlayerManager>.Instance().GetHostPlayer();
 		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if (host != null && (bool)page)
+		if (host != null && page)
 			page.UpdateLap(host.GetRaceInfo().GetCurLap());
 	}
 
 	public virtual void OnTotalLapChange()
 	{
 		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
+		if (page)
 			page.UpdateTotalLap(Singleton<RaceManager>.Instance().GetRace().GetTotalLap());
 	}
 	#endregion

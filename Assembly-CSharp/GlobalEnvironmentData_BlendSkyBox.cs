@@ -21,7 +21,7 @@ public class GlobalEnvironmentData_BlendSkyBox : GlobalEnvironmentData
 		var tmp = ObjectLoader.LoadMaterial(mSkyPath);
 		RenderSettings.skybox = tmp;
 		mSkyBox = RenderSettings.skybox;
-		if ((bool)mSkyBox)
+		if (mSkyBox)
 			mDefaultBlend = mSkyBox.GetFloat("_Blend");
 		mCurrentBlend = mDefaultBlend;
 	}
@@ -37,7 +37,7 @@ public class GlobalEnvironmentData_BlendSkyBox : GlobalEnvironmentData
 			Stop();
 	}
 	private void UpdateSkyBox() {
-		if (!(bool)mSkyBox)
+		if (!mSkyBox)
 			return;
 		mSkyBox.SetFloat("_Blend", mCurrentBlend);
 	}

@@ -15,7 +15,7 @@ public class InRacePanelManager<T> : Singleton<T> where T : class, new()
 	{
 		mActivity = active;
 		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RACE_PAGE);
-		if ((bool)page)
+		if (page)
 			Show(page, mActivity);
 	}
 

@@ -78,14 +78,14 @@ public class PlayerRankManager : Singleton<PlayerRankManager>
 		if (!mActivity)
 			return;
 		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RANK_PAGE);
-		if ((bool)page)
+		if (page)
 			page.UpdateRank(GetHostPlayerRank(), GetRankEnablePlayerList().Count);
 	}
 
 	public virtual void UpdateUIShow()
 	{
 		UiPage page = Singleton<UiManager>.Instance().GetUiPage(RANK_PAGE);
-		if ((bool)page)
+		if (page)
 			page.ShowRank(mActivity);
 	}
 

@@ -46,7 +46,7 @@ public class ScreenControlManager
 	/// </summary>
 	public virtual void UpdateUI() {
 		var ctrlPage = Singleton<UiManager>.Instance().GetUiPage(typeof(UipScreenControl)) as UipScreenControl;
-		if ((bool)ctrlPage)
+		if (ctrlPage)
 			ctrlPage.SetVisible(mActivity);
 	}
 	public virtual void Main() {

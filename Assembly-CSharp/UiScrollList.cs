@@ -119,14 +119,14 @@ public class UiScrollList : UiControl
 		_ctrlRect = new UiRect(0, 0, GetWidth(), GetHeight());
 		// Bars are placed only when the content overflows the view, which also keeps the range
 		// divisor above zero.
-		if ((bool)_vertialBarImage && _containRect.height > GetHeight())
+		if (_vertialBarImage && _containRect.height > GetHeight())
 		{
 			float scrollRange = _containRect.height - GetHeight();
 			float barX = _Width - _vertialBarImage.width / 2;
 			float barY = (float)_Height * _scrollPosition.y / scrollRange;
 			_vertiBarImgRect = new Rect(barX + _scrollBarOffset.x, barY, (float)_vertialBarImage.width, (float)_vertialBarImage.height);
 		}
-		if ((bool)_horizontalBarImage && _containRect.width > GetWidth())
+		if (_horizontalBarImage && _containRect.width > GetWidth())
 		{
 			float scrollRange = _containRect.width - GetWidth();
 			float barX = (float)_Width * _scrollPosition.x / scrollRange;
@@ -148,7 +148,7 @@ public class UiScrollList : UiControl
 		// The bar textures are drawn outside the scroll view so that they stay fixed while the
 		// content moves.
 		float verticalRange = _containRect.height - GetHeight();
-		if (mIsVisible && mIsEnable && (bool)_vertialBarImage && verticalRange > 0f)
+		if (mIsVisible && mIsEnable && _vertialBarImage && verticalRange > 0f)
 		{
 			GUI.BeginGroup(new Rect((float)GetX(), (float)GetY(), (float)(GetWidth() + _vertialBarImage.width), (float)(GetHeight() + _vertialBarImage.height)));
 			// The thumb travels over the height minus its own height, so at full scroll it ends
@@ -158,7 +158,7 @@ public class UiScrollList : UiControl
 			GUI.EndGroup();
 		}
 		float horizontalRange = _containRect.width - GetWidth();
-		if (mIsVisible && mIsEnable && (bool)_horizontalBarImage && horizontalRange > 0f)
+		if (mIsVisible && mIsEnable && _horizontalBarImage && horizontalRange > 0f)
 		{
 			GUI.BeginGroup(new Rect((float)GetX(), (float)GetY(), (float)GetWidth() + _horziBarImgRect.width, (float)(GetHeight() + _horizontalBarImage.height)));
 			_horziBarImgRect.x = (float)(_Width - _horizontalBarImage.width) * _scrollPosition.x / horizontalRange;

@@ -88,19 +88,19 @@ public class UiSlider : UiControl
 		{
 			return;
 		}
-		if ((bool)_SliderTex)
+		if (_SliderTex)
 		{
 			_sliderStyle.normal.background = _SliderTex;
 		}
-		if ((bool)_SliderThumbNormal)
+		if (_SliderThumbNormal)
 		{
 			_thumbStyle.normal.background = _SliderThumbNormal;
 		}
-		if ((bool)_SliderThumbHover)
+		if (_SliderThumbHover)
 		{
 			_thumbStyle.hover.background = _SliderThumbHover;
 		}
-		if ((bool)_SliderThumbActive)
+		if (_SliderThumbActive)
 		{
 			_thumbStyle.active.background = _SliderThumbActive;
 		}

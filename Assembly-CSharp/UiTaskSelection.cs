@@ -251,7 +251,7 @@ public class UiTaskSelection : UiControl
 			msgList[index].SetX(x + (index - mStartIndex) * mOffset.x);
 			// The width of the normal background texture, when there is one, takes precedence over
 			// the control's width.
-			if ((bool)msgList[index]._mBgNormal)
+			if (msgList[index]._mBgNormal)
 			{
 				x += msgList[index]._mBgNormal.width + mOffset.x;
 			}

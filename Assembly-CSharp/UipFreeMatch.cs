@@ -91,7 +91,6 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
     /// </summary>
     public override void SetupPage(CareerData careerData)
     {
-        var __this = this;
         if (careerData == null)
         {
             return;
@@ -143,7 +142,7 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         // Clicking the restored entry in code disables it and fills the tip text, just as a player
         // click would.
         var button = mMapBoxList.GetControlByIndex(mCurSelecetIndex);
-        __this.CheckClickMap(button);
+        CheckClickMap(button);
         mBtnNormalSpeed.Enable(true);
         mBtnEliminate.Enable(true);
         mBtnSurvival.Enable(true);
@@ -178,22 +177,21 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
     /// </summary>
     public override void UpdateSideButton(UiButton button)
     {
-        var __this = this;
         mBtnNormalSpeed.Enable(true);
         mBtnEliminate.Enable(true);
         mBtnSurvival.Enable(true);
         button.Enable(false);
         if (RuntimeServices.EqualityOperator(button, mBtnNormalSpeed))
         {
-            __this.ShowNormalSpeedMap();
+            ShowNormalSpeedMap();
         }
         else if (RuntimeServices.EqualityOperator(button, mBtnEliminate))
         {
-            __this.ShowEliminateMap();
+            ShowEliminateMap();
         }
         else if (RuntimeServices.EqualityOperator(button, mBtnSurvival))
         {
-            __this.ShowSurvivalMap();
+            ShowSurvivalMap();
         }
     }
     
@@ -203,10 +201,9 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
     /// </summary>
     public override void OnButtonClick(UiButton button, int type)
     {
-        var __this = this;
         if (RuntimeServices.EqualityOperator(button, mBtnChanllenge))
         {
-            __this.DoChanllenge();
+            DoChanllenge();
         }
         else if (RuntimeServices.EqualityOperator(button, mBtnNormalSpeed) || RuntimeServices.EqualityOperator(button, mBtnEliminate) || RuntimeServices.EqualityOperator(button, mBtnSurvival))
         {
@@ -214,7 +211,7 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         }
         else
         {
-            __this.CheckClickMap(button);
+            CheckClickMap(button);
         }
     }
     

@@ -117,10 +117,9 @@ public class UipHome : UiPageIReadyGo, IAchievement, ITask, IWallet, IPropertyUp
     
     public override void OnButtonClick(UiButton button, int type)
     {
-        var __this = this;
         if (type == 0)
         {
-            __this.DoButtonAction(button);
+            DoButtonAction(button);
         }
     }
     
@@ -279,7 +278,6 @@ public class UipHome : UiPageIReadyGo, IAchievement, ITask, IWallet, IPropertyUp
     
     private void DoButtonAction(UiButton button)
     {
-        var __this = this;
         if (RuntimeServices.EqualityOperator(button, mGarageBtn))
         {
             ShowGarage();
@@ -302,7 +300,7 @@ public class UipHome : UiPageIReadyGo, IAchievement, ITask, IWallet, IPropertyUp
         }
         else if (RuntimeServices.EqualityOperator(button, mCareerBtn))
         {
-            __this.openStoryMenu();
+            openStoryMenu();
         }
         else if (RuntimeServices.EqualityOperator(button, mChest))
         {

@@ -84,7 +84,7 @@ public class UipPopChest : UiDialogIReadyGo
     	if(animInfo.mAnimName == "Hide")
     	{
     		((UiDialogIReadyGo)this).Hide();
-    		((UiPage)this).SetAlpha(1.0F);
+    		SetAlpha(1.0F);
     	}
     }
     

@@ -44,7 +44,7 @@ public class UipRankMatch : UiPageIReadyGo, IRanker
 
         // The ranking list page is looked up on each show and used in UpdateRanker to switch
         // pages.
-        mUipRankList = (UipRankList)(object)Singleton<UiManager>.Instance().GetUiPage(typeof(UipRankList));
+        mUipRankList = (UipRankList)Singleton<UiManager>.Instance().GetUiPage(typeof(UipRankList));
 
         // Registered before the request so that UpdateRanker receives the answer.
         PlayerRankerManager.Instance().RequestInfo();
