@@ -209,27 +209,26 @@ public class CharacterManager
 			return;
 		}
 		// Must use the same Default encoding as the save, or the bytes decode differently.
-		string @string = System.Text.Encoding.Default.GetString(byteArray);
-		string[] array = @string.Split('|');
-		string[] array2 = array;
-		foreach (string text in array2)
+		string saved = System.Text.Encoding.Default.GetString(byteArray);
+		string[] records = saved.Split('|');
+		foreach (string text in records)
 		{
-			string[] array3 = text.Split(',');
+			string[] fields = text.Split(',');
 			// Skips empty or short records, such as the single empty string produced by an empty
 			// save.
-			if (array3.Length < 3)
+			if (fields.Length < 3)
 			{
 				continue;
 			}
 			// A non-numeric field throws a FormatException here and stops the rest of the load.
-			uint num = Convert.ToUInt32(array3[0]);
-			uint num2 = Convert.ToUInt32(array3[1]);
-			uint num3 = Convert.ToUInt32(array3[2]);
-			Character character = GetCharacter((int)num);
+			uint id = Convert.ToUInt32(fields[0]);
+			uint state = Convert.ToUInt32(fields[1]);
+			uint level = Convert.ToUInt32(fields[2]);
+			Character character = GetCharacter((int)id);
 			if (character != null)
 			{
-				character.SetCharacterState((ECharacterState)num2);
-				character.SetCurLevel((int)num3);
+				character.SetCharacterState((ECharacterState)state);
+				character.SetCurLevel((int)level);
 			}
 		}
 	}
@@ -279,18 +278,18 @@ public class CharacterManager
 		{
 			// Attributes are read before stepping into the element, since they belong to the ELEM
 			// node itself.
-			uint attrib_UInt = configXml.GetAttrib_UInt("id", 0u);
-			uint attrib_UInt2 = configXml.GetAttrib_UInt("type", 0u);
-			int num = (int)configXml.GetAttrib_UInt("percentRatio", 0u);
+			uint id = configXml.GetAttrib_UInt("id", 0u);
+			uint type = configXml.GetAttrib_UInt("type", 0u);
+			int percentRatio = (int)configXml.GetAttrib_UInt("percentRatio", 0u);
 			// An element with no children is skipped and not added to the table.
 			if (!configXml.IntoNode())
 			{
 				continue;
 			}
 			CharacterSkill characterSkill = new CharacterSkill();
-			characterSkill.SetSkillID(attrib_UInt);
-			characterSkill.SetSkillType((ESkillType)attrib_UInt2);
-			characterSkill.SetIsPercentRatio(num != 0);
+			characterSkill.SetSkillID(id);
+			characterSkill.SetSkillType((ESkillType)type);
+			characterSkill.SetIsPercentRatio(percentRatio != 0);
 			if (configXml.FindNode("CurLevel"))
 			{
 				characterSkill.SetCurLevel(configXml.GetData_Int(0));
@@ -442,8 +441,7 @@ public class CharacterManager
 	{
 		List<float> list = new List<float>();
 		string[] array = floatStr.Split(splitChar.ToCharArray());
-		string[] array2 = array;
-		foreach (string text in array2)
+		foreach (string text in array)
 		{
 			if (!string.IsNullOrEmpty(text))
 			{
@@ -457,8 +455,7 @@ public class CharacterManager
 	{
 		List<int> list = new List<int>();
 		string[] array = intStr.Split(splitChar.ToCharArray());
-		string[] array2 = array;
-		foreach (string text in array2)
+		foreach (string text in array)
 		{
 			if (!string.IsNullOrEmpty(text))
 			{

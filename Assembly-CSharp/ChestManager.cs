@@ -94,7 +94,7 @@ public class ChestManager
 	public virtual void PopChest()
 	{
 		UipPopChest uipPopChest = (UipPopChest)Singleton<UiManager>.Instance().GetUiPage(typeof(UipPopChest));
-		if ((bool)uipPopChest && !uipPopChest.IsVisible())
+		if (uipPopChest && !uipPopChest.IsVisible())
 		{
 			uipPopChest.ShowModal();
 		}
@@ -164,7 +164,7 @@ public class ChestManager
 		Singleton<NetworkManager>.Instance().EndClient();
 		SystemCaller.Instance().CancelLoadingDialog();
 		UipChest uipChest = (UipChest)Singleton<UiManager>.Instance().GetUiPage(typeof(UipChest));
-		if ((bool)uipChest && !uipChest.IsVisible())
+		if (uipChest && !uipChest.IsVisible())
 		{
 			uipChest.SetUpPage(glci.kInfo.GetInfo());
 		}
@@ -178,11 +178,11 @@ public class ChestManager
 		}
 		Singleton<NetworkManager>.Instance().EndClient();
 		SystemCaller.Instance().CancelLoadingDialog();
-		uint num = msgCode;
+		uint code = msgCode;
 		// Code 1 is success: the count is bumped, coins are set to the server's value, one chest
 		// is spent, and the reward is applied. Code 1003 shows a failure, and any other code only
 		// closes the loading dialog.
-		if (num == 1)
+		if (code == 1)
 		{
 			UpdateOpenChestTime();
 			// The server's coin value is passed unchanged to ChangeMoney, and the reward is
@@ -191,7 +191,7 @@ public class ChestManager
 			PlayerInfoManager.Instance().ChestAddition(-1);
 			Process_Open_Chest_Result(olc);
 		}
-		else if (num == 1003)
+		else if (code == 1003)
 		{
 			Process_Open_Chest_Fail();
 		}
@@ -267,7 +267,7 @@ public class ChestManager
 		// checks.
 		callSysDialog.mOKCallBack = OpenAgain;
 		UipOpenChest uipOpenChest = (UipOpenChest)Singleton<UiManager>.Instance().GetUiPage(typeof(UipOpenChest));
-		if ((bool)uipOpenChest)
+		if (uipOpenChest)
 		{
 			uipOpenChest.SetupDialog(callSysDialog);
 		}

@@ -143,11 +143,11 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 		this.mGameCountDown.StopCountDown();
 		// A lap count of 0 in the game data means "use the mode's default round count". For
 		// example, mTotalLap 0 with mTotalRound 3 gives 3 laps, and mTotalLap 2 gives 2.
-		int num = (this.mGCData.mTotalLap == 0) ? dataGoldMode.mTotalRound : this.mGCData.mTotalLap;
+		int lapCount = (this.mGCData.mTotalLap == 0) ? dataGoldMode.mTotalRound : this.mGCData.mTotalLap;
 		Singleton<LevelManager>.Instance().LoadSPLevel(mLevelData.GetLevelID(), this.mGCData.mCCD.mIsForward);
 		Singleton<SceneDirectorManager>.Instance().CreateLevelDirector(this.mGCData.mCCD);
 		Singleton<SceneDirectorManager>.Instance().OnScenceInit();
-		Singleton<RaceManager>.Instance().ReadyNewRace(num);
+		Singleton<RaceManager>.Instance().ReadyNewRace(lapCount);
 		IndicatorManager.Instance().LoadIndicator(mLevelData.mSettingName);
 		RandomSceneItemManager.Instance().LoadGPGoldMode(mLevelData.GetLevelID(), this.mGCData.mCCD.mIsForward);
 		Player player = Singleton<PlayerManager>.Instance().CreateHostPlayer();
@@ -186,7 +186,7 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 		{
 			traceHostPlayerPlayerCraft.SetPosition(startPoint.GetPoint());
 			traceHostPlayerPlayerCraft.ResetDirection(startPoint.GetRotation());
-			traceHostPlayerPlayerCraft.CalculateTrace(true, startPoint, num);
+			traceHostPlayerPlayerCraft.CalculateTrace(true, startPoint, lapCount);
 		}
 		// Keeps the car still until OnMatchBeginCountDown releases it.
 		traceHostPlayerPlayerCraft.SetWaitForStart(true);
@@ -284,9 +284,9 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 		if (hostPlayer != null)
 		{
 			hostPlayer.GetPlayerCraft().SetCraftSound(false);
-			bool flag = true;
+			bool isWin = true;
 			this.mMatchResult.Show();
-			if (flag)
+			if (isWin)
 			{
 				this.mMatchResult.ShowSuccess();
 			}
@@ -329,10 +329,10 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 			// Collected coins are converted by the mode manager; the bonus is then added on top,
 			// and the same total is shown, paid to the wallet and counted for achievements and
 			// tasks.
-			int num = Singleton<GoldModeManager>.Instance().GoldMatchResult(hostPlayer.GetMoney());
-			int num2 = 0;
-			bool flag = true;
-			if (flag)
+			int money = Singleton<GoldModeManager>.Instance().GoldMatchResult(hostPlayer.GetMoney());
+			int bonus = 0;
+			bool isWin = true;
+			if (isWin)
 			{
 				Singleton<SoundManager>.Instance().PlaySound(ESndGameSound.Finish);
 			}
@@ -340,10 +340,10 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 			{
 				Singleton<SoundManager>.Instance().PlaySound(ESndGameSound.NotFinish);
 			}
-			num2 = this.CalculateAdditionMoney(num);
-			num += num2;
-			this.mGameResult.ShowQuickResult(flag, false, this.mGCData.mTotalTime, 1, hostPlayer.GetChest(), num, this.mGCData.mTotalTime);
-			WalletManager.Instance().MoneyAddition(num);
+			bonus = this.CalculateAdditionMoney(money);
+			money += bonus;
+			this.mGameResult.ShowQuickResult(isWin, false, this.mGCData.mTotalTime, 1, hostPlayer.GetChest(), money, this.mGCData.mTotalTime);
+			WalletManager.Instance().MoneyAddition(money);
 			if (this.mGameCountDown)
 			{
 				this.mGameCountDown.StopCountDown();
@@ -353,14 +353,14 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 			// Tag 2 is ResultWait, which moves the state to FinishEnd, after which FinishCheck
 			// accepts a touch to leave.
 			this.OnRaceWaitTimer(2);
-			if (flag)
+			if (isWin)
 			{
 				AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_Victor, 1u);
 				TaskDataCollector.Instance().IncAndSynTaskData(ETaskDataType.DT_Match_Victor, 14, 1u);
 				TaskDataCollector.Instance().IncAndSynTaskData(ETaskDataType.DT_Match_Victor, 15, 1u);
 			}
-			AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_CoinPick, (uint)num);
-			TaskDataCollector.Instance().IncAndSynTaskData(ETaskDataType.DT_Currency_Get, 1, (uint)num);
+			AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_CoinPick, (uint)money);
+			TaskDataCollector.Instance().IncAndSynTaskData(ETaskDataType.DT_Currency_Get, 1, (uint)money);
 		}
 	}
 
@@ -371,8 +371,8 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 	/// </summary>
 	private int CalculateAdditionMoney(int getMoney)
 	{
-		int num = PrivilegeManager.Instance().CalculateRaceReward(EAdditionReward.AR_GoldCoin, getMoney) - getMoney;
-		return (int)(num + getMoney * CharacterManager.Instance().GetCurCharacterSkillRatio(ESkillType.ST_GoldAdd));
+		int privilegeBonus = PrivilegeManager.Instance().CalculateRaceReward(EAdditionReward.AR_GoldCoin, getMoney) - getMoney;
+		return (int)(privilegeBonus + getMoney * CharacterManager.Instance().GetCurCharacterSkillRatio(ESkillType.ST_GoldAdd));
 	}
 
 	/// <summary>

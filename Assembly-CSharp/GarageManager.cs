@@ -109,20 +109,20 @@ public class GarageManager : object {
 	{
 		// Sized to TOTAL_CAR_COUNT; a craft data table longer than 8 would index past the end when
 		// a later car is bought.
-		byte[] array = new byte[8];
-		CraftData[] array2 = Singleton<CraftDataManager>.Instance().GetAllData();
+		byte[] bought = new byte[8];
+		CraftData[] crafts = Singleton<CraftDataManager>.Instance().GetAllData();
 		for (int i = 0; i < this.mBuyCarList.Length; i++)
 		{
-			for (int j = 0; j < array2.Length; j++)
+			for (int j = 0; j < crafts.Length; j++)
 			{
-				if (array2[j].GetID() == Convert.ToInt32(this.mBuyCarList[i]))
+				if (crafts[j].GetID() == Convert.ToInt32(this.mBuyCarList[i]))
 				{
-					array[j] = 1;
+					bought[j] = 1;
 					break;
 				}
 			}
 		}
-		return array;
+		return bought;
 	}
 
 	/// <summary>
@@ -131,21 +131,21 @@ public class GarageManager : object {
 	/// </summary>
 	public virtual byte[] GetCarLvl()
 	{
-		byte[] array = new byte[8];
-		int num = 0;
+		byte[] levels = new byte[8];
+		int slot = 0;
 		Dictionary<string, string>.KeyCollection.Enumerator enumerator = this.mCarLevelDict.Keys.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			string current = enumerator.Current;
-			int num2 = Convert.ToInt32(this.mCarLevelDict[current]);
-			if (num >= 0 && num < array.Length)
+			string carId = enumerator.Current;
+			int level = Convert.ToInt32(this.mCarLevelDict[carId]);
+			if (slot >= 0 && slot < levels.Length)
 			{
 				// The checked cast throws if a stored level is outside 0 to 255.
-				array[num] = checked((byte)num2);
+				levels[slot] = checked((byte)level);
 			}
-			num++;
+			slot++;
 		}
-		return array;
+		return levels;
 	}
 
 	public virtual void RegisterNotify(IOwnCar notify)

@@ -92,21 +92,21 @@ public class UiAchievement : UiControl {
 		}
 		// Stars fill outward from the middle: with 3 slots the order is index 1, then 2, then 0.
 		var idx = (mStar.Length - 1) / 2;
-		var flag = 0;
+		var offset = 0;
 		var reverse = true;
 		while (starCnt > 0) {
-			if (idx + flag < 0 || idx + flag >= mStar.Length)
+			if (idx + offset < 0 || idx + offset >= mStar.Length)
 				break;
-			mStar[idx + flag].SetVisible(true);
+			mStar[idx + offset].SetVisible(true);
 			if (reverse) {
-				flag = ++flag;
+				offset = ++offset;
 				reverse = false;
 			}
 			else
 				reverse = true;
 			// The offset alternates 0, +1, -1, +2, -2...; growing only every other step makes each
 			// size appear on both sides.
-			flag = 0 - flag;
+			offset = 0 - offset;
 			--starCnt;
 		}
 	}

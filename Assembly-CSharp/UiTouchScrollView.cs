@@ -117,14 +117,14 @@ public class UiTouchScrollView : UiControl
         DrawContain(renderState);
         GUI.EndGroup();
         GUI.EndGroup();
-        bool flag = false;
-        bool flag2 = false;
-        Rect rect2 = default(Rect);
-        Rect rect3 = default(Rect);
-        Rect rect4 = default(Rect);
-        Rect rect5 = default(Rect);
-        float num = default(float);
-        float num2 = default(float);
+        bool hasVerticalBar = false;
+        bool hasHorizontalBar = false;
+        Rect verticalThumb = default(Rect);
+        Rect horizontalThumb = default(Rect);
+        Rect verticalTrack = default(Rect);
+        Rect horizontalTrack = default(Rect);
+        float verticalRatio = default(float);
+        float horizontalRatio = default(float);
         int height = default(int);
         int width = default(int);
         int y = default(int);
@@ -135,9 +135,9 @@ public class UiTouchScrollView : UiControl
         {
             if (!(rect.height >= _ContentSize.height))
             {
-                num = rect.height / _ContentSize.height;
-                height = (int)(num * rect.height);
-                y = (int)(((float)_ScrollPosition.y) * num);
+                verticalRatio = rect.height / _ContentSize.height;
+                height = (int)(verticalRatio * rect.height);
+                y = (int)(((float)_ScrollPosition.y) * verticalRatio);
                 // Near the end the thumb is cut to the space left, or pinned at the bar's own
                 // minimum height with a zero length passed to Draw.
                 if (!(y + height <= rect.height))
@@ -153,18 +153,18 @@ public class UiTouchScrollView : UiControl
                     }
                 }
                 // The bar is drawn and can be hit only when the content is larger than the view.
-                flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
-                rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
+                hasVerticalBar = true;
+                verticalThumb = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
+                verticalTrack = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
         }
         else if (_ScrollType == UiScrollType.Horizontal)
         {
             if (!(rect.width >= _ContentSize.width))
             {
-                num2 = rect.width / _ContentSize.width;
-                width = (int)(num2 * rect.width);
-                x = (int)(((float)_ScrollPosition.x) * num2);
+                horizontalRatio = rect.width / _ContentSize.width;
+                width = (int)(horizontalRatio * rect.width);
+                x = (int)(((float)_ScrollPosition.x) * horizontalRatio);
                 if (!(x + width <= rect.width))
                 {
                     if (x + _ScrollbarHorizontal.GetWidth() <= rect.width)
@@ -177,18 +177,18 @@ public class UiTouchScrollView : UiControl
                         x = (int)(rect.width - _ScrollbarHorizontal.GetWidth());
                     }
                 }
-                flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
-                rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
+                hasHorizontalBar = true;
+                horizontalThumb = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
+                horizontalTrack = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
         else if (_ScrollType == UiScrollType.Both)
         {
             if (!(rect.height >= _ContentSize.height))
             {
-                num = rect.height / _ContentSize.height;
-                height = (int)(num * rect.height);
-                y = (int)(((float)_ScrollPosition.y) * num);
+                verticalRatio = rect.height / _ContentSize.height;
+                height = (int)(verticalRatio * rect.height);
+                y = (int)(((float)_ScrollPosition.y) * verticalRatio);
                 if (!(y + height <= rect.height))
                 {
                     if (y + _ScrollbarVertical.GetHeight() <= rect.height)
@@ -201,15 +201,15 @@ public class UiTouchScrollView : UiControl
                         y = (int)(rect.height - _ScrollbarVertical.GetHeight());
                     }
                 }
-                flag = true;
-                rect2 = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
-                rect4 = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
+                hasVerticalBar = true;
+                verticalThumb = _ScrollbarVertical.Draw((int)(rect.x + rect.width), y, height);
+                verticalTrack = new Rect(rect.x + rect.width, rect.y, _ScrollbarVertical.GetWidth(), rect.height);
             }
             if (!(rect.width >= _ContentSize.width))
             {
-                num2 = rect.width / _ContentSize.width;
-                width = (int)(num2 * rect.width);
-                x = (int)(((float)_ScrollPosition.x) * num2);
+                horizontalRatio = rect.width / _ContentSize.width;
+                width = (int)(horizontalRatio * rect.width);
+                x = (int)(((float)_ScrollPosition.x) * horizontalRatio);
                 if (!(x + width <= rect.width))
                 {
                     if (x + _ScrollbarHorizontal.GetWidth() <= rect.width)
@@ -222,22 +222,22 @@ public class UiTouchScrollView : UiControl
                         x = (int)(rect.width - _ScrollbarHorizontal.GetWidth());
                     }
                 }
-                flag2 = true;
-                rect3 = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
-                rect5 = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
+                hasHorizontalBar = true;
+                horizontalThumb = _ScrollbarHorizontal.Draw(x, (int)(rect.y + rect.height), width);
+                horizontalTrack = new Rect(rect.x, rect.y + rect.height, rect.width, _ScrollbarHorizontal.GetHeight());
             }
         }
         // Presses in a bar's full track take mouse capture, and the hit rect decides between a
         // thumb drag and a press on the blank track.
         if (Event.current.type == EventType.MouseDown)
         {
-            Vector2 vector = UiManager.ScreenToGUIPoint(InputManager.GetMousePosition());
+            Vector2 mousePos = UiManager.ScreenToGUIPoint(InputManager.GetMousePosition());
             // A zero-height thumb does not start a capture, even if the press is inside the track.
-            if (flag && !(rect2.height <= 0) && rect4.Contains(vector))
+            if (hasVerticalBar && !(verticalThumb.height <= 0) && verticalTrack.Contains(mousePos))
             {
-                _CaptureMousePos = vector;
+                _CaptureMousePos = mousePos;
                 _CaptureScrollPos = _ScrollPosition.GetVector();
-                if (rect2.Contains(vector))
+                if (verticalThumb.Contains(mousePos))
                 {
                     _CaptureCtrl = ECaptureCtrl.VerticalBar;
                 }
@@ -249,11 +249,11 @@ public class UiTouchScrollView : UiControl
                 Debug.Log("Down In the bar");
                 Event.current.Use();
             }
-            else if (flag2 && !(rect3.width <= 0) && rect5.Contains(vector))
+            else if (hasHorizontalBar && !(horizontalThumb.width <= 0) && horizontalTrack.Contains(mousePos))
             {
-                _CaptureMousePos = vector;
+                _CaptureMousePos = mousePos;
                 _CaptureScrollPos = _ScrollPosition.GetVector();
-                if (rect3.Contains(vector))
+                if (horizontalThumb.Contains(mousePos))
                 {
                     _CaptureCtrl = ECaptureCtrl.HorizontalBar;
                 }
@@ -280,9 +280,9 @@ public class UiTouchScrollView : UiControl
         {
             // Mouse movement is divided by the thumb ratio, so 10 px of thumb travel at ratio 0.25
             // scrolls the content 40 px. The ratio is checked for zero before dividing.
-            if (_CaptureCtrl == ECaptureCtrl.VerticalBar && flag && !(rect2.height <= 0) && num != 0f)
+            if (_CaptureCtrl == ECaptureCtrl.VerticalBar && hasVerticalBar && !(verticalThumb.height <= 0) && verticalRatio != 0f)
             {
-                _ScrollPosition.y = (int)(_CaptureScrollPos.y + (Event.current.mousePosition.y - _CaptureMousePos.y) / num);
+                _ScrollPosition.y = (int)(_CaptureScrollPos.y + (Event.current.mousePosition.y - _CaptureMousePos.y) / verticalRatio);
                 // The scroll position is clamped to 0 through content size minus view size.
                 if (_ScrollPosition.y < 0)
                 {
@@ -293,9 +293,9 @@ public class UiTouchScrollView : UiControl
                     _ScrollPosition.y = (int)(_ContentSize.height - rect.height);
                 }
             }
-            if (_CaptureCtrl == ECaptureCtrl.HorizontalBar && flag2 && !(rect3.width <= 0) && num2 != 0f)
+            if (_CaptureCtrl == ECaptureCtrl.HorizontalBar && hasHorizontalBar && !(horizontalThumb.width <= 0) && horizontalRatio != 0f)
             {
-                _ScrollPosition.x = (int)(_CaptureScrollPos.x + (Event.current.mousePosition.x - _CaptureMousePos.x) / num2);
+                _ScrollPosition.x = (int)(_CaptureScrollPos.x + (Event.current.mousePosition.x - _CaptureMousePos.x) / horizontalRatio);
                 if (_ScrollPosition.x < 0)
                 {
                     _ScrollPosition.x = 0;
