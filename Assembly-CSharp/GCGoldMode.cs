@@ -4,8 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Controller for the timed coin race. Its flow runs through RaceWaitTimer callbacks: each Begin
-/// call carries an integer that OnRaceWaitTimer casts back to ETimerType, so the integers passed to
-/// Begin must match that enum's order.
+/// call carries an ETimerType as an integer that OnRaceWaitTimer casts back.
 /// </summary>
 [Serializable]
 public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHander, INotifyRaceWaitTimer, ICountDown
@@ -201,9 +200,9 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 		Singleton<RaceHandlerManager>.Instance().InitAllPlayerRace();
 		Singleton<GameCtrlManager>.Instance().OnLapChange();
 		Singleton<GameCtrlManager>.Instance().OnTotalLapChange();
-		// Timer tag 0 is PreCreateEffect, which fires after 1 second to drop the loading screen.
+		// PreCreateEffect fires after 1 second to drop the loading screen.
 		this.SetState(GCGoldMode.EState.PreCreateEffect);
-		this.mRaceWaitTimer.Begin(1f, 0);
+		this.mRaceWaitTimer.Begin(1f, (int)ETimerType.PreCreateEffect);
 		this.mSetting.mCanPause = true;
 		this.mSetting.mShowSpeed = true;
 		this.mSetting.mShowRank = true;
@@ -350,9 +349,9 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 				this.mGameCountDown.Hide();
 			}
 			this.SetState(GCGoldMode.EState.Finish);
-			// Tag 2 is ResultWait, which moves the state to FinishEnd, after which FinishCheck
-			// accepts a touch to leave.
-			this.OnRaceWaitTimer(2);
+			// ResultWait moves the state to FinishEnd, after which FinishCheck accepts a touch to
+			// leave.
+			this.OnRaceWaitTimer((int)ETimerType.ResultWait);
 			if (isWin)
 			{
 				AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_Victor, 1u);
@@ -376,13 +375,13 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 	}
 
 	/// <summary>
-	/// Tag 5 is WaitForEndRace, which fires 2 seconds later. Going back is disabled so the player
+	/// WaitForEndRace fires 2 seconds later. Going back is disabled so the player
 	/// cannot leave while the result flow runs.
 	/// </summary>
 	private void MatchFinish()
 	{
 		this.MatchOver();
-		this.mRaceWaitTimer.Begin(2f, 5);
+		this.mRaceWaitTimer.Begin(2f, (int)ETimerType.WaitForEndRace);
 		Singleton<GameCtrlManager>.Instance().SetCanBack(false);
 	}
 
@@ -603,9 +602,8 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 			{
 				uipBlack.Show();
 			}
-			// Tag 1 is BeginWait, which fires after 2.5 seconds and starts the visible countdown
-			// and start camera.
-			this.mRaceWaitTimer.Begin(2.5f, 1);
+			// BeginWait fires after 2.5 seconds and starts the visible countdown and start camera.
+			this.mRaceWaitTimer.Begin(2.5f, (int)ETimerType.BeginWait);
 			this.ShowToast();
 			Singleton<LevelManager>.Instance().PlayCurLevelMusic();
 			Singleton<SceneDirectorManager>.Instance().Start(ESCENE_EFFECT_CONTROL_TYPE.All);
@@ -656,11 +654,11 @@ public class GCGoldMode : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 				}
 				return true;
 			});
-			// ShowChest always returns true here, so the result screen appears through tag 6
-			// (ShowResult) after 1.3 seconds, once the chest has popped.
+			// ShowChest always returns true here, so the result screen appears through ShowResult
+			// after 1.3 seconds, once the chest has popped.
 			if (this.ShowChest())
 			{
-				this.mRaceWaitTimer.Begin(1.3f, 6);
+				this.mRaceWaitTimer.Begin(1.3f, (int)ETimerType.ShowResult);
 			}
 			else
 			{

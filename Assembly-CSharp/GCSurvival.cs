@@ -249,9 +249,8 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
        //开始倒计时
         SetState(EState.PreCreateEffect);
 
-        // Timer user data 0 is ETimerType.PreCreateEffect. After one second it hides the loading
-        // screen and moves to WaitCountDown.
-        mRaceWaitTimer.Begin(1f, 0);
+        // After one second PreCreateEffect hides the loading screen and moves to WaitCountDown.
+        mRaceWaitTimer.Begin(1f, (int)ETimerType.PreCreateEffect);
 		
         mSetting.mCanPause = true;
         mSetting.mShowSpeed = true;
@@ -509,9 +508,8 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
                 mGameCountDown.Hide();
             }
             SetState(EState.Finish);
-            // This runs the WaitForEndRace step at once (ETimerType value 2) instead of through a
-            // timer.
-            OnRaceWaitTimer(2);
+            // This runs the ResultWait step at once instead of through a timer.
+            OnRaceWaitTimer((int)ETimerType.ResultWait);
 
             if (bFinish)
             {
@@ -539,9 +537,9 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
     private void MatchFinish()
     {
         MatchOver();
-        // Timer user data 5 is ETimerType.WaitForEndRace, so the end-of-race step runs two seconds
-        // after the match-over screen appears.
-        mRaceWaitTimer.Begin(2.0f, 5);
+        // The end-of-race step, WaitForEndRace, runs two seconds after the match-over screen
+        // appears.
+        mRaceWaitTimer.Begin(2.0f, (int)ETimerType.WaitForEndRace);
         // This blocks the back key from the finish onward. It is turned on again only at
         // BeginWait.
         GameCtrlManager.Instance().SetCanBack(false);//屏蔽返回键

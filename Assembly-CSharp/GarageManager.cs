@@ -109,7 +109,7 @@ public class GarageManager : object {
 	{
 		// Sized to TOTAL_CAR_COUNT; a craft data table longer than 8 would index past the end when
 		// a later car is bought.
-		byte[] bought = new byte[8];
+		byte[] bought = new byte[TOTAL_CAR_COUNT];
 		CraftData[] crafts = Singleton<CraftDataManager>.Instance().GetAllData();
 		for (int i = 0; i < this.mBuyCarList.Length; i++)
 		{
@@ -131,7 +131,7 @@ public class GarageManager : object {
 	/// </summary>
 	public virtual byte[] GetCarLvl()
 	{
-		byte[] levels = new byte[8];
+		byte[] levels = new byte[TOTAL_CAR_COUNT];
 		int slot = 0;
 		Dictionary<string, string>.KeyCollection.Enumerator enumerator = this.mCarLevelDict.Keys.GetEnumerator();
 		while (enumerator.MoveNext())
