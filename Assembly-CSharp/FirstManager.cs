@@ -3,8 +3,6 @@ using System;
 
 using UnityEngine;
 
-using CSharpInt = System.Int32;
-using IntVector = System.Collections.Generic.List<int>;
 
 [Serializable]
 public class FirstManager

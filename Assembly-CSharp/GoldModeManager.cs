@@ -4,8 +4,6 @@ using System.Text;
 
 using UnityEngine;
 
-using CSharpInt = System.Int32;
-using IntVector = System.Collections.Generic.List<int>;
 
 [Serializable]
 public class GoldModeManager : Singleton<GoldModeManager>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using CSharpInt = System.Int32;
-using IntVector = System.Collections.Generic.List<int>;
 
 [Serializable]
 public class HelpTipsManager
@@ -42,7 +40,7 @@ public class HelpTipsManager
         LoadConfig();
     }
     
-    virtual public string GetLoadingTips(CSharpInt type)
+    virtual public string GetLoadingTips(int type)
     {
         int iRandomIndex = UnityEngine.Random.Range(0, mAllLoadingTips.Count);
         string content;

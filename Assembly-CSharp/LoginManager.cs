@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using CSharpInt = System.Int32;
-using IntVector = System.Collections.Generic.List<int>;
 
 [Serializable]
 public class LoginManager

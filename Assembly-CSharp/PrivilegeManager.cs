@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using CSharpInt = System.Int32;
-using IntVector = System.Collections.Generic.List<int>;
  
 [Serializable]
 public class PrivilegeManager
@@ -53,7 +51,7 @@ public class PrivilegeManager
      
     }
     
-    virtual public CSharpInt CalculatePropPayment(int propType, int propPrice, int propCnt)
+    virtual public int CalculatePropPayment(int propType, int propPrice, int propCnt)
     {
         float additon = 1f;
         
@@ -64,7 +62,7 @@ public class PrivilegeManager
        return 0 - Mathf.RoundToInt(propPrice * propCnt * additon);
     }
     
-    virtual public CSharpInt CalculateRaceReward(EAdditionReward rewardType, int baseReward)
+    virtual public int CalculateRaceReward(EAdditionReward rewardType, int baseReward)
     {
         int rewardReturn = 0;
         
@@ -100,7 +98,7 @@ public class PrivilegeManager
         return rewardReturn;
     }
     
-    virtual public CSharpInt CalculateSignReward(EAdditionReward rewardType, int baseReward)
+    virtual public int CalculateSignReward(EAdditionReward rewardType, int baseReward)
     {
         int rewardReturn = 0;
 
