@@ -345,13 +345,13 @@ public class CharacterManager
 		}
 		while (configXml.FindNode("ELEM"))
 		{
-			uint attrib_UInt = configXml.GetAttrib_UInt("id", 0u);
+			uint id = configXml.GetAttrib_UInt("id", 0u);
 			if (!configXml.IntoNode())
 			{
 				continue;
 			}
 			Character character = new Character();
-			character.SetCharacterID(attrib_UInt);
+			character.SetCharacterID(id);
 			if (configXml.FindNode("Name"))
 			{
 				character.SetCharacterName(configXml.GetData());

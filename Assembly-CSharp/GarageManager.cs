@@ -366,13 +366,12 @@ public class GarageManager : object {
 		CarAttrLevelInfo carAttrInfo = GarageManager.Instance().GetCarAttrInfo(carId);
 		if (carAttrInfo != null)
 		{
-			CarDisplayBarParam carDisplayData = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mMaxSpeedLv);
-			CarDisplayBarParam carDisplayData2 = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mTurboLv);
-			CarDisplayBarParam carDisplayData3 = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mAccLv);
+			CarDisplayBarParam maxSpeedData = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mMaxSpeedLv);
+			CarDisplayBarParam turboData = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mTurboLv);
+			CarDisplayBarParam accData = CarDataManager.Instance().GetCarDisplayData(carId, carAttrInfo.mAccLv);
 			// Weighted score times 3, e.g. max speed 100, speed-up delta 50, max speed-up 20 gives
 			// (70 + 5 + 4) * 3 = 237.
-			int num = Mathf.RoundToInt((carDisplayData.mMaxSpeed * 0.7f + carDisplayData3.mSpeedUpDelta * 0.1f + carDisplayData2.mMaxSpeedUp * 0.2f) * 3f);
-			return num;
+			return Mathf.RoundToInt((maxSpeedData.mMaxSpeed * 0.7f + accData.mSpeedUpDelta * 0.1f + turboData.mMaxSpeedUp * 0.2f) * 3f);
 		}
 		return 0;
 	}
