@@ -488,10 +488,8 @@ public class GCEliminate : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHand
 					                                    rank <= 3 ? ( 4 - rank ) : 0 );
 				}
 				
-				// In quick matches there is no base reward: the coins already hold their bonus, so
-				// the chest bonus is the bonus of no reward, as in the story branch.
-				chestBonus +=  CalculateAdditionMoney( chestBonus );
-				
+				// In quick matches there is no base reward and the coins already hold their bonus,
+				// so the chest bonus stays 0.
 				if ( mGameResult )
 					mGameResult.ShowQuickResult( finish,
 					                        	false,

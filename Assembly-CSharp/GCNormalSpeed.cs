@@ -460,7 +460,6 @@ public class GCNormalSpeed : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHa
 			QuickMatchManager.Instance().SaveCareer( mGCData.mCCD, host.GetRaceInfo().GetTotalFinishTime(),
 			                                        (rank >= 1 && rank <= 3) ? 3 - rank + 1 : 0);
 			
-			earnMoney+= CalculateAdditionMoney(earnMoney);
 			if(mGameResult)mGameResult.ShowQuickResult(isWin,false,host.GetRaceInfo().GetTotalFinishTime(),(rank),earnMoney,playerMoney,QuickMatchManager.Instance().GetBestTime(mGCData.mCCD.mCareerLevel, mGCData.mCCD.mChildId ));
 			
 			

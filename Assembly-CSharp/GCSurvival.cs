@@ -474,7 +474,6 @@ public class GCSurvival : GameCtrl, INotifyRaceHander, INotifyRaceWaitTimer, ICo
 				}
 
                 //如果存在结果界面
-                rewardMoney = 0;
                 if (mGameResult)
                 {
                     if (star <= 3) medal = bFinish ? (3- star + 1) : 0;                              //奖牌数
