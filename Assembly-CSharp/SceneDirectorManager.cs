@@ -41,15 +41,15 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         DetectMobileState ();
     }
 
-    public virtual SceneDirectorObject GetSceneEffect (int type, int id)
+    public virtual SceneDirectorObject GetSceneEffect (int type, int effectType, int id)
     {
         // 1 is the static table and 2 is the activity table, the same values
         // ScriptParam.mSourceType uses.
         switch (type) {
         case 1:
-            return FindSceneEffect (id, mStaticSceneEffectList);
+            return FindSceneEffect (effectType, id, mStaticSceneEffectList);
         case 2:
-            return FindSceneEffect (id, mActivitySceneEffectList);
+            return FindSceneEffect (effectType, id, mActivitySceneEffectList);
         default:
             return null;
         }
@@ -365,24 +365,8 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         return new Color (value [0] / 255, value [1] / 255, value [2] / 255, value [3] / 255);
     }
 
-    private SceneDirectorObject FindSceneEffect (int id, List<SceneDirectorObject> list)
+    private SceneDirectorObject FindSceneEffect (int type, int id, List<SceneDirectorObject> list)
     {
-        if (null == list)
-            return null;
-
-        for (int i = 0; i < list.Count; i++) {
-            if(id == list[i].mId)
-            {
-                return list[i];
-            }
-        }
-
-        return null;
-    }
-
-    private SceneDirectorObject FindSceneEffectOfType (int sourceType, int type, int id)
-    {
-        List<SceneDirectorObject> list = (1 == sourceType) ? mStaticSceneEffectList : ((2 == sourceType) ? mActivitySceneEffectList : null);
         if (null == list)
             return null;
 
@@ -404,7 +388,7 @@ public class SceneDirectorManager : Singleton<SceneDirectorManager> {
         for(int i = 0; i < dd.mScriptArr.Length; i++)
         {
             // The shared table entry is found by source type, effect type and id.
-            SceneDirectorObject sdo = FindSceneEffectOfType(dd.mScriptArr[i].mSourceType, dd.mScriptArr[i].mType, dd.mScriptArr[i].mId);
+            SceneDirectorObject sdo = GetSceneEffect(dd.mScriptArr[i].mSourceType, dd.mScriptArr[i].mType, dd.mScriptArr[i].mId);
             if(null == sdo)
                 continue;
 
