@@ -890,8 +890,8 @@ public class UipCarShop : UiPageIReadyGo,
 					
 					//没钱留记录，之后点"是"再购买
 					CallSysDialog callBiaoShi = new CallSysDialog();
-					// A retry later shows and buys the car in mWannaBuyCarId. It is set before the IAP lookup,
-					// so it stays set when that lookup returns null and no dialog opens.
+					// A retry later shows and buys the car in mWannaBuyCarId. It is set before the IAP
+					// lookup, so it stays set when that lookup returns null and no dialog opens.
 					mWannaBuyCarId = carid;
 					
 					string coinName = GameMessageManager.Instance().GetString(1184);

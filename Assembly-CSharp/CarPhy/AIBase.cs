@@ -7,9 +7,9 @@ namespace CarPhy
 	/// The plain car model shared by every physics kind. Each step it turns the input (throttle,
 	/// steering, speed share) into speed and heading within the CarParam limits and moves the car's
 	/// transform; boosts, freezes and knocks change the speed. It also keeps the car's place on the
-	/// racing line (AISampleList): the nearest point GetSampleIndex(), the sideways offset GetOffset(), the laps and the
-	/// distance run from the start of the line. The rigidbody is frozen: the model moves the
-	/// transform itself.
+	/// racing line (AISampleList): the nearest point GetSampleIndex(), the sideways offset
+	/// GetOffset(), the laps and the distance run from the start of the line. The rigidbody is
+	/// frozen: the model moves the transform itself.
 	/// </summary>
 	[Serializable]
 	public class AIBase

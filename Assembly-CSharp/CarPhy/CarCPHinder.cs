@@ -5,8 +5,8 @@ namespace CarPhy
 {
 	/// <summary>
 	/// Physics of an obstacle car: placed on the racing line at a point and offset, it cruises along
-	/// the line at its top speed once Run, on a clock scaled by its owner (SetScaledDeltaTime); SetEnableControl(false) takes
-	/// its control away so it coasts.
+	/// the line at its top speed once Run, on a clock scaled by its owner (SetScaledDeltaTime);
+	/// SetEnableControl(false) takes its control away so it coasts.
 	/// </summary>
 	[Serializable]
 	public class CarCPHinder : AIBase

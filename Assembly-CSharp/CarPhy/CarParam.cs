@@ -3,9 +3,10 @@ using System;
 namespace CarPhy
 {
 	/// <summary>
-	/// The limits of one car: top speed (SetMaxSpeed), acceleration, braking, turning (degrees a second), the
-	/// speed a boost adds to the top speed and how long an N2O boost lasts, and the speed
-	/// share (SetSpeedPercent, GetSpeedPercent) that scales the top speed or, for track obstacles, their clock.
+	/// The limits of one car: top speed (SetMaxSpeed), acceleration, braking, turning (degrees a
+	/// second), the speed a boost adds to the top speed and how long an N2O boost lasts, and the
+	/// speed share (SetSpeedPercent, GetSpeedPercent) that scales the top speed or, for track
+	/// obstacles, their clock.
 	/// </summary>
 	[Serializable]
 	public class CarParam
