@@ -116,7 +116,7 @@ public class UipFreeMatch : UiPageIReadyGo, IUnlockAllLevel
         }
 
         var containList = new System.Collections.Generic.List<UiMapBoxData>();
-        mChildIndices = new System.Collections.Generic.List<int>();
+        mChildIndices.Clear();
         // A child whose map id has no level data is skipped. From then on, list positions no
         // longer match mChildData indices, so mChildIndices records the child index of each
         // list position.
