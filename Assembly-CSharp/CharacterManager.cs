@@ -404,7 +404,7 @@ public class CharacterManager
 					// Skill IDs with no loaded skill are dropped silently.
 					if (CharacterSkillList.ContainsKey(item))
 					{
-						character.AddSkill(CharacterSkillList[item]);
+						character.AddSkill(CharacterSkillList[item].Clone());
 					}
 				}
 			}

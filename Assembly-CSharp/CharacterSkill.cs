@@ -113,6 +113,12 @@ public class CharacterSkill
 	public virtual void SetRatioList(List<float> ratioList) {
 		mAdditionRatioList = ratioList;
 	}
+	/// <summary>
+	/// A driver's own copy of this skill, so that its level is set apart from other drivers' copies.
+	/// </summary>
+	public virtual CharacterSkill Clone() {
+		return (CharacterSkill)MemberwiseClone();
+	}
 	public virtual void Main() {
 	}
 	public uint mID;

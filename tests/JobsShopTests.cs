@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -96,6 +97,27 @@ public class JobsShopTests : IDisposable
 		TapOn("UI/UipCharacter/mSelectBtn");
 		Assert.Equal("Gin", CharacterManager.Instance().GetCurCharacter().GetCharacterName());
 		Assert.Contains(EngineHost.Draws, d => d.Texture == "UI/UipCharacter/mCurCharacterFlag");
+	}
+
+	// Two drivers that list the same skill keep each their own level of it when the saved levels load.
+	[Fact]
+	public void DriversThatListTheSameSkillKeepTheirOwnLevelOfIt()
+	{
+		string cfg = Path.Combine(AppContext.BaseDirectory, "Resources", "config", "CharacterSys", "Characters.xml");
+		string shipped = File.ReadAllText(cfg);
+		File.WriteAllText(cfg, shipped.Replace("<SkillList>2</SkillList>", "<SkillList>1</SkillList>"));
+		try
+		{
+			PlayerSettingsManager.Instance().SetByteArray("CharacterData", System.Text.Encoding.Default.GetBytes("1,2,3|2,1,1"));
+			StartReturning(0);
+			// Gold +15% at Gin's level 3, +5% at Lize's level 1.
+			Assert.Equal(0.15f, CharacterManager.Instance().GetCharacter(1).GetCurSkillRatio(ESkillType.ST_GoldAdd), 3);
+			Assert.Equal(0.05f, CharacterManager.Instance().GetCharacter(2).GetCurSkillRatio(ESkillType.ST_GoldAdd), 3);
+		}
+		finally
+		{
+			File.WriteAllText(cfg, shipped);
+		}
 	}
 
 	[Fact]
